@@ -1,0 +1,13 @@
+using NationalInstruments.InstrumentFramework.RF.Ranging;
+using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
+{
+    /// <summary>
+    /// Modulation accuracy frequency trace that holds a single waveform.
+    /// </summary>
+    internal interface IModAccFrequencyTrace : IBaseAnalogWaveformTrace, ITrace, IResult, IConfigurationExchange
+    {
+        public AnalogWaveform<float> AnalogWaveform { get; }
+    }
+}

@@ -1,0 +1,18 @@
+using NationalInstruments.InstrumentFramework.Controls;
+using NationalInstruments.InstrumentFramework.Controls.Plots;
+using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
+using System.Collections.Generic;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
+{
+    /// <summary>
+    /// Polar chart trace made of complex-valued waveforms.
+    /// </summary>
+    internal interface IPolarChartTrace : ITrace, IResult, IConfigurationExchange
+    {
+        /// <summary>
+        /// Combined trace data for polar chart trace
+        /// </summary>
+        public IEnumerable<GenericWaveform<ComplexSingle>> TraceData { get; }
+    }
+}

@@ -1,0 +1,174 @@
+using NationalInstruments.Core;
+using NationalInstruments.InstrumentFramework.Controls;
+using NationalInstruments.InstrumentFramework.Controls.Menu;
+using NationalInstruments.InstrumentFramework.Converters;
+using NationalInstruments.InstrumentFramework.RF;
+using NationalInstruments.InstrumentFramework.RF.Calibration;
+using NationalInstruments.InstrumentFramework.RF.Internal;
+using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
+using System;
+using System.Linq;
+using System.Windows;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
+{
+    /// <summary>
+    /// Defines the Operations of RF Analyzer.
+    /// </summary>
+    internal sealed class InstrumentViewModel : BaseInstrumentViewModel
+    {
+        /// <summary>
+        /// Initializes a new instance of <see cref="InstrumentViewModel"/> class.
+        /// </summary>
+        /// <param name="instrument">Instance of RF Analyzer.</param>
+        /// <param name="host">Composition.</param>
+        public InstrumentViewModel(IRFAnalyzerInstrument instrument, NationalInstruments.Composition.ICompositionHost host) : base(instrument, host)
+        {
+            InitializeProgressAnimation();
+        }
+
+        /// <summary>
+        /// Gets the Header title for instrument.
+        /// </summary>
+        public override string HeaderTitle => Strings.RFSigAn;
+
+        /// <summary>
+        /// Gets the unlocalized instrument name.
+        /// </summary>
+        public override string UnlocalizedInstrumentName => "NationalInstruments.InstrumentFramework.RFSigAn";
+
+        /// <summary>
+        /// Initializes the Header panel.
+        /// </summary>
+        /// <returns>Core Instrument Service view associated with the instrument.</returns>
+        public override FrameworkElement CreateHeaderPanelCustomSection()
+        {
+            CustomHeaderViewModel customHeaderViewModel = new CustomHeaderViewModel(this);
+            CustomHeaderView customHeaderView = new CustomHeaderView(customHeaderViewModel);
+            return customHeaderView;
+        }
+        /// <summary>
+        /// Adds the device-specific menus to the builder.
+        /// </summary>
+        /// <param name="deviceInformation">Information for a device selected through device search.</param>
+        /// <param name="builder">Instance of MenuBuilder.</param>
+        /// <param name="previousWeight">Position of a menu item in relation to other menu items.</param>
+        protected override void AddDeviceSpecificCalibrationMenu(IDeviceInformation deviceInformation, IMenuBuilder builder, ref double previousWeight)
+        {
+            // The calibration group takes the next weight after the previous menu, and the weight
+            // is passed by ref so the caller's position advances too.
+            using (builder.AddMenuGroup(MenuItemFactory.CreateMenuItem(InstrumentFramework.Resources.Strings.HardwareCalibration, ++previousWeight)))
+            {
+                // History is placed at weight 0, and each optional item below increments the
+                // weight, so their order stays fixed even when one is absent.
+                double submenuWeight = 0;
+
+                builder.AddMenu(
+                        MenuItemFactory.CreateMenuItem(GetHardwareCalibrationCommand(deviceInformation),
+                        NationalInstruments.InstrumentFramework.RF.Resources.Strings.History,
+                        submenuWeight, null)
+                        );
+
+                if (IsSelfCalibrateAvailable())
+                {
+                    builder.AddMenu(
+                        MenuItemFactory.CreateMenuItem(new RelayCommand(DisplaySelfCalibrationView, o => CanExecuteCalibrationCommands(deviceInformation)), RF.Resources.Strings.SelfCalibrateLabel, ++submenuWeight, null));
+                }
+
+                if (IsSelfCalibrateRangeAvailable())
+                {
+                    builder.AddMenu(
+                        MenuItemFactory.CreateMenuItem(new RelayCommand(DisplaySelfCalibrationRangeView, o => CanExecuteCalibrationCommands(deviceInformation)), RF.Resources.Strings.SelfCalibrateRangeLabel, ++submenuWeight, null));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Checks that Self Calibrate Range is available.
+        /// </summary>
+        /// <returns>A boolean value.</returns>
+        private bool IsSelfCalibrateRangeAvailable()
+        {
+            // Range calibration also requires the self-cal preference, so turning that preference
+            // off hides both items.
+            var isSelfCalRangeSupported = this.InstrumentMemento.SelfCalCapabilities.SelfCalRangeSupported;
+            var isSelfCalAvailable = IsSelfCalibrateAvailable();
+            return isSelfCalRangeSupported && isSelfCalAvailable;
+
+        }
+        /// <summary>
+        /// Checks that Self Calibrate is available.
+        /// </summary>
+        /// <returns>A boolean value.</returns>
+        private bool IsSelfCalibrateAvailable()
+        {
+            // The preference defaults to true, so self calibration is offered unless it has been
+            // explicitly disabled.
+            return PreferencesHelper.GetPreference<bool>(null, RFmxSelfCalAllowed, true);
+        }
+        /// <summary>
+        /// Checks that self cal is supported and in standalone mode execution.
+        /// </summary>
+        /// <param name="deviceInformation">Device information.</param>
+        /// <returns>A boolean value.</returns>
+        private bool CanExecuteCalibrationCommands(IDeviceInformation deviceInformation)
+        {
+            // Calibration commands are enabled only in standalone mode, which depends on both
+            // monitor mode and debug status.
+            return CanExecuteCalibrationCommand(deviceInformation)
+               && InstrumentMemento.MonitorMode.CurrentValue.IsStandaloneMode(InstrumentMemento.DebugStatus.CurrentValue);
+        }
+
+        /// <summary>
+        /// Displays the self calibration view.
+        /// </summary>
+        /// <param name="commandParameter">Command parameter.</param>
+        private void DisplaySelfCalibrationView(object commandParameter)
+        {
+            // Only the first channel and the first active device are used. Both must exist,
+            // because First throws on an empty sequence.
+            SelfCalPopupView view = new SelfCalPopupView(new SelfCalPopupViewModel(InstrumentMemento.SelfCalCapabilities, ((Channel)InstrumentMemento.Channels.First()).SelfCalConfiguration,
+                                                            InstrumentMemento.ActiveDevices.First(), this));
+            view.ShowDialog();
+        }
+        /// <summary>
+        /// Displays the self calibration range view.
+        /// </summary>
+        /// <param name="commandParameter">Command parameter.</param>
+        private void DisplaySelfCalibrationRangeView(object commandParameter)
+        {
+            SelfCalRangePopupView view = new SelfCalRangePopupView(new SelfCalRangePopupViewModel(InstrumentMemento.SelfCalCapabilities, ((Channel)InstrumentMemento.Channels.First()).SelfCalConfiguration,
+                                                            InstrumentMemento.ActiveDevices.First(), this));
+            view.ShowDialog();
+        }
+
+        /// <summary>
+        /// Contains Rfmx Self Cal Preference string.
+        /// </summary>
+        private const string RFmxSelfCalAllowed = "RFmxSelfCalAllowed";
+
+        /// <summary>
+        /// Initialize whether instrument have progresss animation or not.
+        /// </summary>
+        private void InitializeProgressAnimation()
+        {
+            // The notifier is not stored. It is created only to hook the start and stop callbacks
+            // to this view model.
+            _ = new ProgressAnimationNotifier(this,
+                onStartAnimation: () => UpdateShowProgressAnimation(true),
+                onStopAnimation: () => UpdateShowProgressAnimation(false));
+        }
+
+        /// <summary>
+        /// Show Progress Notification.
+        /// </summary>
+        /// <param name="value"> progresss is happening or not. </param>
+        private void UpdateShowProgressAnimation(bool value)
+        {
+            ShowProgressAnimation = value;
+            // A change is raised explicitly because ShowProgressAnimation is assigned directly
+            // here.
+            NotifyPropertyChanged(nameof(ShowProgressAnimation));
+        }
+    }
+}
