@@ -1,6 +1,3 @@
-using NationalInstruments.InstrumentFramework.Plugins.Ivi;
-using NationalInstruments.InstrumentFramework.RF.Converters;
-using NationalInstruments.InstrumentFramework.Validation.Interfaces;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn
 {

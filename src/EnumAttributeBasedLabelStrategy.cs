@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.RF.Converters;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn
 {

@@ -85,5 +85,16 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// a status code.
         /// </summary>
         int FetchRawIQData(ref ComplexWaveform<ComplexSingle> complexWaveform);
+
+        /// <summary>
+        /// Self-calibrates the device, leaving out the given steps.
+        /// </summary>
+        void SelfCalibrate(SelfCalibrationStepsToOmitParameters stepsToOmit);
+
+        /// <summary>
+        /// Self-calibrates the device for the given frequency and reference level range only,
+        /// leaving out the given steps.
+        /// </summary>
+        void SelfCalibrateRange(SelfCalibrationRangeParameters rangeParameters, SelfCalibrationStepsToOmitParameters stepsToOmit);
     }
 }

@@ -48,5 +48,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// Checks the state of the configuration.
         /// </summary>
         void CheckState();
+
+        /// <summary>
+        /// Puts the power values of the configuration into the given power units.
+        /// </summary>
+        /// <param name="targetUnits">The power units as text, for example "dBm".</param>
+        void UpdatePowerUnits(string targetUnits);
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.Controls.Viewers;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn
 {

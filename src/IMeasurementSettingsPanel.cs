@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.Controls.ViewModels;
 namespace NationalInstruments.InstrumentFramework.RFSigAn
 {
     /// <summary>

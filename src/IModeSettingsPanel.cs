@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.Controls.ViewModels;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn
 {

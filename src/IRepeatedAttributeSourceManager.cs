@@ -7,7 +7,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     /// Collects pending additions and removals of attribute groups for each parent collection, and
     /// notifies observers when they change.
     /// </summary>
-    public interface IRepeatedAttributeSourceManager
+    public interface IRepeatedAttributeSourceManager : IAttributeSourceManager
     {
         /// <summary>
         /// True while queued additions or removals have not yet been applied.

@@ -100,7 +100,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// <param name="attributes">The attributes to check.</param>
         /// <param name="collectionManager">RepeatedAttributeCollectionManager that owns this collection.</param>
         /// <param name="deviceCapabilities">The device capabilities used by the check methods.</param>
-        void CheckState(IEnumerable<IDriverAttribute> attributes, IRepeatedAttributeSourceManager collectionManager, InstrumentFramework.IDeviceCapabilities deviceCapabilities);
+        void CheckState(IEnumerable<IDriverAttribute> attributes, IRepeatedAttributeSourceManager collectionManager, IDeviceCapabilities deviceCapabilities);
 
         /// <summary>
         /// Iterates through the filtered collection of attributes, calling Check_&lt;AttrName&gt; or CheckForConfigure_&lt;attrName&gt; for each.
@@ -110,7 +110,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// <param name="changedAttributes">All attributes that have changed in server state.</param>
         /// <param name="deviceCapabilities">The device capabilities used by the check methods.</param>
         /// <param name="driverOperations">The operations to use to call driver methods.</param>
-        void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IRepeatedAttributeSourceManager collectionManager, IEnumerable<IDriverAttribute> changedAttributes, InstrumentFramework.IDeviceCapabilities deviceCapabilities, IDriverOperations driverOperations);
+        void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IRepeatedAttributeSourceManager collectionManager, IEnumerable<IDriverAttribute> changedAttributes, IDeviceCapabilities deviceCapabilities, IDriverOperations driverOperations);
 
         /// <summary>
         /// For each index in the indices parameter, returns the repeated attributes from each repeated attribute group.
@@ -170,7 +170,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// Reset all attributes to their driver specified defaults.
         /// </summary>
         /// <param name="resetOnlyUnavailableAttributes">Flag to indicate whether we are to reset all attributes or just the unavaliable ones.</param>
-        void ResetAttributes(bool resetOnlyUnavailableAttributes);
+        void ResetAttributes(bool resetOnlyUnavailableAttributes = false);
 
         /// <summary>
         /// Gets an enumerable of RepeatedAttributesCollections found at the specified index.

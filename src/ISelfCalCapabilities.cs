@@ -21,5 +21,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// Gets self cal duration message.
         /// </summary>
         string SelfCalDurationMessage { get; }
+
+        /// <summary>
+        /// Gets which self-calibration steps the device can leave out.
+        /// </summary>
+        ISelfCalStepsToOmitCapabilities SelfCalStepsToOmitCapabilities { get; }
     }
 }

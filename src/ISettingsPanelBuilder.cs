@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MahApps.Metro.Controls;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.InstrumentFramework.RFSigAn.Converters;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
 using System.Windows.Controls;
@@ -33,7 +31,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// <summary>
         /// Use to create the deembedding tables popup
         /// </summary>
-        void CreateDeembeddingPopup(IEnumAttribute<RF.Port> selectedPortAttribute, IEnumAttribute<string> activeTableNameAttribute, bool isInterpolationTypeSupported);
+        void CreateDeembeddingPopup(IEnumAttribute<Port> selectedPortAttribute, IEnumAttribute<string> activeTableNameAttribute, bool isInterpolationTypeSupported);
 
         /// <summary>
         /// Used to create an IDisposable returned by the add method from the ViewModelAttributeActionList
@@ -92,6 +90,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// </summary>
         /// <param name="attributeDictionary">A dictionary of attributes from any relevent subcollections that are needed. Obtain via: instrument.GetAttributeDictionaryFromCollection(attributeCollection)</param>
         /// <param name="autoAndPrimaryAttributeTags">A collection of paired attribute tags to represent which attributes are used as Auto and Primary in the custom control. Use the Primary attribute tag.</param>
-        IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributes(Dictionary<string, IDriverAttribute> attributeDictionary, IEnumerable<(string, string)> autoAndPrimaryAttributeTags);
+        IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributes(Dictionary<string, IDriverAttribute> attributeDictionary, IEnumerable<(string primaryAttributeTag, string autoAttributeTag)> autoAndPrimaryAttributeTags);
     }
 }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using MahApps.Metro.Controls;
-using NationalInstruments.InstrumentFramework.Converters.ViewModels;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn

@@ -25,7 +25,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// <param name="attributeCollectionDictionary">The dictionary of attribute collections, obtained using leagcy method, InstrumentMemento.Instrument.GetRepeatedCapabilitiesGroups()</param>
         /// <param name="indexTag">The index tag used to differentiate attributes</param>
         /// <param name="autoAndPrimaryAttributeTags">A collection of paired attribute tags to represent which attributes are used as Auto and Primary in the custom control. Use the Primary attribute tag.</param>
-        IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, string indexTag, IEnumerable<(string, string)> autoAndPrimaryAttributeTags);
+        IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, string indexTag, IEnumerable<(string primaryAttributeTag, string autoAttributeTag)> autoAndPrimaryAttributeTags);
 
         #region SettingsPanelGroup Methods
         /// <summary>

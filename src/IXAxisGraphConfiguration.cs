@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.Converters.ViewModels;
 using Newtonsoft.Json.Linq;
 namespace NationalInstruments.InstrumentFramework.RFSigAn
 {

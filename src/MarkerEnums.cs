@@ -22,11 +22,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         /// <summary>
         /// These values are explicit and the number 2 is not used, so keep each value fixed
-        /// wherever the numbers are stored or compared.
+        /// wherever the numbers are stored or compared. Regular, FixedReferenceDelta and
+        /// FixedXYMarker are the names the views use for Normal, Delta and Fixed.
         /// </summary>
         Off = 0,
         Normal = 1,
         Delta = 3,
         Fixed = 4,
+        Regular = Normal,
+        FixedReferenceDelta = Delta,
+        FixedXYMarker = Fixed,
     }
 }

@@ -10,24 +10,24 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         /// <summary>
         /// Checks run in a fixed order and the first match wins, so waiting for sessions outranks
-        /// monitor mode, which outranks control mode; when none match the result is NoProcess.
+        /// monitor mode, which outranks control mode; when none match the result is NotInDebug.
         /// </summary>
         public static InstrumentDebugState GetInstrumentDebugState(MonitorMode monitorMode, DebugStatus debugStatus)
         {
             if (monitorMode.IsWaitingForSessions(debugStatus))
             {
-                return InstrumentDebugState.WaitForSessions;
+                return InstrumentDebugState.WaitingForSessions;
             }
             if (monitorMode.IsMonitorMode(debugStatus))
             {
-                return InstrumentDebugState.MonitorMode;
+                return InstrumentDebugState.MonitorModeEnabled;
             }
             if (monitorMode.IsControlMode(debugStatus))
             {
-                return InstrumentDebugState.ControlMode;
+                return InstrumentDebugState.DebugControllerAttached;
             }
 
-            return InstrumentDebugState.NoProcess;
+            return InstrumentDebugState.NotInDebug;
         }
     }
 }

@@ -1,3 +1,4 @@
+using NationalInstruments.Controls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn
@@ -38,6 +39,34 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         {
             // Takes no units, because the hexadecimal output has no SI scaling to apply.
             return new HexadecimalValueFormatter();
+        }
+
+        /// <summary>
+        /// Creates a value formatter that shows a double with the given number of decimal places or significant digits,
+        /// plain or with an SI prefix.
+        /// </summary>
+        /// <param name="units">The units of the values.</param>
+        /// <param name="formattingMode">Whether numberOfDigits counts decimal places or significant digits.</param>
+        /// <param name="numberOfDigits">The number of decimal places or significant digits.</param>
+        /// <param name="metricValueFormat">Whether values are scaled to an SI prefix.</param>
+        /// <param name="lengthToFit">Width, in characters, the editing control keeps free for the value; -1 for none.
+        /// The formatted text does not depend on it.</param>
+        /// <param name="matchLength">Whether the editing control keeps exactly that width. The formatted text does not
+        /// depend on it.</param>
+        public static DoubleValueFormatter CreateDoubleValueFormatter(IUnits units, DoubleFormattingMode formattingMode, int numberOfDigits, MetricValueFormat metricValueFormat, int lengthToFit, bool matchLength)
+        {
+            return new DoubleValueFormatter(units, formattingMode, numberOfDigits, metricValueFormat);
+        }
+
+        /// <summary>
+        /// Creates a value formatter that shows a double with the given number of significant digits and an SI prefix,
+        /// for example 1.23 M for 1234567 with three digits.
+        /// </summary>
+        /// <param name="units">The units of the values.</param>
+        /// <param name="numberOfSignificantDigits">The number of significant digits.</param>
+        public static DoubleValueFormatter CreateSignificantDigitsDoubleValueFormatter(IUnits units, int numberOfSignificantDigits)
+        {
+            return new DoubleValueFormatter(units, DoubleFormattingMode.SignificantDigits, numberOfSignificantDigits, MetricValueFormat.EngineeringNotation);
         }
     }
 }

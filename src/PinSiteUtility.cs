@@ -30,15 +30,16 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// </summary>
         /// <param name="availablePorts"> the ports avilable on the device.</param>
         /// <param name="deviceName">The name of the device.</param>
+        /// <param name="pinMapService">The pin map service; the aliases are pin and site aware while it is active.</param>
         /// <returns>A collection of key value pairs that represent the names and display aliases of the available ports.</returns>
-        public static IDictionary<string, string> GetAvailablePortEnumValuePairs(string[] availablePorts, string deviceName)
+        public static IDictionary<string, string> GetAvailablePortEnumValuePairs(string[] availablePorts, string deviceName, IPinMapService pinMapService)
         {
             // Defaults to the raw port names, so when pin-aware mode is off each port's alias is
             // simply its own name.
             var displayAliases = availablePorts;
             var dictionary = new Dictionary<string, string>();
 
-            if (PinMapParser.PinAwareEnabled)
+            if (pinMapService.IsActive)
             {
                 GetSitePinAwareDisplayStrings(availablePorts, deviceName, out displayAliases);
             }

@@ -12,5 +12,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         Bar,
         Line,
         LineAndPoint,
+
+        /// <summary>
+        /// No particular drawing style, for entries that stand for no single plot.
+        /// </summary>
+        None,
     }
 }

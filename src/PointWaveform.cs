@@ -1,5 +1,4 @@
 using NationalInstruments.Common;
-using NationalInstruments.InstrumentFramework.Converters.Dxdy;
 using System.Windows;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn

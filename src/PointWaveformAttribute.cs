@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.PlatformFramework;
 using NationalInstruments.Common;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
 

@@ -1,14 +1,12 @@
 using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 using NationalInstruments.InstrumentFramework.RFSigAn.Converters;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.ProfileCalculator;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 using Strings = NationalInstruments.InstrumentFramework.RFSigAn.Resources.Strings;
 using Axis = NationalInstruments.InstrumentFramework.Resources.Strings;
-using TraceResultStrings = NationalInstruments.InstrumentFramework.RFSigAn.Internal.Resources.Strings;
 using NationalInstruments.Controls;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Common
 {
@@ -15,12 +16,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Common
         /// <param name="accessBehavior">Access types attribute is permitted to.</param>
         /// <param name="updateBehavior">Determines when the attribute will be updated during an instrument session.</param>
         /// <param name="helpSource">Indicates the help file and topic describing the attribute.</param>
+        /// <param name="plotLegendLabels">The strings to use in the legend when this attribute's data is plotted.</param>
         public FloatWaveformArrayAttribute(
             AttributeAccessBehavior accessBehavior,
             UpdateBehavior updateBehavior,
-            IHelpSource helpSource)
+            IHelpSource helpSource,
+            IEnumerable<string> plotLegendLabels)
             : base(accessBehavior, updateBehavior, helpSource, new NationalInstruments.AnalogWaveform<float>[0])
         {
+            PlotLegendLabels = plotLegendLabels;
         }
 
         /// <summary>
@@ -30,7 +34,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Common
         public FloatWaveformArrayAttribute(FloatWaveformArrayAttribute that)
             : base(that)
         {
+            PlotLegendLabels = that.PlotLegendLabels;
         }
+
+        /// <summary>
+        /// Gets the strings to use in the legend when this attribute's data is plotted.
+        /// </summary>
+        public IEnumerable<string> PlotLegendLabels { get; }
 
         /// <inheritdoc/>
         public override IArrayAttribute<NationalInstruments.AnalogWaveform<float>> Duplicate()

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using NationalInstruments.DataManagement;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Converters

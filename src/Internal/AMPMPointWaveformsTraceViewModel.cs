@@ -2,7 +2,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.Plugins;
-using NationalInstruments.InstrumentFramework.Plugins.UIFramework;
 using NationalInstruments.InstrumentFramework.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -35,8 +35,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 // An offline device forces the Run label, even when the instrument could otherwise
                 // be stopped.
                 return (_instrumentViewModel.CanStartInstrument || IsAnyDeviceOffline)
-                    ? Resources.RunLabelForRunStopButton
-                    : Resources.StopLabelForRunStopButton;
+                    ? Resources.Strings.RunLabelForRunStopButton
+                    : Resources.Strings.StopLabelForRunStopButton;
             }
         }
 

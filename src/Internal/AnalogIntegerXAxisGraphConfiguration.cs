@@ -1,6 +1,5 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.InstrumentFramework.Plugins.UIFramework;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -3,7 +3,6 @@ using NationalInstruments.InstrumentFramework.Resources;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Plugins;
-using NationalInstruments.InstrumentFramework.Plugins.UIFramework;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -1,7 +1,6 @@
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Common;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Common;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.Plugins;
@@ -15,6 +14,33 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// </summary>
     internal sealed class AnalogWaveformArrayTrace : BaseAnalogWaveformTrace, IAnalogWaveformArrayTrace
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AnalogWaveformArrayTrace"/> class; the
+        /// axis information gives the labels and the default Y range of the graph.
+        /// </summary>
+        public AnalogWaveformArrayTrace(
+            IDriverAttribute waveformAttribute,
+            IEnumerable<IDriverAttribute> attributesDeterminingTraceAvailability,
+            string label,
+            string nameForConfigurationExchange,
+            IXAxisInformation xAxisInformation,
+            IYAxisInformation yAxisInformation,
+            PlotType plotType)
+            : base(
+                  attributesDeterminingTraceAvailability,
+                  false,
+                  new DefaultMarkerCollection(),
+                  -1,
+                  label,
+                  nameForConfigurationExchange,
+                  new List<IDriverAttribute> { waveformAttribute },
+                  CreateGraphConfiguration(xAxisInformation, yAxisInformation))
+        {
+            XAxisInformation = xAxisInformation;
+            YAxisInformation = yAxisInformation;
+            PlotType = plotType;
+        }
+
         /// <summary>
         /// Gets the x-axis information.
         /// </summary>
@@ -90,6 +116,24 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public override ITraceViewModel CreateTraceViewModel(IInstrumentViewModel instrumentViewModel)
         {
             return new AnalogWaveformArrayTraceViewModel(this, Label, instrumentViewModel);
+        }
+
+        /// <summary>
+        /// The X axis is a time axis of doubles or a long index axis, as the axis type says.
+        /// </summary>
+        private static DefaultGraphConfiguration CreateGraphConfiguration(IXAxisInformation xAxisInformation, IYAxisInformation yAxisInformation)
+        {
+            IXAxisGraphConfiguration xAxisGraphConfiguration = xAxisInformation.Type == AxisType.Integer
+                ? new AnalogIntegerXAxisGraphConfiguration(xAxisInformation.Unit)
+                : new AnalogDoubleXAxisGraphConfiguration(xAxisInformation.Unit, 4);
+
+            return new DefaultGraphConfiguration(
+                yAxisInformation.DefaultMinimumValue,
+                yAxisInformation.DefaultMaximumValue,
+                yAxisInformation.Unit,
+                yAxisInformation.IsAutoScaleSupported,
+                yAxisInformation.DefaultAutoScaleValue,
+                xAxisGraphConfiguration);
         }
     }
 }

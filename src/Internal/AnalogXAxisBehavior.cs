@@ -1,5 +1,6 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
+using Range = NationalInstruments.Controls.Range;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -1,6 +1,5 @@
 using NationalInstruments.Controls;
 using System.Windows.Media;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Common;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

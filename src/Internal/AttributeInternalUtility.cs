@@ -23,7 +23,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 			}
 		}
 
-		internal static void AddOrRemoveAvailabilityModifiers(System.Collections.Generic.IEnumerable<IAttribute> attributes, AvailabilityModifierFlags modifier, bool addModifier)
+		internal static void AddOrRemoveAvailabilityModifiers(this System.Collections.Generic.IEnumerable<IAttribute> attributes, AvailabilityModifierFlags modifier, bool addModifier)
 		{
 			if (addModifier)
 			{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.InstrumentFramework.RFControls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using NationalInstruments.Semiconductor.Specifications;
 

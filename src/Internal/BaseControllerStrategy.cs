@@ -39,7 +39,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 return false;
             }
-            return runMode != RunMode.Run;
+            return runMode != RunMode.Running;
         }
 
         public virtual void UpdateConfiguration(
@@ -202,7 +202,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 }
                 // In Run mode the next acquisition starts right after the previous one, whether or
                 // not it completed.
-                if (instrumentMemento.RunMode.CurrentValue == RunMode.Run)
+                if (instrumentMemento.RunMode.CurrentValue == RunMode.Running)
                 {
                     Start(instrumentMemento, executeStatusObserver);
                 }

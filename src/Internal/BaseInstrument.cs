@@ -7,14 +7,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     using System.Windows;
     using System.Windows.Threading;
     using Composition;
-    using Converters;
+    using NationalInstruments.InstrumentFramework.Converters;
     using Core;
-    using Debug;
-    using DataCapture;
     using Document;
     using Document.SourceModel;
-    using NationalInstruments.Controls.Numerics;
-    using RF.Deembedding;
     using Resources;
     using Strings = Resources.Strings;
 
@@ -374,6 +370,29 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // driver calls.
             var action = new UpdateAction(() => ((InstrumentOperations<TMementoType>)this.InstrumentOperations).LoadSParameterExternalAttenuationTableFromS2pFile(deembeddingParameters), UpdateBehavior.UpdateWhenRunningExcludeAttributeChanges);
 
+            this.UpdateHardwareWithAction(action);
+        }
+
+        /// <summary>
+        /// Schedules a full self-calibration of the device.
+        /// </summary>
+        /// <param name="stepsToOmit">The self-calibration steps to leave out.</param>
+        public void ScheduleSelfCalibration(SelfCalibrationStepsToOmitParameters stepsToOmit)
+        {
+            // Like the S2P load, the self-calibration runs inside a hardware update, in sequence
+            // with the other driver calls.
+            var action = new UpdateAction(() => this.InstrumentOperations.DriverOperations.SelfCalibrate(stepsToOmit), UpdateBehavior.UpdateWhenRunningExcludeAttributeChanges);
+            this.UpdateHardwareWithAction(action);
+        }
+
+        /// <summary>
+        /// Schedules a self-calibration limited to a frequency and reference level range.
+        /// </summary>
+        /// <param name="rangeParameters">The frequency and reference level range.</param>
+        /// <param name="stepsToOmit">The self-calibration steps to leave out.</param>
+        public void ScheduleSelfCalibrationRange(SelfCalibrationRangeParameters rangeParameters, SelfCalibrationStepsToOmitParameters stepsToOmit)
+        {
+            var action = new UpdateAction(() => this.InstrumentOperations.DriverOperations.SelfCalibrateRange(rangeParameters, stepsToOmit), UpdateBehavior.UpdateWhenRunningExcludeAttributeChanges);
             this.UpdateHardwareWithAction(action);
         }
 

@@ -1,32 +1,11 @@
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.FeatureToggles;
-using NationalInstruments.HelpLinks;
 using NationalInstruments.InstrumentFramework;
 using NationalInstruments.InstrumentFramework.Converters;
-using NationalInstruments.InstrumentFramework.Csharp;
 using NationalInstruments.InstrumentFramework.Debug;
-using NationalInstruments.InstrumentFramework.InstrumentDataCapture;
-using NationalInstruments.InstrumentFramework.Rfmx;
 using NationalInstruments.InstrumentFramework.RF.Calibration;
-using NationalInstruments.InstrumentFramework.RF.Calibration.Csharp;
-using NationalInstruments.InstrumentFramework.RF.Calibration.SCTSelfCal;
-using NationalInstruments.InstrumentFramework.RF.Center;
-using NationalInstruments.InstrumentFramework.RF.DriverAttributeFactory;
-using NationalInstruments.InstrumentFramework.RF.Internal;
-using NationalInstruments.InstrumentFramework.RF.Parsers;
-using NationalInstruments.InstrumentFramework.RFSigAn.Diagnostic;
-using NationalInstruments.InstrumentFramework.RFSigAn.Exception;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Controls.Graphs.AveragedPower;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Controls.Graphs.ChannelPower;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Controls.Graphs.HarmonicDistortionPower;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Controls.Graphs.IQImpairment;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Controls.Graphs.List;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Controls.Graphs.OccupiedBandwidth;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Controls.Graphs.Phase;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Controls.Graphs.Spectral;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
-using NationalInstruments.Parsers;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -159,6 +138,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public RevertConfiguration RevertConfiguration { get; }
 
         public ISelfCalCapabilities SelfCalCapabilities => _deviceCapabilities.SelfCalCapabilities;
+
+        public ISelfCalStepsToOmitCapabilities SelfCalStepsToOmitCapabilities => _deviceCapabilities.SelfCalCapabilities.SelfCalStepsToOmitCapabilities;
 
         public IBooleanAttribute PinSiteAwarePreferencesChanged { get; }
 

@@ -1,5 +1,3 @@
-extern alias DocumentD;
-
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +9,6 @@ using NationalInstruments.InstrumentFramework.Document.Design;
 using NationalInstruments.InstrumentFramework.RF;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using NationalInstruments.Shell;
-using DocumentD::NationalInstruments.InstrumentFramework.DocumentInformation;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -17,8 +17,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             long associatedMarkerTrace,
             string label,
             string nameForConfigurationExchange,
-            IEnumerable<IDriverAttribute> dataAttributes,
-            SpectrumPowerGraphConfiguration<double> graphConfiguration = null)
+            IEnumerable<IDriverAttribute> dataAttributesCollection,
+            SpectrumPowerGraphConfiguration<double> spectrumGraphConfiguration = null)
             : this(
                   centerFrequencyAttribute,
                   referenceLevelAttribute,
@@ -28,8 +28,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                   associatedMarkerTrace,
                   label,
                   nameForConfigurationExchange,
-                  CreateDefaultTraceCollection(dataAttributes),
-                  graphConfiguration)
+                  CreateDefaultTraceCollection(dataAttributesCollection),
+                  spectrumGraphConfiguration)
         {
         }
 

@@ -18,7 +18,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// </summary>
     /// <typeparam name="T">Data type for trace data value being plotted.</typeparam>
     /// <typeparam name="UTrace">Type of ITrace</typeparam>
-    internal abstract class BaseTraceViewModel<T, UTrace> : BaseViewModel, ITraceViewModel, IFinalizeViewModelObserver, IInstrumentAttributeObserver where UTrace : ITrace
+    /// <typeparam name="XAxisType">Data type of the X-axis values.</typeparam>
+    internal abstract class BaseTraceViewModel<T, UTrace, XAxisType> : BaseViewModel, ITraceViewModel, IFinalizeViewModelObserver, IInstrumentAttributeObserver, IXAxisChangeObserver where UTrace : ITrace
     {
         /// <summary>
         /// Never assigned in the shown constructor, so DefaultYAxisValueFormatter returns whatever
@@ -33,7 +34,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private string _yAxisLabel;
         private RangeAdjuster _yAxisAutoScale;
         private Range _yAxisRange;
-        private Range _xAxisRange;
+        private Range<XAxisType> _xAxisRange;
+        private NotifyingCollection<IPlotVisibilityItemViewModel> _plotVisibilityItems;
         private ValuePresenter _yAxisValueFormatter;
         private bool _showPlotLegend;
 
@@ -44,9 +46,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             Trace = trace;
             TraceData = new ObservableCollection<T>();
             InstrumentViewModel = instrumentViewModel;
-            // Trace.Color must be a string WPF's ColorConverter can parse; an unparseable value
-            // throws here and the view model is not built.
-            TraceColor = FreezableUtility.CreateFrozenSolidColorBrush((Color) ColorConverter.ConvertFromString(trace.Color));
+            // The trace's marker trace number picks the primary plot color, so traces that share a
+            // marker table get different colors; traces without markers take the first color.
+            PlotColorSelector = new PlotColorSelector((int)Math.Max(0, trace.AssociatedMarkerTrace), PlotColors.PlotColorList);
+            TraceColor = FreezableUtility.CreateFrozenSolidColorBrush(PlotColorSelector.PrimaryPlotColor);
             Annotations = new ObservableCollection<RangeAnnotation>();
             Cursors = new ObservableCollection<Cursor>();
             PlotLegendViewModels = new NotifyingCollection<PlotLegendViewModel>();
@@ -54,7 +57,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // The action list is created before GraphConfigurationViewModel because that view
             // model registers its attribute handlers into this same list.
             ModelAttributeActionList = AttributeActionListFactory.CreateModelAttributeActionList(NotifyPropertyChanged);
-            GraphConfigurationViewModel = new GraphConfigurationViewModel(Trace.GraphConfiguration, instrumentViewModel, ModelAttributeActionList);
+            GraphConfigurationViewModel = new GraphConfigurationViewModel(Trace.GraphConfiguration, instrumentViewModel, ModelAttributeActionList, this);
             YAxisValueFormatter = DefaultYAxisValueFormatter;
             Label = label;
             // The legend shows only when the trace has at least one legend label; UpdatePlotLegend
@@ -184,17 +187,34 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             }
         }
 
-        public Range XAxisRange
+        public Range<XAxisType> XAxisRange
         {
             get => _xAxisRange;
             set
             {
-                // Unlike YAxisRange, this always notifies and does not forward the range to the
-                // graph configuration.
-                _xAxisRange = value;
-                NotifyPropertyChanged(nameof(XAxisRange));
+                // Like YAxisRange, only a changed range runs the hook and notifies, so the range
+                // written back from the X-axis configuration does not loop.
+                if (_xAxisRange != value)
+                {
+                    _xAxisRange = value;
+                    OnXAxisRangeChange(value);
+                    NotifyPropertyChanged(nameof(XAxisRange));
+                }
             }
         }
+
+        public NotifyingCollection<IPlotVisibilityItemViewModel> PlotVisibilityItems => _plotVisibilityItems ??= CreatePlotVisibilityItems();
+
+        /// <summary>
+        /// Gets whether the X axis fits itself to the data; true when the trace has no X-axis
+        /// configuration.
+        /// </summary>
+        public bool XAxisAutoScaleEnabled => XAxisGraphConfiguration == null || XAxisGraphConfiguration.XAxisAutoScaleAttribute.CurrentValue;
+
+        /// <summary>
+        /// Picks the colors of the plots after the main one, leaving out the trace color.
+        /// </summary>
+        public PlotColorSelector PlotColorSelector { get; private set; }
 
         public virtual bool ShowPlotLegend
         {
@@ -235,6 +255,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Model attribute action list
         /// </summary>
         protected IModelAttributeActionList ModelAttributeActionList { get; private set; }
+
+        /// <summary>
+        /// X-axis configuration of the trace's graph, or null when the trace has none of this X
+        /// type.
+        /// </summary>
+        protected BaseXAxisGraphConfiguration<XAxisType> XAxisGraphConfiguration => Trace.GraphConfiguration?.XAxisGraphConfiguration as BaseXAxisGraphConfiguration<XAxisType>;
 
         #region Public members
         /// <summary>
@@ -306,7 +332,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // are applied.
             UpdateAutoScale();
             UpdateYAxisRange();
-            TraceColor = FreezableUtility.CreateFrozenSolidColorBrush((Color)ColorConverter.ConvertFromString(Trace.Color));
+            // A manual X range stored in the configuration is shown from the start.
+            if (!XAxisAutoScaleEnabled)
+            {
+                OnXAxisMinMaxAttributeChange();
+            }
+
+            TraceColor = FreezableUtility.CreateFrozenSolidColorBrush(PlotColorSelector.PrimaryPlotColor);
             // Plots may not exist yet when this runs from the base constructor; in that case color
             // and data are applied later by the derived class.
             if (PlotViewModels.Any())
@@ -333,6 +365,39 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public void OnChangeAttributes(IInstrument instrument, IReadOnlyCollection<IAttribute> attributes)
         {
             ModelAttributeActionList.NotifyChangedAttributeObservers(attributes);
+        }
+
+        /// <summary>
+        /// Called when the X-axis minimum or maximum changes: rebuilds the X range from them.
+        /// </summary>
+        public virtual void OnXAxisMinMaxAttributeChange()
+        {
+            if (XAxisGraphConfiguration != null)
+            {
+                XAxisGraphConfiguration.UpdateXAxisRange(null);
+                UpdateXAxisRange();
+            }
+        }
+
+        /// <summary>
+        /// Called when X-axis auto-scale is switched: turning it off applies the stored minimum and
+        /// maximum.
+        /// </summary>
+        public virtual void OnXAxisAutoScaleChange()
+        {
+            NotifyPropertyChanged(nameof(XAxisAutoScaleEnabled));
+            if (!XAxisAutoScaleEnabled)
+            {
+                OnXAxisMinMaxAttributeChange();
+            }
+        }
+
+        /// <summary>
+        /// Called when the X-axis type changes: the stored minimum and maximum are read again.
+        /// </summary>
+        public virtual void OnXAxisTypeChange()
+        {
+            OnXAxisMinMaxAttributeChange();
         }
         #endregion
 
@@ -400,6 +465,27 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <param name="value">Y Axis range</param>
         protected virtual void OnYAxisRangeChange(Range value)
         {
+        }
+
+        /// <summary>
+        /// Called when XAxisRange is changed, for example by the graph when the user zooms or
+        /// pans.
+        /// </summary>
+        /// <param name="value">X Axis range</param>
+        protected virtual void OnXAxisRangeChange(Range<XAxisType> value)
+        {
+        }
+
+        /// <summary>
+        /// Takes the X range from the X-axis configuration.
+        /// </summary>
+        protected void UpdateXAxisRange()
+        {
+            if (XAxisGraphConfiguration != null)
+            {
+                // Goes through the property setter, which leaves an unchanged range alone.
+                XAxisRange = XAxisGraphConfiguration.XAxisRange;
+            }
         }
 
         /// <summary>
@@ -472,6 +558,25 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 PlotLegendViewModels[labelIndex].PlotRenderer = plotViewModels.ElementAt<IPlotViewModel>(labelIndex).PlotRenderer;
                 labelIndex++;
             }
+        }
+
+        /// <summary>
+        /// One entry per viewable plot specification of the trace, colored like its plot: the
+        /// first with the trace color, the others with the colors that follow it.
+        /// </summary>
+        private NotifyingCollection<IPlotVisibilityItemViewModel> CreatePlotVisibilityItems()
+        {
+            var items = new NotifyingCollection<IPlotVisibilityItemViewModel>();
+            var plotSpecifications = Trace.ViewablePlotSpecifications.ToList();
+            var colors = new[] { PlotColorSelector.PrimaryPlotColor }
+                .Concat(PlotColorSelector.GetListOfPlotSolidColorBrushes(plotSpecifications.Count).Select(brush => brush.Color))
+                .ToList();
+            for (int i = 0; i < plotSpecifications.Count; i++)
+            {
+                items.Add(new PlotVisibilityItemViewModel(plotSpecifications[i], colors[i].ToString(), InstrumentViewModel));
+            }
+
+            return items;
         }
 
         /// <summary>

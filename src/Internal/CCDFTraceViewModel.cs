@@ -1,5 +1,4 @@
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Controls;
 using Res = NationalInstruments.InstrumentFramework.Resources.Strings;

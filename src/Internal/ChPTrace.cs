@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.InstrumentFramework.Controls.TraceData;
 using Res = NationalInstruments.InstrumentFramework.RFSigAn.Resources.Strings;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -19,7 +19,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <summary>
         /// Removes the last "from" items, so it needs from to be no more than Count.
         /// </summary>
-        public static void RemoveFromEnd<T>(this IList source, int from) 
+        public static void RemoveFromEnd(this IList source, int from) 
             => source.RemoveRange(
                 source.Count - from,
                 from);

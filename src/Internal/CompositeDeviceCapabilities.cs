@@ -43,6 +43,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <summary>
         /// The mode manager is created by the active device, so its modes follow that device.
         /// </summary>
-        public IModeManager CreateModeManager() => _activeDeviceCapabilities.CreateModeManager();
+        public RFSigAn.IModeManager CreateModeManager() => _activeDeviceCapabilities.CreateModeManager();
     }
 }

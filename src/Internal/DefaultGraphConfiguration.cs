@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using NationalInstruments.Controls;
-using NationalInstruments.InstrumentFramework.Design;
 using NationalInstruments.InstrumentFramework.RF;
-using NationalInstruments.InstrumentFramework.RFSigAn.Plugin;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
@@ -72,6 +70,16 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             ((NumericAttribute<double>)YAxisMinimumAttribute).Units = targetUnits.Duplicate();
             ((NumericAttribute<double>)YAxisMaximumAttribute).Units = targetUnits.Duplicate();
+        }
+
+        /// <summary>
+        /// Converts the Y-axis limits into the given power units; the values are kept as they are.
+        /// </summary>
+        public void UpdatePowerUnits(string targetUnits)
+        {
+            Units targetEnumUnits = PowerUnitsUtility.GetUnitsForPowerUnitsStringValue(targetUnits);
+            YAxisMinimumAttribute.ConvertUnits(PowerUnitsUtility.GetUnitsForPowerUnitsStringValue(YAxisMinimumAttribute.Units.FormattedUnits), targetEnumUnits, PowerUnitsUtility.NoopUnitConverter);
+            YAxisMaximumAttribute.ConvertUnits(PowerUnitsUtility.GetUnitsForPowerUnitsStringValue(YAxisMaximumAttribute.Units.FormattedUnits), targetEnumUnits, PowerUnitsUtility.NoopUnitConverter);
         }
 
         public virtual IEnumerable<IAttribute> CollectSynchronizedAttributes()

@@ -1,8 +1,7 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.InstrumentFramework.Design;
+using Range = NationalInstruments.Controls.Range;
 using NationalInstruments.InstrumentFramework.RF;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.ViewModel;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.Controls.Graphs;
-using NationalInstruments.InstrumentFramework.RFGenerator.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal;
 

@@ -87,7 +87,7 @@ internal static class GraphConfigurationAttributeFactory
                 numberOfDigits));
     }
 
-    public static IIntegerAttribute CreateIntegerAttribute(int defaultValue, Units unit, long minValue, long maxValue)
+    public static IIntegerAttribute CreateIntegerAttribute(int defaultValue, Units unit, long minValue = long.MinValue, long maxValue = long.MaxValue)
     {
         return AttributeFactory.CreateIntegerAttribute(
             AttributeAccessBehavior.InactiveInControllerModeReadOnly,

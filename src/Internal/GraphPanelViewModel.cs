@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using NationalInstruments.Controls;
-using NationalInstruments.InstrumentFramework.Controls.Graphs;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

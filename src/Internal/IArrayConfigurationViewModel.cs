@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.Converters.ViewModels;
 using NationalInstruments.InstrumentFramework.RF;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
 using RF = NationalInstruments.InstrumentFramework.RF;

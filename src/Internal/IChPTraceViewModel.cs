@@ -5,7 +5,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// <summary>
     /// Marks the view model of a channel power trace.
     /// </summary>
-    internal interface IChpTraceViewModel : ITraceViewModel
+    internal interface IChPTraceViewModel : ITraceViewModel
     {
     }
 }

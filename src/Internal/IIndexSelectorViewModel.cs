@@ -6,7 +6,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// Keys are the enum values the user can pick and the strings are what the drop-down shows for
     /// each.
     /// </summary>
-    internal interface IIndexSelectorViewModel
+    public interface IIndexSelectorViewModel
     {
         /// <summary>
         /// Gets or sets the indices available in the drop-down list.

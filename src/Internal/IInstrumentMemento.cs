@@ -2,12 +2,8 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using NationalInstruments.InstrumentFramework.IVI.DriverInterface.RFSigAn;
-using NationalInstruments.InstrumentFramework.SourceModel;
 using NationalInstruments.InstrumentFramework.Plugins;
-using NationalInstruments.PlatformFramework;
 using NationalInstruments.Common;
-using NationalInstruments.InstrumentFramework.IVI.DriverInterface;
 using NationalInstruments.InstrumentFramework.RF.Calibration;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
@@ -71,6 +67,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         RevertConfiguration RevertConfiguration { get; }
 
         ISelfCalCapabilities SelfCalCapabilities { get; }
+
+        ISelfCalStepsToOmitCapabilities SelfCalStepsToOmitCapabilities { get; }
 
         IBooleanAttribute PinSiteAwarePreferencesChanged { get; }
 

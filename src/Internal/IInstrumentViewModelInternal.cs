@@ -29,6 +29,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         void RemoveExecuteStatusObserver(IExecuteStatusObserver observer);
 
-        void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParameters, string filePath);
+        void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParameters);
     }
 }

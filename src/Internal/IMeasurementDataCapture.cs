@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using NationalInstruments.Core;
-using NationalInstruments.InstrumentFramework.Logging;
+
+// The driver layer's measurements implement this interface and build their capture items from the
+// internal data capture types.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("NationalInstruments.InstrumentFramework.RFSigAn.Driver")]
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.RFSigAn.Measurements;
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -1,5 +1,3 @@
-using NationalInstruments.InstrumentFramework.RF.Ranging;
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
-using NationalInstruments.InstrumentFramework.RF.Ranging;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.TierTwoSerialization;
-using NationalInstruments.InstrumentFramework.Controls.SettingsPanel;
-using NationalInstruments.InstrumentFramework.Controls.SettingsPanel.Controls.SchematicView;
 using NationalInstruments.InstrumentFramework.Converters;
 using NationalInstruments.InstrumentFramework.RF;
 using NationalInstruments.InstrumentFramework.RF.Deembedding;
@@ -42,7 +38,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         IEnumerable<IRepeatedAttributesCollection> AllAttributeCollections { get; }
 
-        IEnumAttribute<NationalInstruments.InstrumentFramework.RF.Port> SelectedPortAttribute { get; }
+        IEnumAttribute<Port> SelectedPortAttribute { get; }
 
         ILayoutManager LayoutManager { get; }
 

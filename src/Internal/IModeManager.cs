@@ -6,7 +6,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// Adds, removes and switches modes in the instrument memento and notifies mode collection
     /// observers.
     /// </summary>
-    internal interface IModeManager
+    internal interface IModeManager : IAttributeSourceManager
     {
         /// <summary>
         /// Gets a value indicating whether the instrument is waiting to be updated due to a change in the instrument memento. The instrument must be reinitialized to updated to match the instrument memento.

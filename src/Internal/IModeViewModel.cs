@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls;

@@ -1,6 +1,4 @@
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.Controls.Plots;
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

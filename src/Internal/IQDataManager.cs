@@ -6,7 +6,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     using NationalInstruments;
     using NationalInstruments.Core.IO;
     using NationalInstruments.FeatureToggles;
-    using NationalInstruments.InstrumentFramework;
     using NationalInstruments.InstrumentFramework.Document.SourceModel;
     using NationalInstruments.InstrumentFramework.Plugin;
     using NationalInstruments.InstrumentFramework.RFSigAn.Resources;

@@ -1,5 +1,4 @@
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.Semiconductor.DriverFramework;
 using System.Collections.Generic;
 using System.Linq;
 using Strings = NationalInstruments.InstrumentFramework.RFSigAn.Resources.Strings;

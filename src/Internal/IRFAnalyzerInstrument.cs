@@ -1,22 +1,10 @@
-using NationalInstruments.Controls.Graphs;
-using NationalInstruments.Controls.Graphs.Calibration;
 using NationalInstruments.Core;
-using NationalInstruments.Core.ObjectSharing;
-using NationalInstruments.InstrumentFramework.Application;
 using System.Linq;
-using NationalInstruments.InstrumentFramework.IVI.DriverInterface.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
-using NationalInstruments.InstrumentFramework.RFSigAn.NiRFmx;
 using NationalInstruments.InstrumentFramework.RFSigAn.SourceModel;
-using NationalInstruments.InstrumentFramework.SourceModel;
 using NationalInstruments.InstrumentFramework.TestStandIntegration;
-using NationalInstruments.PropertyList;
-using NationalInstruments.Reflection;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Common.Areas;
 using Newtonsoft.Json.Linq;
 using NationalInstruments.InstrumentFramework.Debug;
-using RFmxNRCW = NationalInstruments.InstrumentFramework.RFSigAn.NiRFmxPowerSensor.RFmxNRCWMXLib;
 using NationalInstruments.InstrumentFramework.Document.SourceModel;
 using NationalInstruments.InstrumentFramework.Document.Plugin;
 using NationalInstruments.InstrumentFramework.Converters;
@@ -82,5 +70,18 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         /// <param name="deembeddingParameters">The de-embedding parameters.</param>
         void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParameters);
+
+        /// <summary>
+        /// Schedules a full self-calibration of the device.
+        /// </summary>
+        /// <param name="stepsToOmit">The self-calibration steps to leave out.</param>
+        void ScheduleSelfCalibration(SelfCalibrationStepsToOmitParameters stepsToOmit);
+
+        /// <summary>
+        /// Schedules a self-calibration limited to a frequency and reference level range.
+        /// </summary>
+        /// <param name="rangeParameters">The frequency and reference level range.</param>
+        /// <param name="stepsToOmit">The self-calibration steps to leave out.</param>
+        void ScheduleSelfCalibrationRange(SelfCalibrationRangeParameters rangeParameters, SelfCalibrationStepsToOmitParameters stepsToOmit);
     }
 }

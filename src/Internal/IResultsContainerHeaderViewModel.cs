@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 using System.Collections.ObjectModel;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

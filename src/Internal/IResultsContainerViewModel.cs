@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -53,7 +53,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Sets the port(s) on which the given Mode (if singlemode), or all Modes (if multimode) are queried based on measurement state.
         /// </param>
         void CreateModeSettingsPanelViewModelAttributes(ISettingsPanelViewModelAttributeBuilder builder, ITierOneSettingsPanelBuilder tierOneSettingsPanelBuilder, IDeviceCapabilities deviceCapabilities, Dictionary<string, IDriverAttribute> attributeDictionary,
-                                                Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<IMeasurement> measurements, IEnumAttribute<NationalInstruments.InstrumentFramework.RF.Port> selectedPortAttribute);
+                                                Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<IMeasurement> measurements, IEnumAttribute<Port> selectedPortAttribute);
 
         /// <summary>
         /// Creates the Mode Settings Tier 2 attributes.

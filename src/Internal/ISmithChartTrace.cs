@@ -1,7 +1,5 @@
 using NationalInstruments.Controls;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.Controls.Plots;
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -1,10 +1,5 @@
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.Controls.Plots;
-using NationalInstruments.Core.Linq;
-using NationalInstruments.Common.Diagnostics;
 using NationalInstruments.Core;
-using NationalInstruments.Controls.Graphs.Calibration;
 using NationalInstruments.Controls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
 

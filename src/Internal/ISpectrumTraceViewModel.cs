@@ -1,7 +1,5 @@
-using NationalInstruments.Common.Diagnostics;
 using NationalInstruments.Core;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

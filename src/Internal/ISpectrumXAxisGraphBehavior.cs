@@ -1,7 +1,5 @@
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.Common.Collections;
 using NationalInstruments.Core;
-using NationalInstruments.InstrumentFramework.RF.Ranging;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

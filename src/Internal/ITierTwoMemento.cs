@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.InstrumentFramework.SourceModel;
 using NationalInstruments.InstrumentFramework.Plugins;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

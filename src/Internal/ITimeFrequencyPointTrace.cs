@@ -1,5 +1,3 @@
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
-using NationalInstruments.InstrumentFramework.RF.Ranging;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.Logging;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

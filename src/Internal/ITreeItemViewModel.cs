@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.RFSigAn.CompositionalApi;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

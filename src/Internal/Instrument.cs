@@ -56,7 +56,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <param name="driverOperations">Driver operation instance.</param>
         /// <param name="notificationCollection">Shared notification collection.</param>
         /// <returns>Returns the newly created instrument operation instance.</returns>
-        protected override IInstrumentOperations<InstrumentMemento, IDriverOperations> CreateInstrumentOperations(IDriverFactory driverFactory, IDriverOperations driverOperations, IInstrumentNotificationCollection notificationCollection)
+        protected override IInstrumentOperations<InstrumentMemento, IDriverOperations> CreateInstrumentOperations(InstrumentFramework.IDriverFactory driverFactory, IDriverOperations driverOperations, IInstrumentNotificationCollection notificationCollection)
         {
             // The instrument passes itself as the monitor-mode and connection-status observer, so
             // mode and connection changes come back to it.

@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             NotifyNotificationProperties();
         }
 
-        public void OnError(IInstrumentNotificationCollection collection, string message)
+        public void OnError(IInstrumentNotificationCollection collection, Exception exception, string message)
         {
         }
 

@@ -15,7 +15,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <param name="notificationCollection">Notification collection instance.</param>
         /// <param name="monitorModeChangeObserver">Monitor mode change observer instance.</param>
         /// <param name="workSequencer">Work Sequencer instance.</param> 
-        public InstrumentOperations(IDriverFactory driverFactory, IDriverOperations driverOperations, IInstrumentNotificationCollection notificationCollection, Debug.IMonitorModeChangeObserver monitorModeChangeObserver, IWorkSequencer workSequencer)
+        public InstrumentOperations(InstrumentFramework.IDriverFactory driverFactory, IDriverOperations driverOperations, IInstrumentNotificationCollection notificationCollection, Debug.IMonitorModeChangeObserver monitorModeChangeObserver, IWorkSequencer workSequencer)
             : base(driverFactory, driverOperations, notificationCollection, workSequencer)
         {
             // This must be set before the base class reads it. It is assigned in the constructor
@@ -230,7 +230,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Loads S Parameter External Attenuation Table From S2p File.
         /// </summary>
         /// <param name="deembeddingParameters">Instance of DeembeddingParameters.</param>
-        public void LoadSParameterExternalAttenuationTableFromS2pFile(RF.Deembedding.DeembeddingParameters deembeddingParameters)
+        public void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParameters)
         {
             DriverOperations.LoadSParameterExternalAttenuationTableFromS2pFile(deembeddingParameters);
         }
@@ -268,7 +268,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <param name="driverFactory">Driver factory instance.</param>
         /// <param name="driverOperation">Driver operation instance.</param>
         /// <returns>Session operation instance.</returns>
-        protected override ISessionOperations CreateSessionOperations(IDriverFactory driverFactory, InstrumentFramework.IDriverOperations driverOperation)
+        protected override ISessionOperations CreateSessionOperations(InstrumentFramework.IDriverFactory driverFactory, InstrumentFramework.IDriverOperations driverOperation)
         {
             return driverFactory.DriverUtility as ISessionOperations;
         }

@@ -4,9 +4,9 @@ using NationalInstruments.InstrumentFramework.Controls.Menu;
 using NationalInstruments.InstrumentFramework.Converters;
 using NationalInstruments.InstrumentFramework.RF;
 using NationalInstruments.InstrumentFramework.RF.Calibration;
-using NationalInstruments.InstrumentFramework.RF.Internal;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
@@ -15,7 +15,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// <summary>
     /// Defines the Operations of RF Analyzer.
     /// </summary>
-    internal sealed class InstrumentViewModel : BaseInstrumentViewModel
+    internal sealed class InstrumentViewModel : BaseInstrumentViewModel, IInstrumentViewModelInternal, IExecuteStatusObserver
     {
         /// <summary>
         /// Initializes a new instance of <see cref="InstrumentViewModel"/> class.
@@ -36,6 +36,93 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Gets the unlocalized instrument name.
         /// </summary>
         public override string UnlocalizedInstrumentName => "NationalInstruments.InstrumentFramework.RFSigAn";
+
+        /// <summary>
+        /// Gets the memento the user edits.
+        /// </summary>
+        public IInstrumentMemento InstrumentMemento => (IInstrumentMemento)base.Instrument.Memento;
+
+        /// <summary>
+        /// Gets the analyzer instrument.
+        /// </summary>
+        public new IRFAnalyzerInstrument Instrument => (IRFAnalyzerInstrument)base.Instrument;
+
+        /// <summary>
+        /// Sets the run mode through a hardware update; the instrument is started afterwards when it
+        /// can start, so a stopped instrument runs continuously or acquires once.
+        /// </summary>
+        /// <param name="runMode">The new run mode.</param>
+        public void ChangeRunMode(RunMode runMode)
+        {
+            Instrument.UpdateHardwareWithAction(new UpdateAction(() => InstrumentMemento.RunMode.CurrentValue = runMode, UpdateBehavior.ApplyAllUpdatesInModelToHwAndResume));
+        }
+
+        /// <summary>
+        /// Resets the instrument to its defaults and starts it when possible.
+        /// </summary>
+        public void Preset()
+        {
+            Instrument.Preset();
+        }
+
+        /// <summary>
+        /// Adds an observer of the execute status. The instrument reports to this view model, which
+        /// passes each report on to every observer added here.
+        /// </summary>
+        /// <param name="observer">The observer to add.</param>
+        public void AddExecuteStatusObserver(IExecuteStatusObserver observer)
+        {
+            _executeStatusObservers.Add(observer);
+            Instrument.ExecuteStatusObserver = this;
+        }
+
+        /// <summary>
+        /// Removes an observer added with <see cref="AddExecuteStatusObserver"/>.
+        /// </summary>
+        /// <param name="observer">The observer to remove.</param>
+        public void RemoveExecuteStatusObserver(IExecuteStatusObserver observer)
+        {
+            _executeStatusObservers.Remove(observer);
+        }
+
+        /// <summary>
+        /// Loads the external attenuation table from the S2P file the parameters name.
+        /// </summary>
+        /// <param name="deembeddingParameters">The de-embedding parameters.</param>
+        public void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParameters)
+        {
+            Instrument.LoadSParameterExternalAttenuationTableFromS2pFile(deembeddingParameters);
+        }
+
+        /// <summary>
+        /// Schedules a full self-calibration of the device, leaving out the given steps.
+        /// </summary>
+        /// <param name="stepsToOmit">The steps to leave out.</param>
+        public void ScheduleSelfCalibration(SelfCalibrationStepsToOmitParameters stepsToOmit)
+        {
+            Instrument.ScheduleSelfCalibration(stepsToOmit);
+        }
+
+        /// <summary>
+        /// Schedules a self-calibration limited to the given frequency and reference level range,
+        /// leaving out the given steps.
+        /// </summary>
+        /// <param name="rangeParameters">The frequency and reference level range.</param>
+        /// <param name="stepsToOmit">The steps to leave out.</param>
+        public void ScheduleSelfCalibrationRange(SelfCalibrationRangeParameters rangeParameters, SelfCalibrationStepsToOmitParameters stepsToOmit)
+        {
+            Instrument.ScheduleSelfCalibrationRange(rangeParameters, stepsToOmit);
+        }
+
+        void IExecuteStatusObserver.OnWaiting()
+        {
+            _executeStatusObservers.ToList().ForEach(observer => observer.OnWaiting());
+        }
+
+        void IExecuteStatusObserver.OnCompleteOrCancel()
+        {
+            _executeStatusObservers.ToList().ForEach(observer => observer.OnCompleteOrCancel());
+        }
 
         /// <summary>
         /// Initializes the Header panel.
@@ -125,10 +212,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <param name="commandParameter">Command parameter.</param>
         private void DisplaySelfCalibrationView(object commandParameter)
         {
-            // Only the first channel and the first active device are used. Both must exist,
-            // because First throws on an empty sequence.
-            SelfCalPopupView view = new SelfCalPopupView(new SelfCalPopupViewModel(InstrumentMemento.SelfCalCapabilities, ((Channel)InstrumentMemento.Channels.First()).SelfCalConfiguration,
-                                                            InstrumentMemento.ActiveDevices.First(), this));
+            SelfCalibrationPopupView view = new SelfCalibrationPopupView(new SelfCalibrationPopupViewModel(this));
             view.ShowDialog();
         }
         /// <summary>
@@ -137,8 +221,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <param name="commandParameter">Command parameter.</param>
         private void DisplaySelfCalibrationRangeView(object commandParameter)
         {
-            SelfCalRangePopupView view = new SelfCalRangePopupView(new SelfCalRangePopupViewModel(InstrumentMemento.SelfCalCapabilities, ((Channel)InstrumentMemento.Channels.First()).SelfCalConfiguration,
-                                                            InstrumentMemento.ActiveDevices.First(), this));
+            SelfCalibrationRangePopupView view = new SelfCalibrationRangePopupView(new SelfCalibrationRangePopupViewModel(this));
             view.ShowDialog();
         }
 
@@ -146,6 +229,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Contains Rfmx Self Cal Preference string.
         /// </summary>
         private const string RFmxSelfCalAllowed = "RFmxSelfCalAllowed";
+
+        /// <summary>
+        /// The observers the execute status reports are passed on to.
+        /// </summary>
+        private readonly List<IExecuteStatusObserver> _executeStatusObservers = new List<IExecuteStatusObserver>();
 
         /// <summary>
         /// Initialize whether instrument have progresss animation or not.

@@ -1,10 +1,9 @@
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.Primitives;
+using Range = NationalInstruments.Controls.Range;
 using NationalInstruments.Core;
 using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
-using NationalInstruments.InstrumentFramework.Configuration.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

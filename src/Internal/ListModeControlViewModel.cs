@@ -589,7 +589,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         private bool AreAllAttributesEnabled()
         {
-            return _arrayViewModelAttributes.All(arrayViewModelAttribute => arrayViewModelAttribute.Access == AttributeAccess.WriteRead);
+            return _arrayViewModelAttributes.All(arrayViewModelAttribute => arrayViewModelAttribute.Access == AttributeAccess.ReadWrite);
         }
 
         private readonly IInstrumentViewModel _instrumentViewModel;

@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.InstrumentFramework.Document.Plugin;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -66,7 +66,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public MarkerCollection(IDriverAttribute countAttribute, IDriverAttribute indexAttribute, RepeatedAttributesCollectionFactory.CreateInstanceDelegate createInstance,
             string peakSearchAttributeTag, string typeAttributeTag, string xLocationAttributeTag, string yLocationAttributeTag, string traceAttributeTag, string referenceMarkerAttributeTag, string fixedReferenceDeltaAttributeTag, IDriverAttribute peakThresholdEnabledAttribute, IDriverAttribute peakThresholdAttribute,
             IDriverAttribute peakExcursionEnabledAttribute, IDriverAttribute peakExcursionAttribute) :
-            base(countAttribute, indexAttribute, createInstance)
+            base(countAttribute, indexAttribute, createInstance, null)
         {
             _peakSearchAttributeTag = peakSearchAttributeTag;
             _typeAttributeTag = typeAttributeTag;

@@ -1,5 +1,4 @@
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
-using NationalInstruments.InstrumentFramework.RFSigAn.Services;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -321,9 +320,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // Peak search needs an active marker on this trace and a writable type. Changing the
             // type needs one of these: the marker is Off, so it can be claimed, or it is already
             // on this trace.
-            PeakSearchControlsEnabled = isActiveMarkerAssociatedToThisTrace && _markerTypeAttribute.Access == AttributeAccess.Write;
-            MarkerTypeEnabled = ((_markerTypeValue == (int)MarkerType.Off) || isActiveMarkerAssociatedToThisTrace) && _markerTypeAttribute.Access == AttributeAccess.Write;
-            FixedReferenceDeltaEnabled = _markerTypeAttribute.Access == AttributeAccess.Write;
+            PeakSearchControlsEnabled = isActiveMarkerAssociatedToThisTrace && _markerTypeAttribute.Access == AttributeAccess.ReadWrite;
+            MarkerTypeEnabled = ((_markerTypeValue == (int)MarkerType.Off) || isActiveMarkerAssociatedToThisTrace) && _markerTypeAttribute.Access == AttributeAccess.ReadWrite;
+            FixedReferenceDeltaEnabled = _markerTypeAttribute.Access == AttributeAccess.ReadWrite;
 
             NotifyPropertyChanged(nameof(MarkerTypeSelectedValue));
             UpdateMoreSettingsView();
@@ -334,7 +333,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // Completes the default activation. Once the pending marker is attached to this trace
             // and still Off, it is switched to Regular, but only if its type can be written.
             if (_pendingDefaultActiveMarkerTypeSet
-                && _markerTypeAttribute.Access == AttributeAccess.Write
+                && _markerTypeAttribute.Access == AttributeAccess.ReadWrite
                 && _markerTypeAttribute.CurrentValue == (int)MarkerType.Off
                 && _markerTraceAttribute.CurrentValue == _associatedMarkerTrace)
             {

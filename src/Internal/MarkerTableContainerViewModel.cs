@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.Controls.Wpf;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;

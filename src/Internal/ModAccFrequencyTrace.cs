@@ -14,9 +14,9 @@ internal sealed class ModAccFrequencyTrace : BaseAnalogWaveformTrace, IModAccFre
         string label,
         string nameForConfigurationExchange)
         : base(attributesDeterminingTraceAvailability,
-            isEquivalentTimeMode: false,
+            supportsMarker: false,
             new DefaultMarkerCollection(),
-            measurementTypeValue: -1,
+            associatedMarkerTrace: -1,
             label,
             nameForConfigurationExchange,
             new List<IDriverAttribute>
@@ -29,7 +29,7 @@ internal sealed class ModAccFrequencyTrace : BaseAnalogWaveformTrace, IModAccFre
     }
 
     public NationalInstruments.AnalogWaveform<float> AnalogWaveform =>
-        ((WaveformAttribute<float>)DataAttributesCollection.CollectAttributesForCurrentIndex(readFromDriver: false).ElementAt(0)).CurrentValue;
+        ((WaveformAttribute<float>)DataAttributesCollection.CollectAttributesForCurrentIndex(false).ElementAt(0)).CurrentValue;
 
     public override ITraceViewModel CreateTraceViewModel(IInstrumentViewModel instrumentViewModel)
     {

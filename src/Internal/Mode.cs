@@ -7,12 +7,6 @@ using Newtonsoft.Json.Linq;
 using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.Converters;
 using NationalInstruments.InstrumentFramework.RF;
-using NationalInstruments.InstrumentFramework.RFSigAn.InteractiveCommands;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.ConfigurationExchange;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Configure;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.DataCapture;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.PanelViewModel;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.Query;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
     internal sealed class Mode : IMode, IConfigurationExchange, IAttributeSource {
@@ -21,7 +15,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
         private readonly string _modeDisplayName;
         private readonly string _shortDisplayName;
         private readonly IRepeatedAttributeSourceManager _repeatedAttributeSourceManager;
-        private readonly IModeManager _driverPluginModeManager;
+        private readonly RFSigAn.IModeManager _driverPluginModeManager;
         private readonly IEnumerable<IDriverAttribute> _attributes;
         private readonly IEnumerable<String> _attributesForDataCaptureConfiguration;
         private readonly IEnumerable<IRepeatedAttributesCollection> _attributeCollections;
@@ -38,7 +32,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
         private readonly IStringAttribute _driverVersion;
         private readonly IPinMapService _pinMapService;
 
-        public Mode(string modeName, IModeManager driverPluginModeManager, IRepeatedAttributeSourceManager repeatedAttributeSourceManager, IDeviceCapabilities deviceCapabilities,
+        public Mode(string modeName, RFSigAn.IModeManager driverPluginModeManager, IRepeatedAttributeSourceManager repeatedAttributeSourceManager, IDeviceCapabilities deviceCapabilities,
             AttributeCreationInfo attributeCreationInfo, IBooleanAttribute iqDataEnabledAttribute, string sfpOnlyAttributesExchangeConfiguration = "") {
             _modeName = modeName;
             _driverPluginModeManager = driverPluginModeManager;
@@ -283,7 +277,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
             if (_isPendingDelete) {
                 return;
             }
-            AttributeInternalUtility.AddOrRemoveAvailabilityModifiers(Enumerable.Where(CollectSynchronizedAttributes(), attribute => attribute is IAttribute).Select(attribute => attribute as IAttribute), AvailabilityModifierFlags.MonitorMode, monitorMode == MonitorMode.RFSignalAnalyzer);
+            AttributeInternalUtility.AddOrRemoveAvailabilityModifiers(Enumerable.Where(CollectSynchronizedAttributes(), attribute => attribute is IAttribute).Select(attribute => attribute as IAttribute), AvailabilityModifierFlags.MonitorMode, monitorMode == MonitorMode.Enabled);
         }
 
         public void UpdateAttributeAccessForMonitorMode(MonitorMode monitorMode) {
@@ -291,7 +285,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
                 return;
             }
 
-            AttributeInternalUtility.AddOrRemoveAccessModifiers(CollectSynchronizedAttributes(), AttributeAccessModifier.Behavior, monitorMode == MonitorMode.RFSignalAnalyzer);
+            AttributeInternalUtility.AddOrRemoveAccessModifiers(CollectSynchronizedAttributes(), AttributeAccessModifier.Behavior, monitorMode == MonitorMode.Enabled);
             _markerCollection.UpdateMarkersAvailableAttribute();
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.InstrumentFramework.CoreUtilities;
 using NationalInstruments.InstrumentFramework.Plugins;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

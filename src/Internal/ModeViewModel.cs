@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.InstrumentFramework.CoreUtilities;
 using NationalInstruments.InstrumentFramework.Plugin;
-using NationalInstruments.InstrumentFramework.RFControls;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         readonly string _displayStringForFilterDisabledOption = Resources.Strings.DisplayStringForMonitorModeFilterDisabledOption;
 
-        public MonitorModeFilter(IModeManager modeManager)
+        public MonitorModeFilter(RFSigAn.IModeManager modeManager)
         {
             // The mode filter is built after the port filter, and its own build reads this string,
             // so the field must already be set.
@@ -129,7 +129,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             _portFilterAttribute.Viewable = true;
         }
 
-        private IEnumAttribute<string> CreateModeFilterAttribute(IModeManager modeManager)
+        private IEnumAttribute<string> CreateModeFilterAttribute(RFSigAn.IModeManager modeManager)
         {
             var supportedModes = modeManager.SupportedModes;
             var supportedEnumValuePairs = new Dictionary<string, string>();
@@ -172,7 +172,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             return portAttribute;
         }
 
-        private IEnumAttribute<string> CreateMeasurementFilterAttributeForMode(string modeName, IModeManager modeManager)
+        private IEnumAttribute<string> CreateMeasurementFilterAttributeForMode(string modeName, RFSigAn.IModeManager modeManager)
         {
             var supportedMeasurements = modeManager.GetSupportedMeasurements(modeName);
             var supportedEnumValuePairs = new Dictionary<string, string>();

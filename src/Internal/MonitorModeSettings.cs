@@ -17,7 +17,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         readonly double _monitorModeFastestUpdateRate = 0.5; // Hz
         readonly double _monitorModeDefaultUpdateRate = 0.2; // Hz
 
-        public MonitorModeSettings(IModeManager modeManager, IBooleanAttribute forceAllTracesEnabledAttribute)
+        public MonitorModeSettings(RFSigAn.IModeManager modeManager, IBooleanAttribute forceAllTracesEnabledAttribute)
         {
             MonitorModeFilter = new MonitorModeFilter(modeManager);
             _updateRateAttribute = CreateUpdateRateAttribute();

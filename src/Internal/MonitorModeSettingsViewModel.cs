@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using NationalInstruments.InstrumentFramework.Document.Design;
 using NationalInstruments.Shell;
@@ -52,6 +53,19 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                     _settingsView = value;
                     NotifyPropertyChanged(nameof(SettingsView));
                 }
+            }
+        }
+
+        /// <summary>
+        /// A change of an attribute that changes the layout, such as the mode filter that decides
+        /// which measurement filter is shown, rebuilds the settings view. Nothing is rebuilt once the
+        /// view model is disposed.
+        /// </summary>
+        public void OnChangeAttributes(IInstrument instrument, IReadOnlyCollection<IAttribute> changedAttributes)
+        {
+            if (!_isDisposed && _attributesCausingLayoutChange.Intersect(changedAttributes).Any())
+            {
+                CreateMonitorModeSettingsAttributesViewAndRegister();
             }
         }
 

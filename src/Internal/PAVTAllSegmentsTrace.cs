@@ -23,7 +23,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             -1,
             label,
             nameForConfigurationExchange,
-            new List<IDriverAttribute>{ analogWaveformArrayAttribute }, new DefaultGraphConfiguration(yAxisMinimum: 0.0, yAxisMaximum: 100.0, units: Units.None, autoScale: true))
+            new List<IDriverAttribute>{ analogWaveformArrayAttribute }, new DefaultGraphConfiguration(0.0, 100.0, Units.None, true, true))
         {
             YAxisLabel = yAxisLabel;
         }

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using NationalInstruments.Controls;
+using NationalInstruments.Controls.Primitives;
+using NationalInstruments.InstrumentFramework.Controls;
+using NationalInstruments.InstrumentFramework.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
@@ -16,6 +19,25 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private int _previousTraceLength;
         private readonly IPAVTAllSegmentsTrace _pavtAllSegmentsTrace;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="PAVTAllSegmentsTraceViewModel"/> class.
+        /// </summary>
+        /// <param name="trace">The all segments trace.</param>
+        /// <param name="label">Trace label.</param>
+        /// <param name="instrumentViewModel">The instrument view model.</param>
+        public PAVTAllSegmentsTraceViewModel(IPAVTAllSegmentsTrace trace, string label, IInstrumentViewModel instrumentViewModel)
+            : base(trace, label, instrumentViewModel)
+        {
+            _pavtAllSegmentsTrace = trace;
+            _xAxisLabelValue = Strings.S;
+            // Starts without plots; UpdatePlots adds one per segment as data arrives.
+            PlotViewModels = new NotifyingCollection<IPlotViewModel>();
+            XAxisLabel = _xAxisLabelValue;
+            YAxisLabel = trace.YAxisLabel;
+            XAxisTimeValueFormatter = new AxisSIValueFormatter(1, true);
+            UpdateData(selectedIndices: null);
+        }
 
         /// <summary>
         /// Gets the x axis data source that the trace updates when the XAxis of the graph is modified.

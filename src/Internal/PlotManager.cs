@@ -63,7 +63,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         public void Clear()
         {
-            DataAttributesCollection.ResetAttributes();
+            DataAttributesCollection.ResetAttributes(false);
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 ICartesianAxis xAxis;
 
                 // Every x axis information type other than Double gets an integer axis.
-                if (PointWaveformArrayTrace.XAxisInformation.Type != XAxisInformationType.Double)
+                if (PointWaveformArrayTrace.XAxisInformation.Type != AxisType.Double)
                 {
                     xAxis = AxisFactory.CreateXYTraceIntXAxis();
                 }

@@ -1,7 +1,6 @@
 using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.DataManagement;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -1,8 +1,6 @@
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.SystemDesigner;
 using System.Linq;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.InstrumentFramework.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -1,3 +1,4 @@
+using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,16 +1,10 @@
 using System.Collections.Generic;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.Core;
 using NationalInstruments;
 using System.Linq;
-using NationalInstruments.Common.Internal;
 using NationalInstruments.InstrumentFramework;
-using NationalInstruments.PlatformFramework;
-using NationalInstruments.InstrumentFramework.Configuration;
-using NationalInstruments.InstrumentFramework.Configuration.Internal;
-using NationalInstruments.InstrumentFramework.Internal;
 using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Common.Internal;
 using NationalInstruments.Controls;
 using NationalInstruments.InstrumentFramework;
-using NationalInstruments.InstrumentFramework.Configuration;
-using NationalInstruments.InstrumentFramework.Configuration.Internal;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.Internal;
 using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 

@@ -5,7 +5,6 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.InstrumentFramework;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.PlatformFramework;
 using NationalInstruments.InstrumentFramework.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -3,11 +3,7 @@ using System.Linq;
 using NationalInstruments.Controls;
 using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Common;
-using NationalInstruments.Common.Internal;
-using NationalInstruments.InstrumentFramework.Configuration.Internal;
-using NationalInstruments.InstrumentFramework.Internal;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
-using NationalInstruments.Controls.Graphs;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
@@ -52,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                         Units.PercentPerHundred,
                         true,
                         true,
-                        new AnalogDoubleXAxisGraphConfiguration(Units.Hertz)))
+                        new AnalogDoubleXAxisGraphConfiguration(Units.Hertz, 4)))
         {
             // Both constructors share the same graph configuration; only the source of data
             // attributes differs.
@@ -91,7 +87,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                         Units.PercentPerHundred,
                         true,
                         true,
-                        new AnalogDoubleXAxisGraphConfiguration(Units.Hertz)))
+                        new AnalogDoubleXAxisGraphConfiguration(Units.Hertz, 4)))
         {
             // The emissions attribute comes first and the mask second, so data at index 0 is the
             // emissions and at index 1 the mask.

@@ -1,7 +1,6 @@
 using Newtonsoft.Json.Linq;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.DataManagement.Design;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

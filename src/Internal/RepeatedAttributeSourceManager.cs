@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Common;
-using NationalInstruments.DataGateway.Client.AttributeSourceManager;
 using Newtonsoft.Json.Linq;
 using IAttribute = NationalInstruments.InstrumentFramework.IAttribute;
 
@@ -21,6 +20,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// mementos.
         /// </summary>
         public bool PendingUpdate => !AddQueue.IsEmpty || !RemoveQueue.IsEmpty;
+
+        private new IInstrumentMemento ModelMemento => (IInstrumentMemento)base.ModelMemento;
+
+        private new IInstrumentMemento DriverMemento => (IInstrumentMemento)base.DriverMemento;
 
         public override void AddAttributeSource(
             IConfigurationLexicon lexicon, JObject configuration)
@@ -147,7 +150,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var attributes = new List<IAttribute>();
             repeatedAttributeGroups.ForEach(group => attributes.AddRange(group.CollectSynchronizedAttributes()));
 
-            var isMonitorMode = (DriverMemento.MonitorMode.CurrentValue == Converters.MonitorMode.Monitor);
+            var isMonitorMode = (DriverMemento.MonitorMode.CurrentValue == NationalInstruments.InstrumentFramework.Converters.MonitorMode.Enabled);
             AttributeInternalUtility.AddOrRemoveAvailabilityModifiers(attributes,
                 AvailabilityModifierFlags.MonitorMode, isMonitorMode);
             AttributeInternalUtility.AddOrRemoveAccessModifiers(attributes,

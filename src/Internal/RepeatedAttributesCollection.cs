@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.InstrumentFramework.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

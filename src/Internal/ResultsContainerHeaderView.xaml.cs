@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.Controls.Shell;
 using NationalInstruments.InstrumentFramework.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

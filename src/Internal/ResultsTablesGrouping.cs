@@ -1,4 +1,3 @@
-using NationalInstruments.PlatformFramework;
 using static NationalInstruments.EnumerableHelper;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -75,7 +75,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
         }
 
-        public void OnChangeMonitorMode(IInstrument instrument, Converters.MonitorMode newMonitorMode)
+        public void OnChangeMonitorMode(IInstrument instrument, NationalInstruments.InstrumentFramework.Converters.MonitorMode newMonitorMode)
         {
         }
 

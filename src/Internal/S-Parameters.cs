@@ -14,7 +14,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     {
         #region Fiedls
 
-        private InstrumentViewModel instrumentViewModel;
+        private IInstrumentViewModelInternal instrumentViewModel;
 
         private string filePath;
 
@@ -29,7 +29,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <summary>
         /// Initializes a new instance of the <see cref="DeembeddingPopUpViewModel"/> class.
         /// </summary>
-        public DeembeddingPopUpViewModel(InstrumentViewModel instrumentViewModel,
+        public DeembeddingPopUpViewModel(IInstrumentViewModelInternal instrumentViewModel,
             IEnumAttribute<Port> selectedPortAttribute, IEnumAttribute<string> activeTableNameAttribute)
         {
             // The port and the active table name are read once here. Later changes to those
@@ -108,6 +108,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Dictionary for the available LinearInterpolationFormat.
         /// </summary>
         public Dictionary<LinearInterpolationFormat, string> LinearInterpolationDictionary { get; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the interpolation can be chosen; when it
+        /// cannot, the default interpolation is used.
+        /// </summary>
+        public bool IsInterpolationTypeSupported { get; set; } = true;
 
         /// <summary>
         /// Gets or sets the file path.

@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.SettingsPanelInfrastructures;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

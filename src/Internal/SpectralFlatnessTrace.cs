@@ -3,6 +3,7 @@ using System.Linq;
 
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Controls;
+using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
   {

@@ -1,3 +1,6 @@
+using NationalInstruments.InstrumentFramework.RFSigAn.Common;
+using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
+
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
     /// <summary> Represents the Spectrum Trace </summary>

@@ -1,3 +1,5 @@
+using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
+
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
     /// <summary> Represents the Spectrum Trace </summary>

@@ -1,4 +1,6 @@
-using NationalInstruments.InstrumentFramework.Localization;
+using NationalInstruments.Controls;
+using NationalInstruments.Controls.Primitives;
+using Range = NationalInstruments.Controls.Range;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using Newtonsoft.Json.Linq;
 using static NationalInstruments.EnumerableHelper;

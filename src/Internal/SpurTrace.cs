@@ -1,4 +1,5 @@
 using NationalInstruments.InstrumentFramework.RFSigAn.Common;
+using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

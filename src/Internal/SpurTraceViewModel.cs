@@ -3,9 +3,8 @@ using System.Linq;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework;
+using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.Resources;
-using NationalInstruments.Semiconductor.TestStand;
-using NationalInstruments.Semiconductor.Wrapper.DataPrimitives;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

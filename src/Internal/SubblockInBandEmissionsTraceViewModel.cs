@@ -5,8 +5,8 @@ using System.Windows.Media;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework;
+using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.Resources;
-using NationalInstruments.Semiconductor.Wrapper.DataPrimitives;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

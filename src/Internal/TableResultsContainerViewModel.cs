@@ -6,12 +6,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.Windows.Threading;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.InstrumentFramework.Plugin;
-using NationalInstruments.InstrumentFramework.Plugin.Internal.Extensions;
 using NationalInstruments.InstrumentFramework.Plugins;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.ResultGroupings;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
@@ -53,7 +50,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         private void ResultOptionItemViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName.Equals(ResultOptionItemViewModel.AllSelectionsUpdated))
+            if (e.PropertyName.Equals(Internal.ResultOptionItemViewModel.AllSelectionsUpdated))
             {
                 CreateAndPopulateTableResultView();
             }

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal.FilterModel;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

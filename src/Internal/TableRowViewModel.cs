@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.InstrumentFramework.Plugin;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

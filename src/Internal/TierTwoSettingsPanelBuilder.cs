@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.RF;
-using NationalInstruments.InstrumentFramework.RFControls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

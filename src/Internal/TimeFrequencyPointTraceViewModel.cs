@@ -3,8 +3,8 @@ using System.Windows;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework;
+using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
-using NationalInstruments.Semiconductor.Wrapper.DataPrimitives;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

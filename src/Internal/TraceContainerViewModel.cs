@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
-using NationalInstruments.InstrumentFramework.RFControls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Converters;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -4,8 +4,6 @@ using NationalInstruments.InstrumentFramework;
 using NationalInstruments.InstrumentFramework.Controls;
 using NationalInstruments.InstrumentFramework.Resources;
 using NationalInstruments.InstrumentFramework.RF;
-using NationalInstruments.InstrumentFramework.RF.Common;
-using NationalInstruments.InstrumentFramework.RF.MonikerSets;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

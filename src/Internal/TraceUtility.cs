@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using NationalInstruments.Semiconductor.Wrapper.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
@@ -89,6 +88,76 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             }
 
             return Enumerable.Empty<GenericWaveform<ComplexSingle>>();
+        }
+
+        /// <summary>
+        /// Gets the point waveforms of a viewable point waveform or point waveform array attribute
+        /// that hold samples; any other attribute gives none.
+        /// </summary>
+        public static IEnumerable<PointWaveform> CreatePointWaveforms(IDriverAttribute driverAttribute)
+        {
+            if (driverAttribute == null || !driverAttribute.Viewable)
+            {
+                return Enumerable.Empty<PointWaveform>();
+            }
+
+            if (driverAttribute is Attribute<PointWaveform> pointWaveformAttribute)
+            {
+                var pointWaveform = pointWaveformAttribute.CurrentValue;
+                return pointWaveform != null && pointWaveform.SampleCount > 0 ? new[] { pointWaveform } : Enumerable.Empty<PointWaveform>();
+            }
+
+            if (driverAttribute is ArrayAttribute<PointWaveform> pointWaveformArrayAttribute && pointWaveformArrayAttribute.CurrentValue != null)
+            {
+                return pointWaveformArrayAttribute.CurrentValue.Where(pointWaveform => pointWaveform != null && pointWaveform.SampleCount > 0).ToList();
+            }
+
+            return Enumerable.Empty<PointWaveform>();
+        }
+
+        /// <summary>
+        /// Gets the legend labels of a point waveform attribute: the labels of each plot of an
+        /// array attribute, otherwise the attribute's own label.
+        /// </summary>
+        public static IEnumerable<string> CollectPointWaveformPlotLegendLabels(IAttribute attribute)
+        {
+            return attribute is PointWaveformArrayAttribute pointWaveformArrayAttribute
+                ? pointWaveformArrayAttribute.PlotLegendLabels
+                : new[] { attribute.Label };
+        }
+
+        /// <summary>
+        /// Creates the graph configuration of a trace of point waveforms from its axis
+        /// information: the Y range, unit and auto scale of the Y axis, and a double or long X
+        /// axis in the X axis unit.
+        /// </summary>
+        public static DefaultGraphConfiguration CreatePointWaveformGraphConfiguration(IXAxisInformation xAxisInformation, IYAxisInformation yAxisInformation)
+        {
+            IXAxisGraphConfiguration xAxisGraphConfiguration = xAxisInformation.Type == AxisType.Integer
+                ? new IntegerXAxisGraphConfiguration(xAxisInformation.Unit)
+                : new DoubleXAxisGraphConfiguration(xAxisInformation.Unit, 4);
+
+            return new DefaultGraphConfiguration(
+                yAxisInformation.DefaultMinimumValue,
+                yAxisInformation.DefaultMaximumValue,
+                yAxisInformation.Unit,
+                yAxisInformation.IsAutoScaleSupported,
+                yAxisInformation.DefaultAutoScaleValue,
+                xAxisGraphConfiguration);
+        }
+
+        /// <summary>
+        /// Creates the view model of a trace of point waveforms, with a long X axis for an integer
+        /// axis type and a double one otherwise.
+        /// </summary>
+        public static ITraceViewModel CreatePointWaveformArrayTraceViewModel(IPointWaveformArrayTrace trace, string label, IInstrumentViewModel instrumentViewModel)
+        {
+            if (trace.XAxisInformation.Type == AxisType.Integer)
+            {
+                return new PointWaveformArrayTraceViewModel<long>(trace, label, instrumentViewModel);
+            }
+
+            return new PointWaveformArrayTraceViewModel<double>(trace, label, instrumentViewModel);
         }
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RF;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
-using NationalInstruments.InstrumentFramework.RFSigAn.ViewModels;
+using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
@@ -76,8 +76,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
              dataItems.Add(
                 new AnalogWaveformDataItem<float>(
-                    name: Strings.TXP,
-                    waveform: analogWaveform,
+                    source: Strings.TXP,
+                    waveformData: analogWaveform,
                     parent));
 
             return dataItems;

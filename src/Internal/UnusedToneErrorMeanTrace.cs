@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using NationalInstruments.Semiconductor.TestStand;
-using NationalInstruments.Semiconductor.Wrapper.DataPrimitives;
+using NationalInstruments.InstrumentFramework.RFSigAn.Common;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Markup;
 
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.RFControls;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

@@ -3,7 +3,6 @@ using System.Linq;
 
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Controls;
-using NationalInstruments.InstrumentFramework.RFControls;
 using NationalInstruments.InstrumentFramework.Resources;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal

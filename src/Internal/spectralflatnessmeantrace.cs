@@ -20,7 +20,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
       : base(attributesDeterminingTraceAvailability, false, new DefaultMarkerCollection(), 
                                       -1, label, nameForConfigurationExchange,
                                       new[]{waveformAttribute}, 
-                                      new DefaultGraphConfiguration(0, 100, Units.Percent, true, true, new AnalogIntegerXAxisGraphConfiguration()))
+                                      new DefaultGraphConfiguration(0, 100, Units.Percent, true, true, new AnalogIntegerXAxisGraphConfiguration(Units.None)))
       {
       }
 

@@ -430,6 +430,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
             }
         }
         
+        public static string FilePathLabel {
+            get {
+                return ResourceManager.GetString("FilePathLabel", resourceCulture);
+            }
+        }
+        
         public static string FilePrefix {
             get {
                 return ResourceManager.GetString("FilePrefix", resourceCulture);
@@ -586,6 +592,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
             }
         }
         
+        public static string InterpolationLabel {
+            get {
+                return ResourceManager.GetString("InterpolationLabel", resourceCulture);
+            }
+        }
+        
         public static string InvalidDataSource {
             get {
                 return ResourceManager.GetString("InvalidDataSource", resourceCulture);
@@ -658,6 +670,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
             }
         }
         
+        public static string LinearInterpolationFormatLabel {
+            get {
+                return ResourceManager.GetString("LinearInterpolationFormatLabel", resourceCulture);
+            }
+        }
+        
         public static string ListConfigurationNotDisplayedMessage {
             get {
                 return ResourceManager.GetString("ListConfigurationNotDisplayedMessage", resourceCulture);
@@ -697,6 +715,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
         public static string LoadS2PFile {
             get {
                 return ResourceManager.GetString("LoadS2PFile", resourceCulture);
+            }
+        }
+        
+        public static string LoadSParameterWindowTitle {
+            get {
+                return ResourceManager.GetString("LoadSParameterWindowTitle", resourceCulture);
             }
         }
         
@@ -1336,6 +1360,30 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
             }
         }
         
+        public static string ProcessDialogFailureHeader {
+            get {
+                return ResourceManager.GetString("ProcessDialogFailureHeader", resourceCulture);
+            }
+        }
+        
+        public static string ProcessDialogHeader {
+            get {
+                return ResourceManager.GetString("ProcessDialogHeader", resourceCulture);
+            }
+        }
+        
+        public static string ProcessDialogMessage {
+            get {
+                return ResourceManager.GetString("ProcessDialogMessage", resourceCulture);
+            }
+        }
+        
+        public static string ProcessDialogSuccessMessage {
+            get {
+                return ResourceManager.GetString("ProcessDialogSuccessMessage", resourceCulture);
+            }
+        }
+        
         public static string PVT {
             get {
                 return ResourceManager.GetString("PVT", resourceCulture);
@@ -1351,6 +1399,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
         public static string QvsTimeTracePlotLabel {
             get {
                 return ResourceManager.GetString("QvsTimeTracePlotLabel", resourceCulture);
+            }
+        }
+        
+        public static string RangeHeader {
+            get {
+                return ResourceManager.GetString("RangeHeader", resourceCulture);
             }
         }
         
@@ -1438,6 +1492,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
             }
         }
         
+        public static string RF_Signal_Analyzer {
+            get {
+                return ResourceManager.GetString("RF Signal Analyzer", resourceCulture);
+            }
+        }
+        
         public static string RFInput {
             get {
                 return ResourceManager.GetString("RFInput", resourceCulture);
@@ -1522,6 +1582,18 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
             }
         }
         
+        public static string SelfCalibrateInitialWarningDeviceSpecificMessage {
+            get {
+                return ResourceManager.GetString("SelfCalibrateInitialWarningDeviceSpecificMessage", resourceCulture);
+            }
+        }
+        
+        public static string SelfCalibrateRangeInitialWarningDeviceSpecificMessage {
+            get {
+                return ResourceManager.GetString("SelfCalibrateRangeInitialWarningDeviceSpecificMessage", resourceCulture);
+            }
+        }
+        
         public static string SelfCalValidityCheckWarningTitle {
             get {
                 return ResourceManager.GetString("SelfCalValidityCheckWarningTitle", resourceCulture);
@@ -1582,6 +1654,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
             }
         }
         
+        public static string SParameterOrientationLabel {
+            get {
+                return ResourceManager.GetString("SParameterOrientationLabel", resourceCulture);
+            }
+        }
+        
         public static string SParameters {
             get {
                 return ResourceManager.GetString("SParameters", resourceCulture);
@@ -1627,6 +1705,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources {
         public static string StartFrequencyLabel {
             get {
                 return ResourceManager.GetString("StartFrequencyLabel", resourceCulture);
+            }
+        }
+        
+        public static string StepsToOmitHeader {
+            get {
+                return ResourceManager.GetString("StepsToOmitHeader", resourceCulture);
             }
         }
         

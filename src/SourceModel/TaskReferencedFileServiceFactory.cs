@@ -7,7 +7,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.SourceModel
     /// Class representing the service for RFmx task document model
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IReferencedFileService))]
-    [BindsToModelDefinitionType(InstrumentFactoryForInstrumentStudio.UnlocalizedInstrumentName)]
+    [BindsToModelDefinitionType(InstrumentFactory.UnlocalizedInstrumentName)]
     [NationalInstruments.Core.Weight(0.75)]
     [PartMetadata("ExportIdentifier", "{3170249E-B18B-4F31-9809-46A18E56C8F0}")]
     public sealed class TaskReferencedFileServiceFactory : EnvoyServiceFactory

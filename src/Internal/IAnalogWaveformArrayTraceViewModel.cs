@@ -1,0 +1,9 @@
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
+{
+    /// <summary>
+    /// Marks view models of analog waveform array traces.
+    /// </summary>
+    internal interface IAnalogWaveformArrayTraceViewModel : IBaseAnalogWaveformTraceViewModel
+    {
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for the host framework's file path attribute.
+namespace NationalInstruments.InstrumentFramework.RF.Calibration
+{
+    /// <summary>
+    /// A string attribute that holds a file path and what is known about the file.
+    /// </summary>
+    public class FilePathAttribute : StringAttribute, IFilePathAttribute
+    {
+        /// <summary>
+        /// Creates a file path attribute.
+        /// </summary>
+        public FilePathAttribute(AttributeAccessBehavior accessBehavior, UpdateBehavior updateBehavior, IHelpSource helpSource, string value)
+            : base(accessBehavior, updateBehavior, helpSource, value)
+        {
+        }
+
+        /// <summary>
+        /// Gets whether the file was found.
+        /// </summary>
+        public bool FileExists { get; private set; }
+
+        /// <inheritdoc/>
+        public bool IsContentValid { get; private set; }
+
+        /// <inheritdoc/>
+        public void UpdateFilePathInformationAttribute(bool fileExists, bool contentValid)
+        {
+            this.FileExists = fileExists;
+            this.IsContentValid = contentValid;
+            this.MarkDirty();
+        }
+    }
+}

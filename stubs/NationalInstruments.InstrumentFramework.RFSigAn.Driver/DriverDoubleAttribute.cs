@@ -1,0 +1,135 @@
+// Stand-in for the driver layer's double attribute: a host double attribute bound to a setting or result of the
+// driver session by its tag.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using INI = NationalInstruments.InstrumentFramework;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
+{
+    /// <summary>
+    /// A double the driver session holds under <see cref="Attribute{T}.Tag"/>: a setting, read-write and clamped to
+    /// its range, or a result, read-only.
+    /// </summary>
+    public sealed class DriverDoubleAttribute : DoubleAttribute, IDriverAttribute, IAttributeDataCapture
+    {
+        /// <summary>
+        /// Creates the attribute with its value before anything is read from the session.
+        /// </summary>
+        public DriverDoubleAttribute(string tag, string label, string grouping, Units units, double minimum, double maximum, double value, bool isResult = false)
+            : base(
+                  isResult ? AttributeAccessBehavior.AlwaysReadOnly : AttributeAccessBehavior.MonitorModeReadOnly,
+                  isResult ? UpdateBehavior.OnlyMarkItemCleanByDriver : UpdateBehavior.UpdateWhenRunning,
+                  new HelpSource(label),
+                  minimum,
+                  maximum,
+                  value,
+                  0,
+                  null)
+        {
+            this.Tag = tag;
+            this.Label = label;
+            this.Grouping = grouping;
+            this.Units = UnitsFactory.CreateMetricUnits(units);
+        }
+
+        /// <inheritdoc />
+        public string Grouping { get; }
+
+        /// <inheritdoc />
+        public bool IsAuthored { get; private set; }
+
+        /// <inheritdoc />
+        dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
+
+        /// <summary>
+        /// Writes the value to the session.
+        /// </summary>
+        public void Configure(INI.IDriverOperations driverOperations)
+        {
+            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue);
+            this.IsAuthored = true;
+        }
+
+        /// <summary>
+        /// Reads the value from the session; a result the session does not hold leaves the value as it is.
+        /// </summary>
+        public void Query(INI.IDriverOperations driverOperations)
+        {
+            var session = (DriverOperations)driverOperations;
+            if (session.TryRead(this.Tag, out var value))
+            {
+                this.CurrentValue = (double)value;
+                this.IsAuthored = session.IsWritten(this.Tag);
+            }
+        }
+
+        /// <summary>
+        /// Reads the value from the session; the session has one part, so every selector reads it.
+        /// </summary>
+        public void Query(INI.IDriverOperations driverOperations, string selector)
+        {
+            this.Query(driverOperations);
+        }
+
+        /// <inheritdoc />
+        public void QueryUnvalidated(INI.IDriverOperations driverOperations)
+        {
+            this.Query(driverOperations);
+        }
+
+        /// <inheritdoc />
+        public void QueryAuthorship(IDriverOperations driverOperations)
+        {
+            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag);
+        }
+
+        /// <summary>
+        /// Returns none: no other attribute shows or hides this one.
+        /// </summary>
+        public IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes)
+        {
+            return Enumerable.Empty<IDriverAttribute>();
+        }
+
+        /// <inheritdoc />
+        public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations)
+        {
+            if (changedAttributes.Contains(this) && this.Access == AttributeAccess.ReadWrite)
+            {
+                this.Configure(driverOperations);
+            }
+        }
+
+        /// <summary>
+        /// Does nothing: the attribute depends on no other attribute.
+        /// </summary>
+        public void CheckState(IEnumerable<IDriverAttribute> attributes, INI.IDeviceCapabilities deviceCapabilities)
+        {
+        }
+
+        /// <inheritdoc />
+        public void ResetAttribute()
+        {
+            this.ResetValueToDefault();
+            this.IsAuthored = false;
+        }
+
+        /// <summary>
+        /// Gives the label, the value and the units.
+        /// </summary>
+        public IScalarDataItem CollectData()
+        {
+            return new ScalarDataItem(this.Label, this.CurrentValue.ToString(CultureInfo.CurrentCulture), this.Units.UnitsLabel);
+        }
+
+        /// <summary>
+        /// Clamps the value to the range, as the session does.
+        /// </summary>
+        protected override double CoerceValue(double value)
+        {
+            return Math.Clamp(value, this.Minimum, this.Maximum);
+        }
+    }
+}

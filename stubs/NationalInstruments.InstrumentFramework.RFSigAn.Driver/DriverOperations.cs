@@ -1,0 +1,487 @@
+// Stand-in for the driver layer's session: holds the settings written to it per mode, acquires a tone at the
+// configured centre frequency and level, and hands back the spectrum, the powers and the raw IQ record computed
+// from those settings.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using NationalInstruments.InstrumentFramework.RF.Calibration;
+using NationalInstruments.InstrumentFramework.RF.Deembedding;
+using Newtonsoft.Json.Linq;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
+{
+    /// <summary>
+    /// A driver session on one device. Settings are kept per loaded mode; an acquisition computes its results from
+    /// the settings of the active mode and completes at once.
+    /// </summary>
+    public sealed class DriverOperations : IDriverOperations
+    {
+        private const int SpectrumPoints = 1001;
+        private const int IQSamples = 1000;
+        private const double ResolutionBandwidthsPerSpan = 100;
+        private const double IQSampleRatePerSpan = 1.25;
+        private const double NoiseDensity = -160;
+        private const double Impedance = 50;
+
+        private readonly Dictionary<string, Dictionary<string, object>> _settings = new Dictionary<string, Dictionary<string, object>>();
+        private readonly Dictionary<string, Dictionary<string, object>> _results = new Dictionary<string, Dictionary<string, object>>();
+        private GrpcDeviceServerIdentifier _server;
+        private bool _sessionOpen;
+        private MeasurementStatus _status = MeasurementStatus.Idle;
+        private ComplexWaveform<ComplexSingle> _rawIQData;
+
+        /// <summary>
+        /// Creates a session that will be opened on <paramref name="server"/>.
+        /// </summary>
+        public DriverOperations(GrpcDeviceServerIdentifier server)
+        {
+            this._server = server;
+        }
+
+        /// <inheritdoc />
+        public string ActiveMode { get; private set; }
+
+        /// <summary>
+        /// Gets whether the last acquisition of the active mode completed and left results.
+        /// </summary>
+        public bool ResultsAvailable => this._status == MeasurementStatus.Completed && this.CachedResultAvailable;
+
+        /// <summary>
+        /// Gets whether the session is open, so it can acquire.
+        /// </summary>
+        public bool CanAcquire => this._sessionOpen;
+
+        /// <summary>
+        /// Gets whether the session is open, so it can be queried.
+        /// </summary>
+        public bool CanQuery => this._sessionOpen;
+
+        /// <summary>
+        /// Gets the version of the driver layer.
+        /// </summary>
+        public string DriverVersion => typeof(DriverOperations).Assembly.GetName().Version.ToString();
+
+        /// <summary>
+        /// Gets whether results of an earlier acquisition of the active mode are kept.
+        /// </summary>
+        public bool CachedResultAvailable => this.ActiveMode != null && this._results.ContainsKey(this.ActiveMode);
+
+        /// <summary>
+        /// Gets whether the session acquires every trace even when it is not shown.
+        /// </summary>
+        public bool ForceAllTracesEnabled { get; private set; }
+
+        /// <summary>
+        /// Opens the session on the server unless it is already open.
+        /// </summary>
+        public void InitializeSessionIfNecessaryForStandaloneMode(GrpcDeviceServerIdentifier serverIdentifier, IEnumerable<SourceIdentificationInformation> sourceIdentificationInformations, SessionType preferredSessionType, DataSource dataSource)
+        {
+            if (!this._sessionOpen)
+            {
+                this._server = serverIdentifier;
+                this._sessionOpen = true;
+            }
+        }
+
+        /// <summary>
+        /// Aborts the acquisition when one is in progress.
+        /// </summary>
+        public void AbortConditionally()
+        {
+            if (this._status == MeasurementStatus.InProgress)
+            {
+                this.Abort();
+            }
+        }
+
+        /// <summary>
+        /// Aborts the acquisition.
+        /// </summary>
+        public void Abort()
+        {
+            this._status = MeasurementStatus.Idle;
+        }
+
+        /// <summary>
+        /// Acquires with the settings of the active mode: a tone at the centre frequency whose power is the reference
+        /// level, over a noise floor. The enabled measurements compute their results from it.
+        /// </summary>
+        public void Initiate()
+        {
+            if (!this._sessionOpen || this.ActiveMode == null)
+            {
+                throw new InvalidOperationException("The session is not open or has no active mode.");
+            }
+
+            this._status = MeasurementStatus.InProgress;
+            var centerFrequency = (double)this.Read(SpecAn.CenterFrequency);
+            var span = (double)this.Read(SpecAn.Span);
+            var referenceLevel = (double)this.Read(SpecAn.ReferenceLevel);
+            var results = new Dictionary<string, object>();
+            this._rawIQData = AcquireIQ(referenceLevel, span);
+            if ((bool)this.Read(SpecAn.SpectrumEnabled))
+            {
+                var spectrum = AcquireSpectrum(centerFrequency, span, referenceLevel, (long)this.Read(SpecAn.SpectrumPowerUnits) == 1);
+                var peakIndex = Array.IndexOf(spectrum.Samples, spectrum.Samples.Max());
+                results[SpecAn.SpectrumTrace] = spectrum;
+                results[SpecAn.PeakFrequency] = spectrum.StartFrequency + (peakIndex * spectrum.FrequencyIncrement);
+                results[SpecAn.PeakPower] = (double)spectrum.Samples[peakIndex];
+            }
+
+            if ((bool)this.Read(SpecAn.PowerEnabled))
+            {
+                var meanSquare = this._rawIQData.GetRawData().Average(sample => (double)sample.Magnitude * sample.Magnitude);
+                results[SpecAn.AveragePower] = (10 * Math.Log10(meanSquare / Impedance)) + 30;
+            }
+
+            this._results[this.ActiveMode] = results;
+            this._status = MeasurementStatus.Completed;
+        }
+
+        /// <summary>
+        /// Returns false: the stand-in session reads no signal files.
+        /// </summary>
+        public bool TryAnalyzeFromFile(string filename)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Reports the state of the last acquisition.
+        /// </summary>
+        public void CheckMeasurementStatus(out MeasurementStatus measurementStatus)
+        {
+            measurementStatus = this._status;
+        }
+
+        /// <summary>
+        /// Reports whether the acquisition completed; acquisitions complete when they start, so nothing is waited for.
+        /// </summary>
+        public void WaitForAcquisitionComplete(double timeout, out bool completed)
+        {
+            completed = this._status == MeasurementStatus.Completed;
+        }
+
+        /// <summary>
+        /// Makes the mode active, loading it with the driver defaults when it is not loaded.
+        /// </summary>
+        public void UpdateMode(string currentMode)
+        {
+            if (!this._settings.ContainsKey(currentMode))
+            {
+                this._settings[currentMode] = new Dictionary<string, object>();
+            }
+
+            this.ActiveMode = currentMode;
+        }
+
+        /// <summary>
+        /// Loads the mode with the driver defaults, replacing its settings, and makes it active.
+        /// </summary>
+        public void EnableModeWithDefaultSignal(string mode)
+        {
+            this._settings[mode] = new Dictionary<string, object>();
+            this._results.Remove(mode);
+            this.ActiveMode = mode;
+        }
+
+        /// <summary>
+        /// Unloads every mode with its settings and results.
+        /// </summary>
+        public void RemoveAllModes()
+        {
+            this._settings.Clear();
+            this._results.Clear();
+            this.ActiveMode = null;
+            this._status = MeasurementStatus.Idle;
+        }
+
+        /// <summary>
+        /// Not supported: the stand-in modes import no generation configuration.
+        /// </summary>
+        public int ImportGenerationConfiguration(string filePath)
+        {
+            throw new NotSupportedException("The stand-in modes import no generation configuration.");
+        }
+
+        /// <summary>
+        /// Loads the modes and settings from a file written by <see cref="ExportConfiguration"/>; the file holds no
+        /// settings of the front end only, so <paramref name="sfpOnlyAttributesString"/> is empty.
+        /// </summary>
+        public int ImportConfigurationFile(string filePath, out string sfpOnlyAttributesString)
+        {
+            this.LoadAllForRevert(filePath);
+            sfpOnlyAttributesString = string.Empty;
+            return 0;
+        }
+
+        /// <summary>
+        /// Writes the modes and settings to a file that <see cref="LoadAllForRevert"/> reads back.
+        /// </summary>
+        public void SaveAllForRevert(string filePath)
+        {
+            File.WriteAllText(filePath, this.CreateConfiguration().ToString());
+        }
+
+        /// <summary>
+        /// Replaces the modes and settings with those of a file written by <see cref="SaveAllForRevert"/>.
+        /// </summary>
+        public void LoadAllForRevert(string filePath)
+        {
+            var configuration = JObject.Parse(File.ReadAllText(filePath));
+            this.RemoveAllModes();
+            foreach (var mode in ((JObject)configuration["Modes"]).Properties())
+            {
+                this._settings[mode.Name] = ((JObject)mode.Value).Properties().ToDictionary(setting => setting.Name, setting => ((JValue)setting.Value).Value);
+            }
+
+            this.ActiveMode = (string)configuration["ActiveMode"];
+        }
+
+        /// <summary>
+        /// Writes the modes and settings to the file, or returns them when the path is empty.
+        /// </summary>
+        public void ExportConfiguration(string configurationFilePath, out string configurationString, out string configurationFormatString)
+        {
+            configurationString = this.CreateConfiguration().ToString();
+            configurationFormatString = "JSON";
+            if (!string.IsNullOrEmpty(configurationFilePath))
+            {
+                File.WriteAllText(configurationFilePath, configurationString);
+            }
+        }
+
+        /// <summary>
+        /// Gets the active mode.
+        /// </summary>
+        public string GetActiveModeInSession()
+        {
+            return this.ActiveMode;
+        }
+
+        /// <summary>
+        /// Gets the loaded modes.
+        /// </summary>
+        public IEnumerable<string> GetLoadedModesInSession()
+        {
+            return this._settings.Keys.ToList();
+        }
+
+        /// <summary>
+        /// Returns every loaded mode to the driver defaults and drops the results.
+        /// </summary>
+        public void ResetSession()
+        {
+            foreach (var settings in this._settings.Values)
+            {
+                settings.Clear();
+            }
+
+            this._results.Clear();
+            this._rawIQData = null;
+            this._status = MeasurementStatus.Idle;
+        }
+
+        /// <summary>
+        /// Clears the session's warnings; the stand-in session raises none.
+        /// </summary>
+        public void ClearWarnings()
+        {
+        }
+
+        /// <summary>
+        /// Gets whether the last acquisition completed.
+        /// </summary>
+        public bool IsMeasurementDone()
+        {
+            return this._status == MeasurementStatus.Completed;
+        }
+
+        /// <summary>
+        /// Does nothing: the stand-in server has no other sessions to monitor.
+        /// </summary>
+        public void PollForMonitorModeSnapshots(IMonitorModeFilter monitorModeFilter)
+        {
+        }
+
+        /// <summary>
+        /// Returns false: the stand-in server has no other sessions to read.
+        /// </summary>
+        public bool TryStartMonitorModeRead(IMonitorModeFilter monitorModeFilter, out bool validated)
+        {
+            validated = false;
+            return false;
+        }
+
+        /// <summary>
+        /// Does nothing: no monitor read is ever started.
+        /// </summary>
+        public void EndMonitorModeRead()
+        {
+        }
+
+        /// <summary>
+        /// Sets whether every trace is acquired.
+        /// </summary>
+        public void ConfigureForceAllTracesEnabled(bool forceAllTracesEnabled)
+        {
+            this.ForceAllTracesEnabled = forceAllTracesEnabled;
+        }
+
+        /// <summary>
+        /// Not supported: the stand-in device has no de-embedding.
+        /// </summary>
+        public void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParemeters)
+        {
+            throw new NotSupportedException("The stand-in device has no de-embedding.");
+        }
+
+        /// <summary>
+        /// Gets the ports of the device.
+        /// </summary>
+        public IEnumerable<string> GetAvailablePorts()
+        {
+            return new[] { SpecAn.DefaultPort };
+        }
+
+        /// <summary>
+        /// Does nothing: the session never registers for monitoring.
+        /// </summary>
+        public void UnregisterForMonitoringSnapshots(GrpcDeviceServerIdentifier serverIdentifier, string resourceName)
+        {
+        }
+
+        /// <summary>
+        /// Closes the session when it is open on that server.
+        /// </summary>
+        public void UnregisterServer(GrpcDeviceServerIdentifier serverIdentifier)
+        {
+            if (this._server?.Address == serverIdentifier?.Address)
+            {
+                this._sessionOpen = false;
+            }
+        }
+
+        /// <summary>
+        /// Describes the session: its active mode, which holds a signal configuration, and the loaded modes.
+        /// </summary>
+        public ISessionConfiguration GetSessionConfiguration()
+        {
+            return new SessionConfiguration(this.ActiveMode, this.GetLoadedModesInSession());
+        }
+
+        /// <summary>
+        /// Returns false: the stand-in server holds no other sessions.
+        /// </summary>
+        public bool DoesHighPrioritySessionExist()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Hands back the IQ record of the last acquisition, or null when there is none.
+        /// </summary>
+        public int FetchRawIQData(ref ComplexWaveform<ComplexSingle> complexWaveform)
+        {
+            complexWaveform = this._rawIQData;
+            return 0;
+        }
+
+        /// <summary>
+        /// Does nothing: the stand-in device needs no calibration.
+        /// </summary>
+        public void SelfCalibrate(SelfCalibrationStepsToOmitParameters stepsToOmit)
+        {
+        }
+
+        /// <summary>
+        /// Does nothing: the stand-in device needs no calibration.
+        /// </summary>
+        public void SelfCalibrateRange(SelfCalibrationRangeParameters rangeParameters, SelfCalibrationStepsToOmitParameters stepsToOmit)
+        {
+        }
+
+        /// <summary>
+        /// Writes a setting of the active mode.
+        /// </summary>
+        internal void Write(string tag, object value)
+        {
+            this._settings[this.ActiveMode][tag] = value;
+        }
+
+        /// <summary>
+        /// Reads a setting or a result of the active mode; a setting never written reads as its driver default.
+        /// </summary>
+        internal bool TryRead(string tag, out object value)
+        {
+            value = null;
+            return this.ActiveMode != null
+                && ((this._settings.TryGetValue(this.ActiveMode, out var settings) && settings.TryGetValue(tag, out value))
+                    || (this._results.TryGetValue(this.ActiveMode, out var results) && results.TryGetValue(tag, out value))
+                    || SpecAn.Defaults.TryGetValue(tag, out value));
+        }
+
+        /// <summary>
+        /// Gets whether the setting was written in the active mode, so it no longer holds the driver default.
+        /// </summary>
+        internal bool IsWritten(string tag)
+        {
+            return this.ActiveMode != null && this._settings.TryGetValue(this.ActiveMode, out var settings) && settings.ContainsKey(tag);
+        }
+
+        private static Spectrum<float> AcquireSpectrum(double centerFrequency, double span, double referenceLevel, bool perHertz)
+        {
+            // A Gaussian resolution filter 3 dB wide at one hundredth of the span shapes the tone; the noise floor is
+            // the noise density over that bandwidth.
+            var resolutionBandwidth = span / ResolutionBandwidthsPerSpan;
+            var tonePower = Math.Pow(10, referenceLevel / 10);
+            var noisePower = Math.Pow(10, NoiseDensity / 10) * resolutionBandwidth;
+            var unitsOffset = perHertz ? 10 * Math.Log10(resolutionBandwidth) : 0;
+            var spectrum = new Spectrum<float>(SpectrumPoints)
+            {
+                StartFrequency = centerFrequency - (span / 2),
+                FrequencyIncrement = span / (SpectrumPoints - 1),
+                UnitDescription = perHertz ? "dBm/Hz" : "dBm",
+            };
+            for (var index = 0; index < SpectrumPoints; index++)
+            {
+                var offset = (index - ((SpectrumPoints - 1) / 2)) * spectrum.FrequencyIncrement / resolutionBandwidth;
+                var power = (tonePower * Math.Exp(-4 * Math.Log(2) * offset * offset)) + noisePower;
+                spectrum.Samples[index] = (float)((10 * Math.Log10(power)) - unitsOffset);
+            }
+
+            return spectrum;
+        }
+
+        private static ComplexWaveform<ComplexSingle> AcquireIQ(double referenceLevel, double span)
+        {
+            // The tone sits at the centre frequency, so at baseband it is a constant whose power into the impedance is
+            // the reference level.
+            var amplitude = (float)Math.Sqrt(Math.Pow(10, (referenceLevel - 30) / 10) * Impedance);
+            var waveform = ComplexWaveform<ComplexSingle>.FromArray1D(Enumerable.Repeat(new ComplexSingle(amplitude, 0), IQSamples).ToArray());
+            waveform.PrecisionTiming = PrecisionWaveformTiming.CreateWithRegularInterval(
+                new PrecisionTimeSpan(1 / (span * IQSampleRatePerSpan)),
+                new PrecisionDateTime(DateTime.Now),
+                new PrecisionTimeSpan(0));
+            return waveform;
+        }
+
+        private object Read(string tag)
+        {
+            this.TryRead(tag, out var value);
+            return value;
+        }
+
+        private JObject CreateConfiguration()
+        {
+            var modes = new JObject();
+            foreach (var mode in this._settings)
+            {
+                modes[mode.Key] = new JObject(mode.Value.Select(setting => new JProperty(setting.Key, setting.Value)));
+            }
+
+            return new JObject { ["ActiveMode"] = this.ActiveMode, ["Modes"] = modes };
+        }
+    }
+}

@@ -1,0 +1,170 @@
+// Stand-in for the driver layer's mode manager: offers the spectrum analysis mode with its settings, its spectrum
+// and power measurements, an empty marker collection and its settings panel.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
+{
+    /// <summary>
+    /// Builds the parts of the one mode the analyzer offers, <see cref="SpecAn.ModeName"/>.
+    /// </summary>
+    public sealed class ModeManager : IModeManager
+    {
+        private static readonly string[] ModeSettingTags = { SpecAn.CenterFrequency, SpecAn.Span, SpecAn.ReferenceLevel, SpecAn.SelectedPorts };
+
+        /// <inheritdoc />
+        public IEnumerable<string> SupportedModes => new[] { SpecAn.ModeName };
+
+        /// <inheritdoc />
+        public string DefaultMode => SpecAn.ModeName;
+
+        /// <summary>
+        /// Creates the centre frequency, span, reference level and selected port, at the driver defaults.
+        /// </summary>
+        public IEnumerable<IDriverAttribute> CreateModeAttributes(string mode, AttributeCreationInfo attributeCreationInfo)
+        {
+            return new IDriverAttribute[]
+            {
+                new DriverDoubleAttribute(SpecAn.CenterFrequency, "Center Frequency", "Frequency", Units.Hertz, 1e6, 6e9, (double)SpecAn.Defaults[SpecAn.CenterFrequency]),
+                new DriverDoubleAttribute(SpecAn.Span, "Span", "Frequency", Units.Hertz, 1e3, 1e9, (double)SpecAn.Defaults[SpecAn.Span]),
+                new DriverDoubleAttribute(SpecAn.ReferenceLevel, "Reference Level", "Amplitude", Units.dBm, -130, 30, (double)SpecAn.Defaults[SpecAn.ReferenceLevel]),
+                new DriverPortAttribute(SpecAn.SelectedPorts, "Selected Port", "Instrument", new[] { SpecAn.DefaultPort }, (string)SpecAn.Defaults[SpecAn.SelectedPorts]),
+            };
+        }
+
+        /// <summary>
+        /// Returns none: the mode has no repeated settings.
+        /// </summary>
+        public IEnumerable<IRepeatedAttributesCollection> CreateModeRepeatedAttributesCollections(string mode, IEnumerable<IDriverAttribute> modeAttributes)
+        {
+            return Enumerable.Empty<IRepeatedAttributesCollection>();
+        }
+
+        /// <inheritdoc />
+        public IModeSettingsPanel CreateModeSettingsPanel(string mode)
+        {
+            return new ModeSettingsPanel(mode);
+        }
+
+        /// <summary>
+        /// Creates the spectrum measurement and the power measurement.
+        /// </summary>
+        public IEnumerable<IMeasurement> CreateMeasurements(string mode, IEnumerable<IDriverAttribute> modeAttributes, IMarkerCollection modeMarkerCollection, AttributeCreationInfo attributeCreationInfo)
+        {
+            return new IMeasurement[]
+            {
+                new SpectrumMeasurement(modeAttributes, modeMarkerCollection, attributeCreationInfo),
+                new PowerMeasurement(modeAttributes, modeMarkerCollection, attributeCreationInfo),
+            };
+        }
+
+        /// <summary>
+        /// Returns none: every default of the mode is the driver's.
+        /// </summary>
+        public IEnumerable<IDriverAttribute> GetAttributesThatOverrideDriverDefault(string mode, IDictionary<string, IDriverAttribute> modeAttributesByTag, IDictionary<string, IRepeatedAttributesCollection> modeRepeatedAttributesCollectionsByIndexTag)
+        {
+            return Enumerable.Empty<IDriverAttribute>();
+        }
+
+        /// <summary>
+        /// Returns none: the session holds every setting of the mode.
+        /// </summary>
+        public IEnumerable<IDriverAttribute> GetSFPOnlyAttributesThatParticipateInExchangeConfiguration(string mode, IDictionary<string, IDriverAttribute> modeAttributesByTag)
+        {
+            return Enumerable.Empty<IDriverAttribute>();
+        }
+
+        /// <summary>
+        /// Does nothing: the mode has no settings of the front end only.
+        /// </summary>
+        public void ResetUIOnlyAttributes(string mode, IDictionary<string, IDriverAttribute> modeAttributesByTag, AttributeResetReason attributeResetReason)
+        {
+        }
+
+        /// <summary>
+        /// Returns the mode settings among <paramref name="attributes"/>.
+        /// </summary>
+        public IEnumerable<IDriverAttribute> GetAttributesThatNeedToBeQueriedInErroredState(string mode, IDictionary<string, IDriverAttribute> modeAttributesByTag, IEnumerable<IDriverAttribute> attributes)
+        {
+            return attributes.Where(attribute => ModeSettingTags.Contains(attribute.Tag)).ToList();
+        }
+
+        /// <summary>
+        /// Returns the selected port: another port is another signal path, so the whole configuration is read back.
+        /// </summary>
+        public IEnumerable<IAttribute> GetAttributesInvalidatingConfiguration(string mode, IDictionary<string, IDriverAttribute> modeAttributesByTag)
+        {
+            return new IAttribute[] { modeAttributesByTag[SpecAn.SelectedPorts] };
+        }
+
+        /// <summary>
+        /// Creates an empty marker collection: the stand-in offers no markers.
+        /// </summary>
+        public IMarkerCollection CreateModeMarkerCollection(string mode)
+        {
+            return MarkerCollectionFactory.CreateDefaultMarkerCollection();
+        }
+
+        /// <inheritdoc />
+        public string GetModeDisplayName(string mode)
+        {
+            return "Spectrum Analysis";
+        }
+
+        /// <inheritdoc />
+        public string GetModeShortDisplayName(string modeName)
+        {
+            return modeName;
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<string> GetSupportedMeasurements(string modeName)
+        {
+            return new[] { SpecAn.Spectrum, SpecAn.Power };
+        }
+
+        /// <summary>
+        /// Returns true: the session keeps the IQ record of each acquisition.
+        /// </summary>
+        public bool IsCaptureRawIQDataSupported(string mode)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Returns false: the session imports no generation configuration.
+        /// </summary>
+        public bool IsImportGenerationConfigurationFileSupported(string mode)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Returns the mode settings, in the order they are written to a capture.
+        /// </summary>
+        public IEnumerable<string> GetDataCaptureConfigurationAttributesTag(string mode)
+        {
+            return ModeSettingTags;
+        }
+
+        /// <inheritdoc />
+        public string GetSelectedPortAttributeTag(string mode)
+        {
+            return SpecAn.SelectedPorts;
+        }
+
+        /// <inheritdoc />
+        public bool IsSelectedPortSupported(string mode)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Returns false: the session acquires only what is enabled.
+        /// </summary>
+        public bool IsForceAllTracesEnabledSupported(string mode)
+        {
+            return false;
+        }
+    }
+}
