@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.Core;
 
-// The driver layer's measurements implement this interface and build their capture items from the
-// internal data capture types.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("NationalInstruments.InstrumentFramework.RFSigAn.Driver")]
-
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
     /// <summary>
