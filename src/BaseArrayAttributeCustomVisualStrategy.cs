@@ -9,7 +9,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     /// Base class that defines the custom visual for array attributes.
     /// </summary>
     /// <typeparam name="TData">Type of array data.</typeparam>
-    public abstract class BaseArrayAttributeCustomVisualStrategy<TData> : BaseCustomVisualStrategy where TData : struct, IComparable
+    public abstract class BaseArrayAttributeCustomVisualStrategy<TData> : BaseCustomVisualStrategy, ICustomVisualStrategy where TData : struct, IComparable
     {
         /// <summary>
         /// Generates an array configuration control for the given instrument and view model attribute.

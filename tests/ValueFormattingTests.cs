@@ -31,6 +31,20 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         }
 
         [Theory]
+        [InlineData(2.5e9)]
+        [InlineData(2.5e3)]
+        [InlineData(2.5e-3)]
+        [InlineData(2.5)]
+        public void SISymbolOfAFormattedValueScalesItBack(double value)
+        {
+            // The relative frequency axis divides by the factor of the symbol it shows.
+            string formatted = SIFormatUtility.FormatToSINotationWithSISymbol(3, value);
+            string symbol = SIFormatUtility.GetSISymbol(value);
+            double number = double.Parse(formatted.Substring(0, formatted.Length - symbol.Length), CultureInfo.InvariantCulture);
+            Assert.Equal(value, number * SIFormatUtility.GetFactorOfSISymbol(symbol), 12);
+        }
+
+        [Theory]
         [InlineData("1.500", "1.5")]
         [InlineData("2.000", "2")]
         [InlineData("100", "100")]

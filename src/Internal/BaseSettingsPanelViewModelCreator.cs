@@ -42,7 +42,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         protected const string AmplitudeTier2SectionID = "RFSigAn_Amplitude";
         protected const string BandwidthTier2SectionID = "RFSigAn_Bandwidth";
         protected const string TriggerTier2SectionID = "RFSigAn_Trigger";
-        protected const string InstrumentTier2SectionID = "RFSigAn_Instrument";
+        internal const string InstrumentTier2SectionID = "RFSigAn_Instrument";
 
         #endregion
 

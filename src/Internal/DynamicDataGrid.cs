@@ -26,6 +26,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         public DynamicDataGrid()
         {
+            // Only the columns generated from ColumnHeaders are shown.
+            AutoGenerateColumns = false;
             // The handler is removed on Unloaded, so a grid that is loaded again will not set row
             // headers.
             LoadingRow += DynamicDataGridLoadingRow;

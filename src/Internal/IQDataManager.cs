@@ -70,8 +70,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 return;
             }
 
-            // Any format other than Tdms falls back to the gzipped extension.
-            var extention = dataFormat == DataCaptureFormat.Tdms ? DataCapturePreferences.FileExtensionForDataCaptureFormat[DataCaptureFormat.Tdms] : DataCapturePreferences.FileExtensionForDataCaptureFormat[DataCaptureFormat.GZippedTdms];
+            // Tdms and CSV keep their own extension, since the capture writes the file in that
+            // format; any other format falls back to the gzipped extension.
+            var extention = dataFormat == DataCaptureFormat.Tdms || dataFormat == DataCaptureFormat.CSV ? DataCapturePreferences.FileExtensionForDataCaptureFormat[dataFormat] : DataCapturePreferences.FileExtensionForDataCaptureFormat[DataCaptureFormat.GZippedTdms];
             _filePath = LongPath.Combine(dataCaptureDirectory, prefixToFilePaths + Strings.RawIQData + extention);
         }
 

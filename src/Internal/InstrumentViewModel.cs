@@ -25,6 +25,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public InstrumentViewModel(IRFAnalyzerInstrument instrument, NationalInstruments.Composition.ICompositionHost host) : base(instrument, host)
         {
             InitializeProgressAnimation();
+            _nonRedrawableSettingsPanelControls = NonRedrawableSettingsPanelControls.Create(this);
         }
 
         /// <summary>
@@ -134,6 +135,50 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             CustomHeaderView customHeaderView = new CustomHeaderView(customHeaderViewModel);
             return customHeaderView;
         }
+
+        /// <summary>
+        /// Builds the tier-one settings panel: the panel controls, then for the active mode the
+        /// instrument section, the signal section and the mode's own sections. The measurements
+        /// button accepts input when the panel's controls do.
+        /// </summary>
+        public override void CreateSettingsPanelViewModelAttributes(ISettingsPanelViewModelAttributeBuilder builder, InstrumentFramework.IDeviceCapabilities deviceCapabilities)
+        {
+            AddNonRedrawableSettingsPanelControls(builder);
+            var mode = InstrumentMemento.ActiveMode;
+            var tierOneSettingsPanelBuilder = new TierOneSettingsPanelBuilder(this);
+            mode.InitializeSettingsPanelViewModelCreator();
+            var instrumentSection = mode.GetSettingsPanelInstrumentSectionInformation(builder, tierOneSettingsPanelBuilder);
+            using (builder.AddSection(Strings.InstrumentSection, SettingsPanelGroupTierTwoInformationFactory.CreateSettingsPanelTierTwoInformation(instrumentSection.ModeSettingsString, BaseSettingsPanelViewModelCreator.InstrumentTier2SectionID), null))
+            {
+                foreach (var viewModelAttribute in instrumentSection.InstrumentTier1ViewModelAttributes)
+                {
+                    builder.AddItem(viewModelAttribute);
+                }
+            }
+
+            mode.CreateSettingsPanelSignalSection(builder, tierOneSettingsPanelBuilder);
+            mode.CreateModeSettingsPanelViewModelAttributes(builder, (IDeviceCapabilities)deviceCapabilities, tierOneSettingsPanelBuilder);
+            mode.ChangeMeasurementsButtonEnabledState(InstrumentControlsEnabled);
+        }
+
+        /// <summary>
+        /// Gets the tier-two panels of the active mode. The repeated-capability trees shown in them
+        /// are kept here, so a rebuilt panel shows the tree that is loaded.
+        /// </summary>
+        public override IReadOnlyDictionary<string, InstrumentPanelsTierTwoHostInformation> CollectTierTwoInformation()
+        {
+            return InstrumentMemento.ActiveMode.CollectTierTwoInformation(new TierTwoSettingsPanelBuilder(this, _tierTwoMementoManager));
+        }
+
+        /// <summary>
+        /// Gets the measurements button and, when one was built, the de-embedding button of the
+        /// active mode's tier-one panel.
+        /// </summary>
+        public override IEnumerable<InstrumentPanelsAuxiliaryTierTwoCommandSource> CollectAuxiliaryTierTwoCommandSources()
+        {
+            return InstrumentMemento.ActiveMode.CollectAuxiliaryTierTwoCommandSources();
+        }
+
         /// <summary>
         /// Adds the device-specific menus to the builder.
         /// </summary>
@@ -234,6 +279,46 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// The observers the execute status reports are passed on to.
         /// </summary>
         private readonly List<IExecuteStatusObserver> _executeStatusObservers = new List<IExecuteStatusObserver>();
+
+        /// <summary>
+        /// The tier-two state kept across builds of the tier-two panels.
+        /// </summary>
+        private readonly TierTwoMementoManager _tierTwoMementoManager = new TierTwoMementoManager();
+
+        /// <summary>
+        /// The panel controls that are created once and kept across builds of the settings panel.
+        /// </summary>
+        private readonly NonRedrawableSettingsPanelControls _nonRedrawableSettingsPanelControls;
+
+        /// <summary>
+        /// Adds, in one block at the top of the panel, the acquisition controls, the running state,
+        /// the debug status and the notification summary, and the path of the analyzed file while
+        /// the data comes from a file.
+        /// </summary>
+        /// <param name="builder">The settings panel builder.</param>
+        private void AddNonRedrawableSettingsPanelControls(ISettingsPanelViewModelAttributeBuilder builder)
+        {
+            var controlIdentifiers = new List<string> { nameof(AcquisitionControlsView), nameof(RunningStateView), nameof(DebugConfigurationView), nameof(InstrumentNotificationsSummaryView) };
+            if (InstrumentMemento.DataSourceAttribute.CurrentValue == DataSource.File)
+            {
+                controlIdentifiers.Add(NonRedrawableSettingsPanelControls.DataSourceFilePathView);
+            }
+
+            using (builder.AddBlock())
+            {
+                controlIdentifiers.ForEach(controlIdentifier => builder.AddItem(new CustomVisualViewModelAttribute(_nonRedrawableSettingsPanelControls[controlIdentifier], GridLength.Auto)));
+            }
+        }
+
+        /// <summary>
+        /// Passes the changed attributes on to the debug status, once it has been shown.
+        /// </summary>
+        /// <param name="instrument">The instrument whose attributes changed.</param>
+        /// <param name="attributes">The changed attributes.</param>
+        protected override void OnChangeAttributes(IInstrument instrument, IReadOnlyCollection<IAttribute> attributes)
+        {
+            _nonRedrawableSettingsPanelControls.DebugConfigurationViewModel?.OnChangeAttributes(instrument, attributes);
+        }
 
         /// <summary>
         /// Initialize whether instrument have progresss animation or not.

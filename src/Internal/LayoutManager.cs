@@ -4,6 +4,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     using System.Collections.Generic;
     using System.Linq;
     using NationalInstruments;
+    using NationalInstruments.FeatureToggles;
     using NationalInstruments.InstrumentFramework;
 
     /// <summary>
@@ -77,8 +78,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             var autoLayoutEnabled = LayoutSettings.AutoLayoutEnabled;
             // Auto layout sees only the availability changes recorded by the latest
-            // UpdateResultsAvailability.
-            PerformLayoutInternal(GetAutoOrManualStrategy(autoLayoutEnabled));
+            // UpdateResultsAvailability. Without the manual layout feature the default strategy
+            // lays results out.
+            PerformLayoutInternal(IFRFSigAnFeatureToggles.IsManualLayoutEnabled ? GetAutoOrManualStrategy(autoLayoutEnabled) : new DefaultLayoutStrategy(_changedResultAvailabilityPairList, EnabledMeasurements));
         }
 
         public void PresetLayout()

@@ -133,6 +133,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             _graphPanelViewModel.FinalizeViewModel();
             _markerTableContainerViewModel.FinalizeViewModel();
+            LayoutSettingsViewModel.FinalizeViewModel();
         }
 
         /// <summary>

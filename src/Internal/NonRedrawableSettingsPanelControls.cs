@@ -70,6 +70,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             FrameworkElement CreateDebugConfigurationView()
             {
                 DebugConfigurationViewModel = new DebugConfigurationViewModel(_instrumentViewModel);
+                _instrumentViewModel.AddFinalizeObserver(DebugConfigurationViewModel);
                 return new DebugConfigurationView(DebugConfigurationViewModel);
             }
 

@@ -51,6 +51,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public TableViewModel(TableDataSource contentDataSource)
             : base(contentDataSource)
         {
+            TableRows = contentDataSource.TableRows;
             // Filtered data is provided by the data source itself
             FrozenColumnCount = 0; // Note that freezing the columns must come after the base constructor is called.
 

@@ -187,11 +187,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Unloads every mode with its settings and results.
+        /// Drops the sessions of every mode with their results; the settings stay on the device, so the modes
+        /// read them back when they are configured again.
         /// </summary>
         public void RemoveAllModes()
         {
-            this._settings.Clear();
             this._results.Clear();
             this.ActiveMode = null;
             this._status = MeasurementStatus.Idle;
@@ -231,6 +231,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         {
             var configuration = JObject.Parse(File.ReadAllText(filePath));
             this.RemoveAllModes();
+            this._settings.Clear();
             foreach (var mode in ((JObject)configuration["Modes"]).Properties())
             {
                 this._settings[mode.Name] = ((JObject)mode.Value).Properties().ToDictionary(setting => setting.Name, setting => ((JValue)setting.Value).Value);

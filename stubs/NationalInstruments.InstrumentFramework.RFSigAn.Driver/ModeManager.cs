@@ -1,19 +1,20 @@
 // Stand-in for the driver layer's mode manager: offers the spectrum analysis mode with its settings, its spectrum
-// and power measurements, an empty marker collection and its settings panel.
+// and power measurements, an empty marker collection and its settings panel, and the transmit power mode with the
+// same settings and the power measurement only.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 {
     /// <summary>
-    /// Builds the parts of the one mode the analyzer offers, <see cref="SpecAn.ModeName"/>.
+    /// Builds the parts of the modes the analyzer offers, <see cref="SpecAn.ModeName"/> and <see cref="SpecAn.TxpModeName"/>.
     /// </summary>
     public sealed class ModeManager : IModeManager
     {
         private static readonly string[] ModeSettingTags = { SpecAn.CenterFrequency, SpecAn.Span, SpecAn.ReferenceLevel, SpecAn.SelectedPorts };
 
         /// <inheritdoc />
-        public IEnumerable<string> SupportedModes => new[] { SpecAn.ModeName };
+        public IEnumerable<string> SupportedModes => new[] { SpecAn.ModeName, SpecAn.TxpModeName };
 
         /// <inheritdoc />
         public string DefaultMode => SpecAn.ModeName;
@@ -47,15 +48,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Creates the spectrum measurement and the power measurement.
+        /// Creates the spectrum measurement and the power measurement; the transmit power mode has the power measurement only.
         /// </summary>
         public IEnumerable<IMeasurement> CreateMeasurements(string mode, IEnumerable<IDriverAttribute> modeAttributes, IMarkerCollection modeMarkerCollection, AttributeCreationInfo attributeCreationInfo)
         {
-            return new IMeasurement[]
-            {
-                new SpectrumMeasurement(modeAttributes, modeMarkerCollection, attributeCreationInfo),
-                new PowerMeasurement(modeAttributes, modeMarkerCollection, attributeCreationInfo),
-            };
+            var power = new PowerMeasurement(modeAttributes, modeMarkerCollection, attributeCreationInfo);
+            return mode == SpecAn.TxpModeName
+                ? new IMeasurement[] { power }
+                : new IMeasurement[] { new SpectrumMeasurement(modeAttributes, modeMarkerCollection, attributeCreationInfo), power };
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public string GetModeDisplayName(string mode)
         {
-            return "Spectrum Analysis";
+            return mode == SpecAn.TxpModeName ? "Transmit Power" : "Spectrum Analysis";
         }
 
         /// <inheritdoc />
@@ -120,7 +120,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public IEnumerable<string> GetSupportedMeasurements(string modeName)
         {
-            return new[] { SpecAn.Spectrum, SpecAn.Power };
+            return modeName == SpecAn.TxpModeName ? new[] { SpecAn.Power } : new[] { SpecAn.Spectrum, SpecAn.Power };
         }
 
         /// <summary>

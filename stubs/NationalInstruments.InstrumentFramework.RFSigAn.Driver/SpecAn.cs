@@ -1,5 +1,5 @@
 // Stand-in for the driver layer's spectrum analysis mode: its name, the tags of its settings and results, and
-// the defaults the driver session starts from.
+// the defaults the driver session starts from; also the name of the transmit power mode, which shares them.
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
@@ -13,6 +13,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// The mode name.
         /// </summary>
         public const string ModeName = "SpecAn";
+
+        /// <summary>
+        /// The name of the transmit power mode, which has the settings of this mode and only its power measurement.
+        /// </summary>
+        public const string TxpModeName = "TXP";
 
         /// <summary>
         /// The centre frequency in Hz.

@@ -1,12 +1,15 @@
 // Stand-in for the host's declaration of a feature toggle on its provider class.
 using System;
+using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.FeatureToggles
 {
     /// <summary>
-    /// Declares a feature toggle: its category, description, name and whether it starts enabled.
+    /// Declares a feature toggle: its category, description, name and whether it starts enabled. The name and
+    /// readiness are part of the metadata of the class's export.
     /// </summary>
+    [MetadataAttribute]
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class ExposeFeatureToggleAttribute : Attribute
     {

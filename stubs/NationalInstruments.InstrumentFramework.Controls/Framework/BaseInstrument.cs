@@ -207,8 +207,9 @@ namespace NationalInstruments.InstrumentFramework
 
         /// <summary>
         /// Runs the action on the model memento, applies the queued source changes, copies the changed attributes to the
-        /// driver memento, configures the hardware, reads the configuration back, and tells the observers. An action
-        /// whose behavior asks for it then starts or stops the instrument. Failures are reported, not thrown.
+        /// driver memento, configures the hardware, applies the source changes the configuration queued, reads the
+        /// configuration back, and tells the observers. An action whose behavior asks for it then starts or stops the
+        /// instrument. Failures are reported, not thrown.
         /// </summary>
         public void UpdateHardwareWithAction(IUpdateAction action)
         {
@@ -483,6 +484,7 @@ namespace NationalInstruments.InstrumentFramework
             changedModelAttributes.ForEach(attribute => attribute.MarkClean());
             changedDriverAttributes.ForEach(attribute => attribute.MarkClean());
             this.InstrumentOperations.UpdateInstrumentConfiguration(this.DriverMemento, new UpdateInformation(changedDriverAttributes));
+            this._attributeSourceManagers.ForEach(manager => manager.UpdateAttributeSources());
             this.OnNotifyUpdateConfiguration();
             this.NotifyStateObservers(observer => observer.OnUpdateConfiguration(this));
 

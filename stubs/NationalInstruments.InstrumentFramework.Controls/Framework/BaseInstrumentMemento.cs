@@ -211,11 +211,25 @@ namespace NationalInstruments.InstrumentFramework
         }
 
         /// <summary>
-        /// Updates the access of the attributes; <paramref name="initialize"/> is true the first time.
+        /// Updates the access of the attributes; <paramref name="initialize"/> is true the first time. While the
+        /// instrument monitors, the memento's own attributes follow their monitor mode access behavior.
         /// </summary>
         public void UpdateAttributeAccess(bool initialize)
         {
             this.DebugConfiguration.UpdateInstrumentDebugState(this.MonitorMode.CurrentValue, this.DebugStatus.CurrentValue);
+            var monitoring = this.MonitorMode.CurrentValue.IsMonitorMode(this.DebugStatus.CurrentValue) || this.MonitorMode.CurrentValue.IsWaitingForSessions(this.DebugStatus.CurrentValue);
+            foreach (var attribute in this.CollectSynchronizedAttributes())
+            {
+                if (monitoring)
+                {
+                    attribute.AddAccessModifier(AttributeAccessModifier.Behavior);
+                }
+                else
+                {
+                    attribute.RemoveAccessModifier(AttributeAccessModifier.Behavior);
+                }
+            }
+
             this.UpdateAttributeAccessInternal(initialize);
         }
 

@@ -65,6 +65,15 @@ namespace NationalInstruments.InstrumentFramework
         public abstract FrameworkElement CreateHeaderPanelCustomSection();
 
         /// <inheritdoc />
+        public abstract void CreateSettingsPanelViewModelAttributes(ISettingsPanelViewModelAttributeBuilder builder, IDeviceCapabilities deviceCapabilities);
+
+        /// <inheritdoc />
+        public abstract IReadOnlyDictionary<string, InstrumentPanelsTierTwoHostInformation> CollectTierTwoInformation();
+
+        /// <inheritdoc />
+        public abstract IEnumerable<InstrumentPanelsAuxiliaryTierTwoCommandSource> CollectAuxiliaryTierTwoCommandSources();
+
+        /// <inheritdoc />
         public void AddStateObserver(IInstrumentStateObserver observer)
         {
             this.Instrument.AddStateObserver(observer);
@@ -107,11 +116,19 @@ namespace NationalInstruments.InstrumentFramework
         }
 
         /// <summary>
-        /// Passes the user's request to switch between monitoring and controlling to the memento, as a hardware update.
+        /// Passes the user's request to switch between monitoring and controlling to the memento, then switches monitoring
+        /// off when it is on and on when it is off, as one hardware update.
         /// </summary>
         public void OnInstrumentModeChangeRequested()
         {
-            this.Instrument.UpdateHardwareWithAction(new UpdateAction(() => this.Instrument.Memento.OnMonitorModeChangeRequested(), UpdateBehavior.ModeChange));
+            var memento = this.Instrument.Memento;
+            this.Instrument.UpdateHardwareWithAction(new UpdateAction(
+                () =>
+                {
+                    memento.OnMonitorModeChangeRequested();
+                    memento.MonitorMode.CurrentValue = memento.MonitorMode.CurrentValue == MonitorMode.Disabled ? MonitorMode.Enabled : MonitorMode.Disabled;
+                },
+                UpdateBehavior.ModeChange));
         }
 
         /// <summary>
@@ -135,6 +152,15 @@ namespace NationalInstruments.InstrumentFramework
             {
                 actionList.NotifyChangedAttributeObservers(attributes);
             }
+
+            this.OnChangeAttributes(instrument, attributes);
+        }
+
+        /// <summary>
+        /// Called after the registered action lists were told which attributes an update changed; the base does nothing.
+        /// </summary>
+        protected virtual void OnChangeAttributes(IInstrument instrument, IReadOnlyCollection<IAttribute> attributes)
+        {
         }
 
         /// <summary>

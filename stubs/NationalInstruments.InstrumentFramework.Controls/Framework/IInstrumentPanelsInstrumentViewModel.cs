@@ -2,6 +2,7 @@
 namespace NationalInstruments.InstrumentFramework
 {
     using System;
+    using System.Collections.Generic;
     using NationalInstruments.InstrumentFramework.Converters;
 
     /// <summary>
@@ -33,5 +34,20 @@ namespace NationalInstruments.InstrumentFramework
         /// Asks the instrument to change between monitoring and controlling.
         /// </summary>
         void OnInstrumentModeChangeRequested();
+
+        /// <summary>
+        /// Builds the sections of the tier-one settings panel for the device of <paramref name="deviceCapabilities"/>.
+        /// </summary>
+        void CreateSettingsPanelViewModelAttributes(ISettingsPanelViewModelAttributeBuilder builder, IDeviceCapabilities deviceCapabilities);
+
+        /// <summary>
+        /// Gets the tier-two panels, by the key that tier-one sections and buttons open them with.
+        /// </summary>
+        IReadOnlyDictionary<string, InstrumentPanelsTierTwoHostInformation> CollectTierTwoInformation();
+
+        /// <summary>
+        /// Gets the buttons of the tier-one panel that open tier-two panels.
+        /// </summary>
+        IEnumerable<InstrumentPanelsAuxiliaryTierTwoCommandSource> CollectAuxiliaryTierTwoCommandSources();
     }
 }

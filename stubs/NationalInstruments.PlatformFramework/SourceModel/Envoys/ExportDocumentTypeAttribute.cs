@@ -1,15 +1,18 @@
 // Stand-in for the host's export of a document type.
 using System;
+using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// Registers a document type. The host reads the values when it lists document types; the parameters
-    /// without a telling name are passed by position.
+    /// Exports a document type under the contract "DocumentType"; the host lists document types by it and
+    /// reads the values below as the export's metadata. The parameters without a telling name are passed by
+    /// position.
     /// </summary>
+    [MetadataAttribute]
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExportDocumentTypeAttribute : Attribute
+    public sealed class ExportDocumentTypeAttribute : ExportAttribute
     {
         /// <summary>
         /// Registers the document type.
@@ -33,7 +36,20 @@ namespace NationalInstruments.SourceModel.Envoys
             string argument16 = null,
             bool argument17 = false,
             CodeReadiness argument18 = default)
+            : base("DocumentType")
         {
+            this.ModelDefinitionType = modelDefinitionType;
+            this.RelativeImportance = relativeImportance;
         }
+
+        /// <summary>
+        /// Gets the model definition type the document type stands for; envoy service factories bind to it.
+        /// </summary>
+        public string ModelDefinitionType { get; }
+
+        /// <summary>
+        /// Gets the importance of the document type relative to all others.
+        /// </summary>
+        public double RelativeImportance { get; }
     }
 }
