@@ -33,7 +33,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         {
             // The power measurement cannot run together with others; the spectrum measurement can. Both start enabled.
             var instrument = CreateInstrument(modeManager => Forward<IModeManager>.Create(modeManager, ("CreateMeasurements", arguments =>
-                ((IEnumerable<IMeasurement>)Call(modeManager, "CreateMeasurements", arguments)).Select(measurement => measurement.Name == SpecAn.Power
+                modeManager.CreateMeasurements((string)arguments[0], (IEnumerable<IDriverAttribute>)arguments[1], (IMarkerCollection)arguments[2], (AttributeCreationInfo)arguments[3]).Select(measurement => measurement.Name == SpecAn.Power
                     ? Forward<IMeasurement>.Create(measurement, ("get_SupportsCompositeMeasurement", _ => false))
                     : measurement).ToList())));
             bool Enabled(string tag) => ((IBooleanAttribute)instrument.Find(tag)).CurrentValue;
@@ -156,11 +156,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             var index = new DriverEnumAttribute("Carrier.Index", "Carrier", "Carrier", new Dictionary<long, string> { { 0, "0" }, { 1, "1" } }, 0);
             return RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(new CarrierCount(), index, (parent, number) =>
                 RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(new List<IDriverAttribute> { new DriverDoubleAttribute($"Carrier{number}.Frequency", "Frequency", "Carrier", Units.Hertz, 1e6, 6e9, 1e9) }, new List<IRepeatedAttributesCollection>()));
-        }
-
-        private static object Call(object target, string method, object[] arguments)
-        {
-            return target.GetType().GetInterfaces().Select(type => type.GetMethod(method)).First(found => found != null).Invoke(target, arguments);
         }
 
         /// <summary>
