@@ -179,6 +179,36 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             Assert.Equal(1, table.ActiveRows.Count);
         }
 
+        [Fact]
+        public void TheMarkerTableHasARowForEachMarkerThatIsOnWithItsPlaceOnTheAcquiredSpectrum()
+        {
+            var instrument = TestInstrument.Create();
+            var markers = instrument.Memento.ActiveMode.MarkerCollection;
+            void Set(IAttribute attribute, object value) => instrument.UpdateHardwareWithAction(attribute.CreateUpdateAction(value, null));
+
+            // Marker 1 sits 100 kHz (one resolution bandwidth) above the 0 dBm tone at 1 GHz; marker 3 searches the peak.
+            Set(markers.GetTypeAttributeForCurrentIndex(1), (long)MarkerType.Normal);
+            Set(markers.GetXLocationAttributeForCurrentIndex(1), 1.0001e9);
+            Set(markers.GetTypeAttributeForCurrentIndex(3), (long)MarkerType.Normal);
+            Set(markers.GetXLocationAttributeForCurrentIndex(3), 0.999e9);
+            instrument.StartInstrument();
+            instrument.Poll();
+            instrument.StopInstrument();
+            Set(markers.GetPeakSearchAttributeForCurrentIndex(3), MarkerPeakSearch.HighestPeak);
+
+            // The rows the marker table's container hands its data source, as its Init adds them.
+            var table = new TableDataSource();
+            var rows = markers.CreateMarkerTableRowViewModels(instrument).Select(table.AddRow).ToList();
+            var columns = table.ColumnManager.ColumnsToDisplay.Select(column => column.Column).ToList();
+            Assert.Equal(new[] { "Trace", "Marker", "Type", "X", "Y" }, columns.Select(column => ((TableDataColumn)column).LocalizedName));
+            var cells = rows.Select(row => columns.Select(row.GetValue).ToArray()).ToList();
+            Assert.Equal(2, cells.Count);
+            Assert.Equal(new object[] { "Spectrum", "1", "Normal", 1.0001e9 }, cells[0].Take(4));
+            Assert.Equal(-12.04, (double)cells[0][4], 2);
+            Assert.Equal(new object[] { "Spectrum", "3", "Normal", 1e9 }, cells[1].Take(4));
+            Assert.Equal(0, (double)cells[1][4], 6);
+        }
+
         private static IInstrumentViewModel ViewModelOf(Instrument instrument) => Fake.Of<IInstrumentViewModel>(("get_Instrument", instrument));
 
         private static string[] Grid(ILayoutManager layout) =>

@@ -14,16 +14,22 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <summary>
         /// Creates the attribute with its value before anything is read from the session.
         /// </summary>
-        public DriverBooleanAttribute(string tag, string label, string grouping, bool value)
+        public DriverBooleanAttribute(string tag, string label, string grouping, bool value, string selector = null)
             : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UpdateWhenRunning, new HelpSource(label), value, bool.TrueString, bool.FalseString)
         {
             this.Tag = tag;
             this.Label = label;
             this.Grouping = grouping;
+            this.Selector = selector;
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
+
+        /// <summary>
+        /// Gets the part of the session that holds the attribute, such as one marker, or null for the whole mode.
+        /// </summary>
+        public string Selector { get; }
 
         /// <inheritdoc />
         public bool IsAuthored { get; private set; }
@@ -36,7 +42,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Configure(INI.IDriverOperations driverOperations)
         {
-            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue);
+            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue, this.Selector);
             this.IsAuthored = true;
         }
 
@@ -46,10 +52,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void Query(INI.IDriverOperations driverOperations)
         {
             var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value))
+            if (session.TryRead(this.Tag, out var value, this.Selector))
             {
                 this.CurrentValue = (bool)value;
-                this.IsAuthored = session.IsWritten(this.Tag);
+                this.IsAuthored = session.IsWritten(this.Tag, this.Selector);
             }
         }
 
@@ -70,7 +76,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag);
+            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag, this.Selector);
         }
 
         /// <summary>

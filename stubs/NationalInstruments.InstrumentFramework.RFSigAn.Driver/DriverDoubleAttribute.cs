@@ -10,14 +10,17 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 {
     /// <summary>
     /// A double the driver session holds under <see cref="Attribute{T}.Tag"/>: a setting, read-write and clamped to
-    /// its range, or a result, read-only.
+    /// its range, or a result, read-only. A marker's location is available only while the marker is on.
     /// </summary>
     public sealed class DriverDoubleAttribute : DoubleAttribute, IDriverAttribute, IAttributeDataCapture
     {
+        private readonly DriverEnumAttribute _markerType;
+
         /// <summary>
-        /// Creates the attribute with its value before anything is read from the session.
+        /// Creates the attribute with its value before anything is read from the session; a marker's location is given
+        /// the marker's type.
         /// </summary>
-        public DriverDoubleAttribute(string tag, string label, string grouping, Units units, double minimum, double maximum, double value, bool isResult = false)
+        public DriverDoubleAttribute(string tag, string label, string grouping, Units units, double minimum, double maximum, double value, bool isResult = false, string selector = null, DriverEnumAttribute markerType = null)
             : base(
                   isResult ? AttributeAccessBehavior.AlwaysReadOnly : AttributeAccessBehavior.MonitorModeReadOnly,
                   isResult ? UpdateBehavior.OnlyMarkItemCleanByDriver : UpdateBehavior.UpdateWhenRunning,
@@ -32,10 +35,17 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this.Label = label;
             this.Grouping = grouping;
             this.Units = UnitsFactory.CreateMetricUnits(units);
+            this.Selector = selector;
+            this._markerType = markerType;
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
+
+        /// <summary>
+        /// Gets the part of the session that holds the attribute, such as one marker, or null for the whole mode.
+        /// </summary>
+        public string Selector { get; }
 
         /// <inheritdoc />
         public bool IsAuthored { get; private set; }
@@ -48,7 +58,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Configure(INI.IDriverOperations driverOperations)
         {
-            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue);
+            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue, this.Selector);
             this.IsAuthored = true;
         }
 
@@ -58,10 +68,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void Query(INI.IDriverOperations driverOperations)
         {
             var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value))
+            if (session.TryRead(this.Tag, out var value, this.Selector))
             {
                 this.CurrentValue = (double)value;
-                this.IsAuthored = session.IsWritten(this.Tag);
+                this.IsAuthored = session.IsWritten(this.Tag, this.Selector);
             }
         }
 
@@ -82,15 +92,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag);
+            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag, this.Selector);
         }
 
         /// <summary>
-        /// Returns none: no other attribute shows or hides this one.
+        /// Returns the marker's type for a marker's location, which it shows or hides; else none.
         /// </summary>
         public IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes)
         {
-            return Enumerable.Empty<IDriverAttribute>();
+            return this._markerType == null ? Enumerable.Empty<IDriverAttribute>() : new IDriverAttribute[] { this._markerType };
         }
 
         /// <inheritdoc />
@@ -103,10 +113,18 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Does nothing: the attribute depends on no other attribute.
+        /// Makes a marker's location available while the marker is on and not available while it is off.
         /// </summary>
         public void CheckState(IEnumerable<IDriverAttribute> attributes, INI.IDeviceCapabilities deviceCapabilities)
         {
+            if (this._markerType?.CurrentValue == (long)MarkerType.Off)
+            {
+                this.MarkNotAvailable();
+            }
+            else if (this._markerType != null)
+            {
+                this.MarkAvailable();
+            }
         }
 
         /// <inheritdoc />

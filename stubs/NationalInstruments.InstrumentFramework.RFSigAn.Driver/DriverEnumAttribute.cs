@@ -15,16 +15,22 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <summary>
         /// Creates the attribute with its value before anything is read from the session.
         /// </summary>
-        public DriverEnumAttribute(string tag, string label, string grouping, IDictionary<long, string> values, long value)
+        public DriverEnumAttribute(string tag, string label, string grouping, IDictionary<long, string> values, long value, string selector = null)
             : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UpdateWhenRunning, new HelpSource(label), values, value)
         {
             this.Tag = tag;
             this.Label = label;
             this.Grouping = grouping;
+            this.Selector = selector;
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
+
+        /// <summary>
+        /// Gets the part of the session that holds the attribute, such as one marker, or null for the whole mode.
+        /// </summary>
+        public string Selector { get; }
 
         /// <inheritdoc />
         public bool IsAuthored { get; private set; }
@@ -37,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Configure(INI.IDriverOperations driverOperations)
         {
-            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue);
+            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue, this.Selector);
             this.IsAuthored = true;
         }
 
@@ -47,10 +53,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public override void Query(INI.IDriverOperations driverOperations)
         {
             var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value))
+            if (session.TryRead(this.Tag, out var value, this.Selector))
             {
                 this.CurrentValue = (long)value;
-                this.IsAuthored = session.IsWritten(this.Tag);
+                this.IsAuthored = session.IsWritten(this.Tag, this.Selector);
             }
         }
 
@@ -71,7 +77,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag);
+            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag, this.Selector);
         }
 
         /// <summary>

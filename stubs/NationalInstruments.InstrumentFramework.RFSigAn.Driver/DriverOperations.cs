@@ -1,6 +1,6 @@
 // Stand-in for the driver layer's session: holds the settings written to it per mode, acquires a tone at the
-// configured centre frequency and level, and hands back the spectrum, the powers and the raw IQ record computed
-// from those settings.
+// configured centre frequency and level, and hands back the spectrum, the powers, the markers' levels and the raw IQ
+// record computed from those settings.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -129,13 +129,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
                 results[SpecAn.PeakPower] = (double)spectrum.Samples[peakIndex];
             }
 
+            this._results[this.ActiveMode] = results;
+            this.UpdateMarkers();
+
             if ((bool)this.Read(SpecAn.PowerEnabled))
             {
                 var meanSquare = this._rawIQData.GetRawData().Average(sample => (double)sample.Magnitude * sample.Magnitude);
                 results[SpecAn.AveragePower] = (10 * Math.Log10(meanSquare / Impedance)) + 30;
             }
 
-            this._results[this.ActiveMode] = results;
             this._status = MeasurementStatus.Completed;
         }
 
@@ -404,31 +406,169 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Writes a setting of the active mode.
+        /// Writes a setting of the active mode, of the part <paramref name="selector"/> names when it is given, and
+        /// places the markers again. A peak search is performed, not kept.
         /// </summary>
-        internal void Write(string tag, object value)
+        internal void Write(string tag, object value, string selector = null)
         {
-            this._settings[this.ActiveMode][tag] = value;
+            if (tag == SpecAn.MarkerPeakSearch)
+            {
+                this.SearchPeak(selector, (MarkerPeakSearch)value);
+            }
+            else
+            {
+                this._settings[this.ActiveMode][Key(tag, selector)] = value;
+            }
+
+            this.UpdateMarkers();
         }
 
         /// <summary>
-        /// Reads a setting or a result of the active mode; a setting never written reads as its driver default.
+        /// Reads a setting or a result of the active mode, of the part <paramref name="selector"/> names when it is
+        /// given; a setting never written reads as its driver default.
         /// </summary>
-        internal bool TryRead(string tag, out object value)
+        internal bool TryRead(string tag, out object value, string selector = null)
         {
             value = null;
             return this.ActiveMode != null
-                && ((this._settings.TryGetValue(this.ActiveMode, out var settings) && settings.TryGetValue(tag, out value))
-                    || (this._results.TryGetValue(this.ActiveMode, out var results) && results.TryGetValue(tag, out value))
+                && ((this._settings.TryGetValue(this.ActiveMode, out var settings) && settings.TryGetValue(Key(tag, selector), out value))
+                    || (this._results.TryGetValue(this.ActiveMode, out var results) && results.TryGetValue(Key(tag, selector), out value))
                     || SpecAn.Defaults.TryGetValue(tag, out value));
         }
 
         /// <summary>
         /// Gets whether the setting was written in the active mode, so it no longer holds the driver default.
         /// </summary>
-        internal bool IsWritten(string tag)
+        internal bool IsWritten(string tag, string selector = null)
         {
-            return this.ActiveMode != null && this._settings.TryGetValue(this.ActiveMode, out var settings) && settings.ContainsKey(tag);
+            return this.ActiveMode != null && this._settings.TryGetValue(this.ActiveMode, out var settings) && settings.ContainsKey(Key(tag, selector));
+        }
+
+        private static string Key(string tag, string selector)
+        {
+            return selector == null ? tag : selector + "/" + tag;
+        }
+
+        private static int BinAt(Spectrum<float> spectrum, double frequency)
+        {
+            var bin = (int)Math.Round((frequency - spectrum.StartFrequency) / spectrum.FrequencyIncrement);
+            return Math.Clamp(bin, 0, spectrum.Samples.Length - 1);
+        }
+
+        /// <summary>
+        /// Gives each marker that is on its level: the spectrum's level at its frequency, less its reference marker's
+        /// level for a delta marker. A marker that is off, or whose delta references loop, has none.
+        /// </summary>
+        private void UpdateMarkers()
+        {
+            if (!this._results.TryGetValue(this.ActiveMode, out var results) || !results.TryGetValue(SpecAn.SpectrumTrace, out var spectrum))
+            {
+                return;
+            }
+
+            var count = (long)this.Read(SpecAn.MarkerCount);
+            for (var marker = 0; marker < count; marker++)
+            {
+                var selector = SpecAn.MarkerSelector(marker);
+                results.Remove(Key(SpecAn.MarkerY, selector));
+                if (this.TryLocateMarker((Spectrum<float>)spectrum, marker, (int)count, out _, out var level))
+                {
+                    var isDelta = (long)this.Read(SpecAn.MarkerType, selector) == (long)MarkerType.Delta;
+                    var reference = (int)(long)this.Read(SpecAn.MarkerReference, selector);
+                    var referenceLevel = 0.0;
+                    if (!isDelta || this.TryLocateMarker((Spectrum<float>)spectrum, reference, (int)count, out _, out referenceLevel))
+                    {
+                        results[Key(SpecAn.MarkerY, selector)] = level - referenceLevel;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Finds the frequency of a marker that is on, adding a delta marker's offset to its reference marker's
+        /// frequency, and the spectrum's level there; false for a marker that is off or at the end of
+        /// <paramref name="hops"/> delta references.
+        /// </summary>
+        private bool TryLocateMarker(Spectrum<float> spectrum, int marker, int hops, out double frequency, out double level)
+        {
+            var selector = SpecAn.MarkerSelector(marker);
+            var type = (long)this.Read(SpecAn.MarkerType, selector);
+            frequency = (double)this.Read(SpecAn.MarkerX, selector);
+            level = 0;
+            if (type == (long)MarkerType.Off || hops == 0)
+            {
+                return false;
+            }
+
+            if (type == (long)MarkerType.Delta)
+            {
+                if (!this.TryLocateMarker(spectrum, (int)(long)this.Read(SpecAn.MarkerReference, selector), hops - 1, out var referenceFrequency, out _))
+                {
+                    return false;
+                }
+
+                frequency += referenceFrequency;
+            }
+
+            level = spectrum.Samples[BinAt(spectrum, frequency)];
+            return true;
+        }
+
+        /// <summary>
+        /// Moves the marker to a peak of the last spectrum: the highest bin, the next lower peak, or the nearest peak
+        /// to the left or right. Peaks below the threshold, or that fall less than the excursion on either side before
+        /// a higher level, are skipped when those are enabled; without a peak to go to the marker stays.
+        /// </summary>
+        private void SearchPeak(string selector, MarkerPeakSearch search)
+        {
+            if (search == MarkerPeakSearch.DoNothing
+                || !this._results.TryGetValue(this.ActiveMode, out var results)
+                || !results.TryGetValue(SpecAn.SpectrumTrace, out var value))
+            {
+                return;
+            }
+
+            var spectrum = (Spectrum<float>)value;
+            var samples = spectrum.Samples;
+            var count = (int)(long)this.Read(SpecAn.MarkerCount);
+            var marker = Enumerable.Range(0, count).First(index => SpecAn.MarkerSelector(index) == selector);
+            if (!this.TryLocateMarker(spectrum, marker, count, out var frequency, out var level))
+            {
+                return;
+            }
+
+            var threshold = (bool)this.Read(SpecAn.PeakThresholdEnabled) ? (double)this.Read(SpecAn.PeakThreshold) : double.NegativeInfinity;
+            var excursion = (bool)this.Read(SpecAn.PeakExcursionEnabled) ? (double)this.Read(SpecAn.PeakExcursion) : 0;
+            bool Falls(int peak, int step)
+            {
+                var lowest = samples[peak];
+                for (var bin = peak + step; bin >= 0 && bin < samples.Length && samples[bin] <= samples[peak]; bin += step)
+                {
+                    lowest = Math.Min(lowest, samples[bin]);
+                }
+
+                return samples[peak] - lowest >= excursion;
+            }
+
+            var current = BinAt(spectrum, frequency);
+            var peaks = Enumerable.Range(0, samples.Length)
+                .Where(bin => (bin == 0 || samples[bin] > samples[bin - 1]) && (bin == samples.Length - 1 || samples[bin] >= samples[bin + 1]))
+                .Where(bin => samples[bin] >= threshold && Falls(bin, -1) && Falls(bin, 1))
+                .ToList();
+            var found = search switch
+            {
+                MarkerPeakSearch.HighestPeak => peaks.OrderByDescending(bin => samples[bin]).Cast<int?>().FirstOrDefault(),
+                MarkerPeakSearch.NextHighest => peaks.Where(bin => samples[bin] < level).OrderByDescending(bin => samples[bin]).Cast<int?>().FirstOrDefault(),
+                MarkerPeakSearch.NextLeft => peaks.Where(bin => bin < current).Cast<int?>().LastOrDefault(),
+                _ => peaks.Where(bin => bin > current).Cast<int?>().FirstOrDefault(),
+            };
+            if (found == null)
+            {
+                return;
+            }
+
+            var peakFrequency = spectrum.StartFrequency + (found.Value * spectrum.FrequencyIncrement);
+            this._settings[this.ActiveMode][Key(SpecAn.MarkerX, selector)] = peakFrequency - (frequency - (double)this.Read(SpecAn.MarkerX, selector));
         }
 
         private static Spectrum<float> AcquireSpectrum(double centerFrequency, double span, double referenceLevel, bool perHertz)
@@ -468,9 +608,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             return waveform;
         }
 
-        private object Read(string tag)
+        private object Read(string tag, string selector = null)
         {
-            this.TryRead(tag, out var value);
+            this.TryRead(tag, out var value, selector);
             return value;
         }
 

@@ -1,7 +1,8 @@
 // Stand-in for the driver layer's mode manager: offers the spectrum analysis mode with its settings, its spectrum
-// and power measurements, an empty marker collection and its settings panel, and the transmit power mode with the
-// same settings and the power measurement only.
+// and power measurements, its markers and its settings panel, and the transmit power mode with the same settings and
+// the power measurement only.
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
@@ -98,11 +99,51 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Creates an empty marker collection: the stand-in offers no markers.
+        /// Creates the markers of the spectrum analysis mode, all off at first, each with its type, trace, location,
+        /// reference marker, fixed reference and peak search; the transmit power mode has no spectrum, so no markers.
         /// </summary>
         public IMarkerCollection CreateModeMarkerCollection(string mode)
         {
-            return MarkerCollectionFactory.CreateDefaultMarkerCollection();
+            if (mode == SpecAn.TxpModeName)
+            {
+                return MarkerCollectionFactory.CreateDefaultMarkerCollection();
+            }
+
+            var count = (long)SpecAn.Defaults[SpecAn.MarkerCount];
+            var markers = Enumerable.Range(0, (int)count).ToDictionary(marker => (long)marker, marker => marker.ToString(CultureInfo.InvariantCulture));
+            var types = new Dictionary<long, string> { { (long)MarkerType.Off, "Off" }, { (long)MarkerType.Normal, "Normal" }, { (long)MarkerType.Delta, "Delta" } };
+            var traces = new Dictionary<long, string> { { 0, "Spectrum" } };
+            return MarkerCollectionFactory.CreateMarkerCollection(
+                new DriverIntegerAttribute(SpecAn.MarkerCount, "Markers", "Marker", count, count, count, true),
+                new DriverEnumAttribute(SpecAn.MarkerIndex, "Marker", "Marker", markers, (long)SpecAn.Defaults[SpecAn.MarkerIndex]),
+                (parent, index) =>
+                {
+                    var selector = SpecAn.MarkerSelector(index);
+                    var type = new DriverEnumAttribute(SpecAn.MarkerType, "Type", "Marker", types, (long)SpecAn.Defaults[SpecAn.MarkerType], selector);
+                    return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(
+                        new List<IDriverAttribute>
+                        {
+                            type,
+                            new DriverEnumAttribute(SpecAn.MarkerTrace, "Trace", "Marker", traces, (long)SpecAn.Defaults[SpecAn.MarkerTrace], selector),
+                            new DriverDoubleAttribute(SpecAn.MarkerX, "X", "Marker", Units.Hertz, -6e9, 6e9, (double)SpecAn.Defaults[SpecAn.MarkerX], false, selector, type),
+                            new DriverDoubleAttribute(SpecAn.MarkerY, "Y", "Marker", Units.None, double.NegativeInfinity, double.PositiveInfinity, 0, true, selector, type),
+                            new DriverEnumAttribute(SpecAn.MarkerReference, "Reference Marker", "Marker", markers, (long)SpecAn.Defaults[SpecAn.MarkerReference], selector),
+                            new DriverBooleanAttribute(SpecAn.MarkerFixedReferenceDelta, "Fixed Reference", "Marker", (bool)SpecAn.Defaults[SpecAn.MarkerFixedReferenceDelta], selector),
+                            new DriverPeakSearchAttribute(SpecAn.MarkerPeakSearch, "Peak Search", "Marker", selector),
+                        },
+                        new List<IRepeatedAttributesCollection>());
+                },
+                SpecAn.MarkerPeakSearch,
+                SpecAn.MarkerType,
+                SpecAn.MarkerX,
+                SpecAn.MarkerY,
+                SpecAn.MarkerTrace,
+                SpecAn.MarkerReference,
+                SpecAn.MarkerFixedReferenceDelta,
+                new DriverBooleanAttribute(SpecAn.PeakThresholdEnabled, "Peak Threshold Enabled", "Marker", (bool)SpecAn.Defaults[SpecAn.PeakThresholdEnabled]),
+                new DriverDoubleAttribute(SpecAn.PeakThreshold, "Peak Threshold", "Marker", Units.None, -200, 30, (double)SpecAn.Defaults[SpecAn.PeakThreshold]),
+                new DriverBooleanAttribute(SpecAn.PeakExcursionEnabled, "Peak Excursion Enabled", "Marker", (bool)SpecAn.Defaults[SpecAn.PeakExcursionEnabled]),
+                new DriverDoubleAttribute(SpecAn.PeakExcursion, "Peak Excursion", "Marker", Units.None, 0, 100, (double)SpecAn.Defaults[SpecAn.PeakExcursion]));
         }
 
         /// <inheritdoc />

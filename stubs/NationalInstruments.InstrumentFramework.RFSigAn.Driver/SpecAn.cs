@@ -85,6 +85,71 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public const string AveragePower = "Power.AveragePower";
 
         /// <summary>
+        /// The number of markers.
+        /// </summary>
+        public const string MarkerCount = "Marker.Count";
+
+        /// <summary>
+        /// The marker whose settings are shown.
+        /// </summary>
+        public const string MarkerIndex = "Marker.Index";
+
+        /// <summary>
+        /// The type of a marker: 0 off, 1 normal, 3 delta.
+        /// </summary>
+        public const string MarkerType = "Marker.Type";
+
+        /// <summary>
+        /// The trace a marker is on.
+        /// </summary>
+        public const string MarkerTrace = "Marker.Trace";
+
+        /// <summary>
+        /// The frequency of a marker in Hz; for a delta marker, its offset from its reference marker.
+        /// </summary>
+        public const string MarkerX = "Marker.X";
+
+        /// <summary>
+        /// The level of the spectrum at a marker; for a delta marker, its difference from its reference marker.
+        /// </summary>
+        public const string MarkerY = "Marker.Y";
+
+        /// <summary>
+        /// The reference marker of a delta marker.
+        /// </summary>
+        public const string MarkerReference = "Marker.Reference";
+
+        /// <summary>
+        /// Whether a delta marker's reference stays fixed.
+        /// </summary>
+        public const string MarkerFixedReferenceDelta = "Marker.FixedReferenceDelta";
+
+        /// <summary>
+        /// The peak search a marker performs when it is written.
+        /// </summary>
+        public const string MarkerPeakSearch = "Marker.PeakSearch";
+
+        /// <summary>
+        /// Whether peak search ignores peaks below the threshold.
+        /// </summary>
+        public const string PeakThresholdEnabled = "Marker.PeakThresholdEnabled";
+
+        /// <summary>
+        /// The level below which peak search ignores peaks.
+        /// </summary>
+        public const string PeakThreshold = "Marker.PeakThreshold";
+
+        /// <summary>
+        /// Whether peak search ignores peaks that fall less than the excursion on either side before a higher level.
+        /// </summary>
+        public const string PeakExcursionEnabled = "Marker.PeakExcursionEnabled";
+
+        /// <summary>
+        /// The fall in dB a peak needs on each side to count.
+        /// </summary>
+        public const string PeakExcursion = "Marker.PeakExcursion";
+
+        /// <summary>
         /// The port every device of the stand-in offers.
         /// </summary>
         public const string DefaultPort = "rf0";
@@ -101,6 +166,23 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             { SpectrumEnabled, true },
             { SpectrumPowerUnits, 0L },
             { PowerEnabled, true },
+            { MarkerCount, 4L },
+            { MarkerIndex, 0L },
+            { MarkerType, 0L },
+            { MarkerTrace, 0L },
+            { MarkerX, 1e9 },
+            { MarkerReference, 0L },
+            { MarkerFixedReferenceDelta, false },
+            { MarkerPeakSearch, RFSigAn.MarkerPeakSearch.DoNothing },
+            { PeakThresholdEnabled, false },
+            { PeakThreshold, -100.0 },
+            { PeakExcursionEnabled, false },
+            { PeakExcursion, 6.0 },
         };
+
+        /// <summary>
+        /// Gets the selector of the marker with the index, under which the session keeps that marker's settings.
+        /// </summary>
+        public static string MarkerSelector(int marker) => "marker" + marker;
     }
 }

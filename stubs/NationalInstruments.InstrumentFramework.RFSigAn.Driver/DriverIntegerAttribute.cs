@@ -1,0 +1,116 @@
+// Stand-in for the driver layer's integer attribute: a host integer attribute bound to a setting of the driver
+// session by its tag, such as the number of markers.
+using System.Collections.Generic;
+using System.Linq;
+using INI = NationalInstruments.InstrumentFramework;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
+{
+    /// <summary>
+    /// An integer the driver session holds under <see cref="Attribute{T}.Tag"/>, clamped to its range; read-only when
+    /// the session fixes it.
+    /// </summary>
+    public sealed class DriverIntegerAttribute : IntegerCoercibleAttribute, IDriverAttribute
+    {
+        /// <summary>
+        /// Creates the attribute with its value before anything is read from the session.
+        /// </summary>
+        public DriverIntegerAttribute(string tag, string label, string grouping, long minimum, long maximum, long value, bool readOnly)
+            : base(
+                  readOnly ? AttributeAccessBehavior.AlwaysReadOnly : AttributeAccessBehavior.MonitorModeReadOnly,
+                  UpdateBehavior.UpdateWhenRunning,
+                  new HelpSource(label),
+                  minimum,
+                  maximum,
+                  value,
+                  1,
+                  null)
+        {
+            this.Tag = tag;
+            this.Label = label;
+            this.Grouping = grouping;
+        }
+
+        /// <inheritdoc />
+        public string Grouping { get; }
+
+        /// <inheritdoc />
+        public bool IsAuthored { get; private set; }
+
+        /// <inheritdoc />
+        dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
+
+        /// <summary>
+        /// Writes the value to the session.
+        /// </summary>
+        public void Configure(INI.IDriverOperations driverOperations)
+        {
+            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue);
+            this.IsAuthored = true;
+        }
+
+        /// <summary>
+        /// Reads the value from the session.
+        /// </summary>
+        public void Query(INI.IDriverOperations driverOperations)
+        {
+            var session = (DriverOperations)driverOperations;
+            if (session.TryRead(this.Tag, out var value))
+            {
+                this.CurrentValue = (long)value;
+                this.IsAuthored = session.IsWritten(this.Tag);
+            }
+        }
+
+        /// <summary>
+        /// Reads the value from the session; the session has one part, so every selector reads it.
+        /// </summary>
+        public void Query(INI.IDriverOperations driverOperations, string selector)
+        {
+            this.Query(driverOperations);
+        }
+
+        /// <inheritdoc />
+        public void QueryUnvalidated(INI.IDriverOperations driverOperations)
+        {
+            this.Query(driverOperations);
+        }
+
+        /// <inheritdoc />
+        public void QueryAuthorship(IDriverOperations driverOperations)
+        {
+            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag);
+        }
+
+        /// <summary>
+        /// Returns none: no other attribute shows or hides this one.
+        /// </summary>
+        public IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes)
+        {
+            return Enumerable.Empty<IDriverAttribute>();
+        }
+
+        /// <inheritdoc />
+        public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations)
+        {
+            if (changedAttributes.Contains(this) && this.Access == AttributeAccess.ReadWrite)
+            {
+                this.Configure(driverOperations);
+            }
+        }
+
+        /// <summary>
+        /// Does nothing: the attribute depends on no other attribute.
+        /// </summary>
+        public void CheckState(IEnumerable<IDriverAttribute> attributes, INI.IDeviceCapabilities deviceCapabilities)
+        {
+        }
+
+        /// <inheritdoc />
+        public void ResetAttribute()
+        {
+            this.ResetValueToDefault();
+            this.IsAuthored = false;
+        }
+    }
+}

@@ -1,0 +1,120 @@
+// Stand-in for the driver layer's peak search attribute: a marker's peak search, which the driver session performs
+// when it is written.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using INI = NationalInstruments.InstrumentFramework;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
+{
+    /// <summary>
+    /// The peak search of one marker: writing it moves the marker, and the session then reads back
+    /// <see cref="MarkerPeakSearch.DoNothing"/>.
+    /// </summary>
+    public sealed class DriverPeakSearchAttribute : EnumAttribute<MarkerPeakSearch>, IDriverAttribute
+    {
+        /// <summary>
+        /// Creates the attribute with its value before anything is read from the session.
+        /// </summary>
+        public DriverPeakSearchAttribute(string tag, string label, string grouping, string selector)
+            : base(
+                  AttributeAccessBehavior.MonitorModeReadOnly,
+                  UpdateBehavior.UpdateWhenRunning,
+                  new HelpSource(label),
+                  Enum.GetValues<MarkerPeakSearch>().ToDictionary(search => search, search => search.ToString()),
+                  MarkerPeakSearch.DoNothing)
+        {
+            this.Tag = tag;
+            this.Label = label;
+            this.Grouping = grouping;
+            this.Selector = selector;
+        }
+
+        /// <inheritdoc />
+        public string Grouping { get; }
+
+        /// <summary>
+        /// Gets the part of the session that holds the attribute, such as one marker, or null for the whole mode.
+        /// </summary>
+        public string Selector { get; }
+
+        /// <inheritdoc />
+        public bool IsAuthored { get; private set; }
+
+        /// <inheritdoc />
+        dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
+
+        /// <summary>
+        /// Writes the value to the session.
+        /// </summary>
+        public void Configure(INI.IDriverOperations driverOperations)
+        {
+            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue, this.Selector);
+            this.IsAuthored = true;
+        }
+
+        /// <summary>
+        /// Reads the value from the session.
+        /// </summary>
+        public override void Query(INI.IDriverOperations driverOperations)
+        {
+            var session = (DriverOperations)driverOperations;
+            if (session.TryRead(this.Tag, out var value, this.Selector))
+            {
+                this.CurrentValue = (MarkerPeakSearch)value;
+                this.IsAuthored = session.IsWritten(this.Tag, this.Selector);
+            }
+        }
+
+        /// <summary>
+        /// Reads the value from the session; the session has one part, so every selector reads it.
+        /// </summary>
+        public void Query(INI.IDriverOperations driverOperations, string selector)
+        {
+            this.Query(driverOperations);
+        }
+
+        /// <inheritdoc />
+        public void QueryUnvalidated(INI.IDriverOperations driverOperations)
+        {
+            this.Query(driverOperations);
+        }
+
+        /// <inheritdoc />
+        public void QueryAuthorship(IDriverOperations driverOperations)
+        {
+            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag, this.Selector);
+        }
+
+        /// <summary>
+        /// Returns none: no other attribute shows or hides this one.
+        /// </summary>
+        public IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes)
+        {
+            return Enumerable.Empty<IDriverAttribute>();
+        }
+
+        /// <inheritdoc />
+        public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations)
+        {
+            if (changedAttributes.Contains(this) && this.Access == AttributeAccess.ReadWrite)
+            {
+                this.Configure(driverOperations);
+            }
+        }
+
+        /// <summary>
+        /// Does nothing: the attribute depends on no other attribute.
+        /// </summary>
+        public void CheckState(IEnumerable<IDriverAttribute> attributes, INI.IDeviceCapabilities deviceCapabilities)
+        {
+        }
+
+        /// <inheritdoc />
+        public void ResetAttribute()
+        {
+            this.ResetValueToDefault();
+            this.IsAuthored = false;
+        }
+    }
+}
