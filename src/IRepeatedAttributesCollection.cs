@@ -170,7 +170,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// Reset all attributes to their driver specified defaults.
         /// </summary>
         /// <param name="resetOnlyUnavailableAttributes">Flag to indicate whether we are to reset all attributes or just the unavaliable ones.</param>
-        void ResetAttributes(bool resetOnlyUnavailableAttributes = false);
+        void ResetAttributes(bool resetOnlyUnavailableAttributes);
 
         /// <summary>
         /// Gets an enumerable of RepeatedAttributesCollections found at the specified index.

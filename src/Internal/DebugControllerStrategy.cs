@@ -89,7 +89,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // Puts the memento back into monitoring and inactive debug status before throwing, so
             // callers catching the exception see a consistent state.
-            instrumentMemento.MonitorMode.CurrentValue = MonitorMode.Enabled;
+            instrumentMemento.MonitorMode.CurrentValue = MonitorMode.Monitoring;
             instrumentMemento.DebugStatus.CurrentValue = DebugStatus.Inactive;
             throw new DebugControllerModeNotSupportedException();
         }

@@ -277,7 +277,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
             if (_isPendingDelete) {
                 return;
             }
-            AttributeInternalUtility.AddOrRemoveAvailabilityModifiers(Enumerable.Where(CollectSynchronizedAttributes(), attribute => attribute is IAttribute).Select(attribute => attribute as IAttribute), AvailabilityModifierFlags.MonitorMode, monitorMode == MonitorMode.Enabled);
+            AttributeInternalUtility.AddOrRemoveAvailabilityModifiers(Enumerable.Where(CollectSynchronizedAttributes(), attribute => attribute is IAttribute).Select(attribute => attribute as IAttribute), AvailabilityModifierFlags.MonitorMode, monitorMode == MonitorMode.RFSignalAnalyzer);
         }
 
         public void UpdateAttributeAccessForMonitorMode(MonitorMode monitorMode) {
@@ -285,7 +285,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
                 return;
             }
 
-            AttributeInternalUtility.AddOrRemoveAccessModifiers(CollectSynchronizedAttributes(), AttributeAccessModifier.Behavior, monitorMode == MonitorMode.Enabled);
+            AttributeInternalUtility.AddOrRemoveAccessModifiers(CollectSynchronizedAttributes(), AttributeAccessModifier.Behavior, monitorMode == MonitorMode.RFSignalAnalyzer);
             _markerCollection.UpdateMarkersAvailableAttribute();
         }
 

@@ -24,7 +24,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             _deviceNames = deviceNames.ToList();
             _selectedDevice = _deviceNames.FirstOrDefault();
-            OkCommand = new RelayCommand(OkCommandHandler, o => SelectedDevice != null);
+            OkCommand = new RelayCommand(o => OnRequestClose(), o => SelectedDevice != null);
             CancelCommand = new RelayCommand(o => OnRequestClose());
         }
 
@@ -39,32 +39,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 {
                     _selectedDevice = value;
                     NotifyPropertyChanged(nameof(SelectedDevice));
-                    NotifyPropertyChanged(nameof(DeviceIndex));
                 }
             }
         }
 
-        /// <summary>
-        /// Gets the position of the selected device in <see cref="DeviceNames"/>, or -1 when none
-        /// is selected.
-        /// </summary>
-        public int DeviceIndex => _deviceNames.IndexOf(SelectedDevice);
-
-        /// <summary>
-        /// Gets a value indicating whether the selection was confirmed with OK; after Cancel it
-        /// stays false.
-        /// </summary>
-        public bool IsSelectionConfirmed { get; private set; }
-
         public ICommand OkCommand { get; }
 
         public ICommand CancelCommand { get; }
-
-        private void OkCommandHandler(object parameter)
-        {
-            IsSelectionConfirmed = true;
-            OnRequestClose();
-        }
 
         private void OnRequestClose()
         {

@@ -150,7 +150,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var attributes = new List<IAttribute>();
             repeatedAttributeGroups.ForEach(group => attributes.AddRange(group.CollectSynchronizedAttributes()));
 
-            var isMonitorMode = (DriverMemento.MonitorMode.CurrentValue == NationalInstruments.InstrumentFramework.Converters.MonitorMode.Enabled);
+            var isMonitorMode = (DriverMemento.MonitorMode.CurrentValue == NationalInstruments.InstrumentFramework.Converters.MonitorMode.Monitor);
             AttributeInternalUtility.AddOrRemoveAvailabilityModifiers(attributes,
                 AvailabilityModifierFlags.MonitorMode, isMonitorMode);
             AttributeInternalUtility.AddOrRemoveAccessModifiers(attributes,

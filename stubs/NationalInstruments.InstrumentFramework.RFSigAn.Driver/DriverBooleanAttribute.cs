@@ -11,6 +11,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
     /// </summary>
     public sealed class DriverBooleanAttribute : BooleanAttribute, IDriverAttribute, IAttributeDataCapture
     {
+        private readonly SessionBinding _session;
+
         /// <summary>
         /// Creates the attribute with its value before anything is read from the session.
         /// </summary>
@@ -20,19 +22,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this.Tag = tag;
             this.Label = label;
             this.Grouping = grouping;
-            this.Selector = selector;
+            this._session = new SessionBinding(this, selector);
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
 
-        /// <summary>
-        /// Gets the part of the session that holds the attribute, such as one marker, or null for the whole mode.
-        /// </summary>
-        public string Selector { get; }
-
         /// <inheritdoc />
-        public bool IsAuthored { get; private set; }
+        public bool IsAuthored => this._session.IsAuthored;
 
         /// <inheritdoc />
         dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
@@ -42,8 +39,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Configure(INI.IDriverOperations driverOperations)
         {
-            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue, this.Selector);
-            this.IsAuthored = true;
+            this._session.Write(driverOperations, this.CurrentValue);
         }
 
         /// <summary>
@@ -51,12 +47,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Query(INI.IDriverOperations driverOperations)
         {
-            var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value, this.Selector))
-            {
-                this.CurrentValue = (bool)value;
-                this.IsAuthored = session.IsWritten(this.Tag, this.Selector);
-            }
+            this._session.Read(driverOperations, value => this.CurrentValue = (bool)value);
         }
 
         /// <summary>
@@ -76,7 +67,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag, this.Selector);
+            this._session.QueryAuthorship(driverOperations);
         }
 
         /// <summary>
@@ -90,10 +81,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations)
         {
-            if (changedAttributes.Contains(this) && this.Access == AttributeAccess.ReadWrite)
-            {
-                this.Configure(driverOperations);
-            }
+            this._session.CheckForConfigure(changedAttributes, driverOperations);
         }
 
         /// <summary>
@@ -107,7 +95,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void ResetAttribute()
         {
             this.ResetValueToDefault();
-            this.IsAuthored = false;
+            this._session.Reset();
         }
 
         /// <summary>

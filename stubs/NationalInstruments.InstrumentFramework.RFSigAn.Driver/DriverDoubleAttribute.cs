@@ -14,6 +14,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
     /// </summary>
     public sealed class DriverDoubleAttribute : DoubleAttribute, IDriverAttribute, IAttributeDataCapture
     {
+        private readonly SessionBinding _session;
         private readonly DriverEnumAttribute _markerType;
 
         /// <summary>
@@ -35,20 +36,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this.Label = label;
             this.Grouping = grouping;
             this.Units = UnitsFactory.CreateMetricUnits(units);
-            this.Selector = selector;
+            this._session = new SessionBinding(this, selector);
             this._markerType = markerType;
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
 
-        /// <summary>
-        /// Gets the part of the session that holds the attribute, such as one marker, or null for the whole mode.
-        /// </summary>
-        public string Selector { get; }
-
         /// <inheritdoc />
-        public bool IsAuthored { get; private set; }
+        public bool IsAuthored => this._session.IsAuthored;
 
         /// <inheritdoc />
         dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
@@ -58,8 +54,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Configure(INI.IDriverOperations driverOperations)
         {
-            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue, this.Selector);
-            this.IsAuthored = true;
+            this._session.Write(driverOperations, this.CurrentValue);
         }
 
         /// <summary>
@@ -67,12 +62,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Query(INI.IDriverOperations driverOperations)
         {
-            var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value, this.Selector))
-            {
-                this.CurrentValue = (double)value;
-                this.IsAuthored = session.IsWritten(this.Tag, this.Selector);
-            }
+            this._session.Read(driverOperations, value => this.CurrentValue = (double)value);
         }
 
         /// <summary>
@@ -92,7 +82,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag, this.Selector);
+            this._session.QueryAuthorship(driverOperations);
         }
 
         /// <summary>
@@ -106,10 +96,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations)
         {
-            if (changedAttributes.Contains(this) && this.Access == AttributeAccess.ReadWrite)
-            {
-                this.Configure(driverOperations);
-            }
+            this._session.CheckForConfigure(changedAttributes, driverOperations);
         }
 
         /// <summary>
@@ -131,7 +118,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void ResetAttribute()
         {
             this.ResetValueToDefault();
-            this.IsAuthored = false;
+            this._session.Reset();
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
     /// </summary>
     public sealed class DriverEnumAttribute : EnumAttribute<long>, IDriverAttribute, IAttributeDataCapture
     {
+        private readonly SessionBinding _session;
+
         /// <summary>
         /// Creates the attribute with its value before anything is read from the session.
         /// </summary>
@@ -21,19 +23,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this.Tag = tag;
             this.Label = label;
             this.Grouping = grouping;
-            this.Selector = selector;
+            this._session = new SessionBinding(this, selector);
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
 
-        /// <summary>
-        /// Gets the part of the session that holds the attribute, such as one marker, or null for the whole mode.
-        /// </summary>
-        public string Selector { get; }
-
         /// <inheritdoc />
-        public bool IsAuthored { get; private set; }
+        public bool IsAuthored => this._session.IsAuthored;
 
         /// <inheritdoc />
         dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
@@ -43,8 +40,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Configure(INI.IDriverOperations driverOperations)
         {
-            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue, this.Selector);
-            this.IsAuthored = true;
+            this._session.Write(driverOperations, this.CurrentValue);
         }
 
         /// <summary>
@@ -52,12 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public override void Query(INI.IDriverOperations driverOperations)
         {
-            var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value, this.Selector))
-            {
-                this.CurrentValue = (long)value;
-                this.IsAuthored = session.IsWritten(this.Tag, this.Selector);
-            }
+            this._session.Read(driverOperations, value => this.CurrentValue = (long)value);
         }
 
         /// <summary>
@@ -77,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag, this.Selector);
+            this._session.QueryAuthorship(driverOperations);
         }
 
         /// <summary>
@@ -91,10 +82,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations)
         {
-            if (changedAttributes.Contains(this) && this.Access == AttributeAccess.ReadWrite)
-            {
-                this.Configure(driverOperations);
-            }
+            this._session.CheckForConfigure(changedAttributes, driverOperations);
         }
 
         /// <summary>
@@ -108,7 +96,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void ResetAttribute()
         {
             this.ResetValueToDefault();
-            this.IsAuthored = false;
+            this._session.Reset();
         }
 
         /// <summary>

@@ -13,6 +13,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
     /// </summary>
     public sealed class DriverPeakSearchAttribute : EnumAttribute<MarkerPeakSearch>, IDriverAttribute
     {
+        private readonly SessionBinding _session;
+
         /// <summary>
         /// Creates the attribute with its value before anything is read from the session.
         /// </summary>
@@ -27,19 +29,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this.Tag = tag;
             this.Label = label;
             this.Grouping = grouping;
-            this.Selector = selector;
+            this._session = new SessionBinding(this, selector);
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
 
-        /// <summary>
-        /// Gets the part of the session that holds the attribute, such as one marker, or null for the whole mode.
-        /// </summary>
-        public string Selector { get; }
-
         /// <inheritdoc />
-        public bool IsAuthored { get; private set; }
+        public bool IsAuthored => this._session.IsAuthored;
 
         /// <inheritdoc />
         dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
@@ -49,8 +46,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Configure(INI.IDriverOperations driverOperations)
         {
-            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue, this.Selector);
-            this.IsAuthored = true;
+            this._session.Write(driverOperations, this.CurrentValue);
         }
 
         /// <summary>
@@ -58,12 +54,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public override void Query(INI.IDriverOperations driverOperations)
         {
-            var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value, this.Selector))
-            {
-                this.CurrentValue = (MarkerPeakSearch)value;
-                this.IsAuthored = session.IsWritten(this.Tag, this.Selector);
-            }
+            this._session.Read(driverOperations, value => this.CurrentValue = (MarkerPeakSearch)value);
         }
 
         /// <summary>
@@ -83,7 +74,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag, this.Selector);
+            this._session.QueryAuthorship(driverOperations);
         }
 
         /// <summary>
@@ -97,10 +88,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations)
         {
-            if (changedAttributes.Contains(this) && this.Access == AttributeAccess.ReadWrite)
-            {
-                this.Configure(driverOperations);
-            }
+            this._session.CheckForConfigure(changedAttributes, driverOperations);
         }
 
         /// <summary>
@@ -114,7 +102,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void ResetAttribute()
         {
             this.ResetValueToDefault();
-            this.IsAuthored = false;
+            this._session.Reset();
         }
     }
 }

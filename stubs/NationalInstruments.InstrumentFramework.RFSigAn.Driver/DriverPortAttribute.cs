@@ -12,6 +12,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
     /// </summary>
     public sealed class DriverPortAttribute : EnumAttribute<Port>, IDriverAttribute, IAttributeDataCapture
     {
+        private readonly SessionBinding _session;
+
         /// <summary>
         /// Creates the attribute with its value before anything is read from the session.
         /// </summary>
@@ -21,13 +23,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this.Tag = tag;
             this.Label = label;
             this.Grouping = grouping;
+            this._session = new SessionBinding(this);
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
 
         /// <inheritdoc />
-        public bool IsAuthored { get; private set; }
+        public bool IsAuthored => this._session.IsAuthored;
 
         /// <inheritdoc />
         dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
@@ -37,8 +40,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Configure(INI.IDriverOperations driverOperations)
         {
-            ((DriverOperations)driverOperations).Write(this.Tag, this.CurrentValue.PortName);
-            this.IsAuthored = true;
+            this._session.Write(driverOperations, this.CurrentValue.PortName);
         }
 
         /// <summary>
@@ -46,12 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public override void Query(INI.IDriverOperations driverOperations)
         {
-            var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value))
-            {
-                this.CurrentValue = this.SupportedEnumValueInformationPairs.Keys.First(port => port.PortName == (string)value);
-                this.IsAuthored = session.IsWritten(this.Tag);
-            }
+            this._session.Read(driverOperations, value => this.CurrentValue = this.SupportedEnumValueInformationPairs.Keys.First(port => port.PortName == (string)value));
         }
 
         /// <summary>
@@ -71,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag);
+            this._session.QueryAuthorship(driverOperations);
         }
 
         /// <summary>
@@ -85,10 +82,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations)
         {
-            if (changedAttributes.Contains(this) && this.Access == AttributeAccess.ReadWrite)
-            {
-                this.Configure(driverOperations);
-            }
+            this._session.CheckForConfigure(changedAttributes, driverOperations);
         }
 
         /// <summary>
@@ -102,7 +96,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void ResetAttribute()
         {
             this.ResetValueToDefault();
-            this.IsAuthored = false;
+            this._session.Reset();
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
     /// </summary>
     public sealed class DriverSpectrumAttribute : FloatSpectrumAttribute, IDriverAttribute
     {
+        private readonly SessionBinding _session;
+
         /// <summary>
         /// Creates the attribute, empty until a spectrum is read from the session.
         /// </summary>
@@ -21,13 +23,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this.Tag = tag;
             this.Label = label;
             this.Grouping = grouping;
+            this._session = new SessionBinding(this);
         }
 
         /// <inheritdoc />
         public string Grouping { get; }
 
         /// <inheritdoc />
-        public bool IsAuthored { get; private set; }
+        public bool IsAuthored => this._session.IsAuthored;
 
         /// <inheritdoc />
         dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
@@ -44,12 +47,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// </summary>
         public void Query(INI.IDriverOperations driverOperations)
         {
-            var session = (DriverOperations)driverOperations;
-            if (session.TryRead(this.Tag, out var value))
-            {
-                this.CurrentValue = (Spectrum<float>)value;
-                this.IsAuthored = session.IsWritten(this.Tag);
-            }
+            this._session.Read(driverOperations, value => this.CurrentValue = (Spectrum<float>)value);
         }
 
         /// <summary>
@@ -69,7 +67,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <inheritdoc />
         public void QueryAuthorship(IDriverOperations driverOperations)
         {
-            this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this.Tag);
+            this._session.QueryAuthorship(driverOperations);
         }
 
         /// <summary>
@@ -98,7 +96,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void ResetAttribute()
         {
             this.ResetValueToDefault();
-            this.IsAuthored = false;
+            this._session.Reset();
         }
     }
 }

@@ -17,8 +17,6 @@ namespace NationalInstruments.Controls
         /// </summary>
         private const string PrefixSymbols = "yzafpn\u00b5m kMGTPEZY";
 
-        private const int LargestExponent = 24;
-
         /// <summary>
         /// Parses text with an optional SI prefix; throws when the text is not a number.
         /// </summary>
@@ -55,21 +53,7 @@ namespace NationalInstruments.Controls
         protected override string FormatCore<TData>(TData value, ValuePresenterArgs args)
         {
             CultureInfo culture = args?.Culture ?? CultureInfo.CurrentCulture;
-            double number = Convert.ToDouble(value, culture);
-            if (number == 0 || double.IsNaN(number) || double.IsInfinity(number))
-            {
-                return number.ToString(this.Format, culture);
-            }
-
-            int exponent = GetEngineeringExponent(number);
-            string mantissa = Scale(number, -exponent).ToString(this.Format, culture);
-            if (Math.Abs(double.Parse(mantissa, NumberStyles.Float, culture)) >= 1000 && exponent < LargestExponent)
-            {
-                exponent += 3;
-                mantissa = Scale(number, -exponent).ToString(this.Format, culture);
-            }
-
-            return exponent == 0 ? mantissa : mantissa + PrefixSymbols[(exponent / 3) + 8];
+            return EngineeringFormatInfo.Default.Format("s" + this.Format, Convert.ToDouble(value, culture), culture);
         }
 
         /// <summary>
@@ -105,26 +89,6 @@ namespace NationalInstruments.Controls
 
             number = Scale(number, (index - 8) * 3);
             return true;
-        }
-
-        /// <summary>
-        /// Returns the multiple of three of the decimal exponent, within the prefix table.
-        /// </summary>
-        private static int GetEngineeringExponent(double value)
-        {
-            double magnitude = Math.Abs(value);
-            int exponent = (int)Math.Floor(Math.Log10(magnitude));
-            if (magnitude >= Math.Pow(10, exponent + 1))
-            {
-                exponent++;
-            }
-            else if (magnitude < Math.Pow(10, exponent))
-            {
-                exponent--;
-            }
-
-            int engineeringExponent = (int)Math.Floor(exponent / 3.0) * 3;
-            return Math.Clamp(engineeringExponent, -LargestExponent, LargestExponent);
         }
 
         /// <summary>

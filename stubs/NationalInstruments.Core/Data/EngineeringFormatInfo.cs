@@ -7,7 +7,8 @@ namespace NationalInstruments
     /// <summary>
     /// Formats numbers with an SI prefix symbol through the "s" format: "{0:s}" gives the general
     /// format of the scaled value, "{0:sN}" gives N decimal places; 1234.5 with "s2" gives "1.23k".
-    /// Other formats are passed on to the value, all with the current culture.
+    /// Other formats are passed on to the value, all with the culture given as the format provider, else the
+    /// current culture.
     /// </summary>
     public sealed class EngineeringFormatInfo : IFormatProvider, ICustomFormatter
     {
@@ -60,7 +61,7 @@ namespace NationalInstruments
         /// </summary>
         public string Format(string format, object arg, IFormatProvider formatProvider)
         {
-            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo culture = formatProvider as CultureInfo ?? CultureInfo.CurrentCulture;
             if (string.IsNullOrEmpty(format) || format[0] != 's')
             {
                 return arg is IFormattable formattable ? formattable.ToString(format, culture) : Convert.ToString(arg, culture);

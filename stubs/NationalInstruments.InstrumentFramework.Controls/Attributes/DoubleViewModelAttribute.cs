@@ -20,13 +20,7 @@ namespace NationalInstruments.InstrumentFramework
         {
             this.attribute = attribute;
             this.readOnly = readOnly;
-            this.InteractionModes = interactionModes;
         }
-
-        /// <summary>
-        /// Gets how the value is edited.
-        /// </summary>
-        public NumericTextBoxInteractionModes InteractionModes { get; }
 
         /// <inheritdoc/>
         public double Minimum => this.attribute.Minimum;

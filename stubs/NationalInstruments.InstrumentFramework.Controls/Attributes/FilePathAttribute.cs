@@ -14,18 +14,12 @@ namespace NationalInstruments.InstrumentFramework.RF.Calibration
         {
         }
 
-        /// <summary>
-        /// Gets whether the file was found.
-        /// </summary>
-        public bool FileExists { get; private set; }
-
         /// <inheritdoc/>
         public bool IsContentValid { get; private set; }
 
         /// <inheritdoc/>
         public void UpdateFilePathInformationAttribute(bool fileExists, bool contentValid)
         {
-            this.FileExists = fileExists;
             this.IsContentValid = contentValid;
             this.MarkDirty();
         }

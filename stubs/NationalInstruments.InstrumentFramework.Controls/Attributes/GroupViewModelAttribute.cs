@@ -22,24 +22,12 @@ namespace NationalInstruments.InstrumentFramework
         {
             this.Name = name ?? string.Empty;
             this.ColumnGroupingName = this.Name;
-            this.GroupSet = groupSet;
-            this.IsGroup = isGroup;
             this.Parent = parent;
             this.HelpSource = helpSource;
         }
 
         /// <inheritdoc/>
         public event PropertyChangedEventHandler PropertyChanged;
-
-        /// <summary>
-        /// Gets whether the group is part of a set of groups.
-        /// </summary>
-        public bool GroupSet { get; }
-
-        /// <summary>
-        /// Gets whether the group is shown as a group.
-        /// </summary>
-        public bool IsGroup { get; }
 
         /// <summary>
         /// Gets the enclosing group; null when none.

@@ -20,7 +20,6 @@ namespace NationalInstruments.InstrumentFramework
         {
             this.Minimum = minimum;
             this.Maximum = maximum;
-            this.Interval = interval;
             this.ValueFormatter = valueFormatter;
             this.units = valueFormatter?.Units;
         }
@@ -34,11 +33,6 @@ namespace NationalInstruments.InstrumentFramework
         /// Gets the largest allowed value.
         /// </summary>
         public T Maximum { get; private set; }
-
-        /// <summary>
-        /// Gets the step between values.
-        /// </summary>
-        public T Interval { get; }
 
         /// <summary>
         /// Gets the formatter of the value.

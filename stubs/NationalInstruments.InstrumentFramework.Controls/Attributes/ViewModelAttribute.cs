@@ -23,7 +23,6 @@ namespace NationalInstruments.InstrumentFramework
             this.ModelAttribute = attribute;
             this.Parent = parent;
             this.Name = name ?? string.Empty;
-            this.Options = options;
             this.ColumnGroupingName = this.Name;
         }
 
@@ -39,11 +38,6 @@ namespace NationalInstruments.InstrumentFramework
         /// Gets the group the attribute belongs to; null when none.
         /// </summary>
         public IGroupViewModelAttribute Parent { get; }
-
-        /// <summary>
-        /// Gets the display options.
-        /// </summary>
-        public ViewModelAttributeOptions Options { get; }
 
         /// <inheritdoc/>
         public string Name { get; }

@@ -65,11 +65,6 @@ namespace NationalInstruments.InstrumentFramework
         /// <inheritdoc />
         public IInstrumentNotificationCollection NotificationCollection => this._notificationCollection;
 
-        /// <summary>
-        /// Gets the TestStand integration operations.
-        /// </summary>
-        public ITestStandIntegrationOperations TestStandIntegrationOperations { get; private set; }
-
         /// <inheritdoc />
         public bool CanStartInstrument => this._state == InstrumentState.Stopped && this.InRecoverableState && !this.IsAnyDeviceOffline;
 
@@ -187,7 +182,7 @@ namespace NationalInstruments.InstrumentFramework
 
             var driverOperations = (TDriverOperations)this.DriverFactory.CreateDriverOperations();
             this.InstrumentOperations = this.CreateInstrumentOperations(this.DriverFactory, driverOperations, this.NotificationCollection);
-            this.TestStandIntegrationOperations = this.CreateTestStandIntegrationOperations(this.DriverMemento, driverOperations);
+            this.CreateTestStandIntegrationOperations(this.DriverMemento, driverOperations);
             this.ConfigurationLexicon = this.CreateConfigurationLexicon();
             this.RunModeInformation = this.CreateRunModeInformation();
 

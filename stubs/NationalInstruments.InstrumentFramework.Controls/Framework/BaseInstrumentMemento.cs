@@ -34,9 +34,7 @@ namespace NationalInstruments.InstrumentFramework
         {
             this.DisplayName = displayName;
             this.ChannelQueueManager = channelQueueManager;
-            this.DisplaySettings = displaySettings;
             this.DebugConfiguration = debugConfiguration;
-            this.DriverAttributeFactory = driverAttributeFactory;
             this.NameValidator = nameValidator;
             this.InstrumentServices = instrumentServices;
             this.DeviceManager = deviceManager;
@@ -136,16 +134,6 @@ namespace NationalInstruments.InstrumentFramework
         /// Gets the queue of channel changes.
         /// </summary>
         protected IChannelQueueManager ChannelQueueManager { get; }
-
-        /// <summary>
-        /// Gets the display settings.
-        /// </summary>
-        protected EmptyDisplaySettings DisplaySettings { get; }
-
-        /// <summary>
-        /// Gets the factory of driver attributes.
-        /// </summary>
-        protected IDriverAttributeFactory DriverAttributeFactory { get; }
 
         /// <summary>
         /// Gets the validator of channel names.

@@ -20,16 +20,10 @@ namespace NationalInstruments.InstrumentFramework
         public CustomVisualViewModelAttribute(FrameworkElement customVisual, GridLength rowHeight)
         {
             this._customVisual = customVisual;
-            this.RowHeight = rowHeight;
         }
 
         /// <inheritdoc />
         public event PropertyChangedEventHandler PropertyChanged;
-
-        /// <summary>
-        /// Gets the height of the row that holds the visual.
-        /// </summary>
-        public GridLength RowHeight { get; }
 
         /// <inheritdoc />
         public string Name => string.Empty;

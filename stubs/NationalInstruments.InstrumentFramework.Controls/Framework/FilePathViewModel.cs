@@ -22,18 +22,12 @@ namespace NationalInstruments.InstrumentFramework
             this._instrumentViewModel = instrumentViewModel;
             this._filePathAttribute = filePathAttribute;
             this._fileDialogFilters = fileDialogFilters;
-            this.FileType = fileType;
         }
 
         /// <summary>
         /// Gets or sets the label shown beside the path.
         /// </summary>
         public string ControlLabel { get; set; }
-
-        /// <summary>
-        /// Gets the type of the files chosen here.
-        /// </summary>
-        public WaveformFileType FileType { get; }
 
         /// <summary>
         /// Gets or sets the path; setting it updates the attribute through the instrument.

@@ -1,18 +1,13 @@
-// Stand-in for the host framework's observer that records an instrument's shutdown.
+// Stand-in for the host framework's observer of an instrument's shutdown.
 namespace NationalInstruments.InstrumentFramework
 {
     using NationalInstruments.InstrumentFramework.Converters;
 
     /// <summary>
-    /// Records whether the instrument it observes has shut down.
+    /// Observes the instrument's state; the stand-in has nothing to do on any of its notifications.
     /// </summary>
     public sealed class ShutdownObserver : IInstrumentStateObserver
     {
-        /// <summary>
-        /// Gets a value indicating whether the instrument has shut down.
-        /// </summary>
-        public bool IsShutdown { get; private set; }
-
         /// <inheritdoc />
         public void OnStateTransitionStarted(IInstrument instrument, InstrumentState state)
         {
@@ -66,7 +61,6 @@ namespace NationalInstruments.InstrumentFramework
         /// <inheritdoc />
         public void OnShutdown(IInstrument instrument)
         {
-            this.IsShutdown = true;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace NationalInstruments.InstrumentFramework.Debug
             this.DriverOperations = driverOperations;
             this.NotificationCollection = notificationCollection;
             this.WorkSequencer = workSequencer;
-            this.SessionOperations = this.CreateSessionOperations(driverFactory, driverOperations);
+            this.CreateSessionOperations(driverFactory, driverOperations);
         }
 
         /// <inheritdoc />
@@ -48,11 +48,6 @@ namespace NationalInstruments.InstrumentFramework.Debug
         /// Gets a value indicating whether the hardware holds the configuration last applied.
         /// </summary>
         public bool Validated { get; private set; }
-
-        /// <summary>
-        /// Gets the session operations created for the driver.
-        /// </summary>
-        protected ISessionOperations SessionOperations { get; }
 
         /// <summary>
         /// Gets the sequencer of the instrument's background work.

@@ -19,11 +19,6 @@ namespace NationalInstruments.Semiconductor.Specifications
         public static PinMapParser Instance { get; } = new PinMapParser();
 
         /// <summary>
-        /// Whether a pin map is loaded and pin-aware names are used.
-        /// </summary>
-        public static bool PinAwareEnabled => !string.IsNullOrEmpty(Instance.PinMapFullFilePath);
-
-        /// <summary>
         /// The connections of the pin map.
         /// </summary>
         public IEnumerable<IConnection> Connections => Enumerable.Empty<IConnection>();
