@@ -22,18 +22,7 @@ namespace NationalInstruments.InstrumentFramework
         /// </summary>
         public static int IndexOf<T>(IEnumerable<T> sequence, T item)
         {
-            var index = 0;
-            foreach (var element in sequence)
-            {
-                if (EqualityComparer<T>.Default.Equals(element, item))
-                {
-                    return index;
-                }
-
-                index++;
-            }
-
-            return -1;
+            return EnumerableHelper.IndexOf(sequence, item);
         }
     }
 }
