@@ -1,6 +1,5 @@
 using NationalInstruments.InstrumentFramework.Converters;
 using NationalInstruments.InstrumentFramework.Debug;
-using NationalInstruments.InstrumentFramework.Document.Design;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using System;
 using System.Collections.Generic;
@@ -25,15 +24,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // instance.
             _instrumentViewModel.AddNotificationObserver(this);
             _instrumentViewModel.AddFinalizeObserver(this);
-            // The shared notifications control is built from the same instrument view model, so
-            // both views show one notification collection.
-            InstrumentNotificationsViewModel = new Document.Design.InstrumentNotificationsViewModel(_instrumentViewModel);
+            // The details and history windows are built from the same instrument view model, so
+            // they show the notification collection that the summary shows.
+            InstrumentNotificationsViewModel = new InstrumentNotificationsViewModel(_instrumentViewModel);
         }
 
         /// <summary>
-        /// Gets the view model for the shared instrument notification control.
+        /// Gets the view model of the notification details and history windows.
         /// </summary>
-        public IInstrumentNotificationsViewModel InstrumentNotificationsViewModel { get; }
+        public InstrumentNotificationsViewModel InstrumentNotificationsViewModel { get; }
 
         /// <summary>
         /// Gets the summary shown.
@@ -132,10 +131,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private void NotifyNotificationProperties()
         {
-            // Both the summary and the default text depend on the current notifications and mode,
-            // so they are refreshed together on every add or update.
             NotifyPropertyChanged(nameof(NotificationSummary));
-            InstrumentNotificationsViewModel.UpdateDefaultDescription(DefaultSummary);
         }
 
         /// <summary>

@@ -17,11 +17,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Only one details window and one history window exist at a time; the command handlers
         /// reuse them while they are loaded.
         /// </summary>
-        private readonly InstrumentViewModel instrumentViewModel;
+        private readonly IInstrumentViewModelInternal instrumentViewModel;
         private Window detailsView;
         private Window historyView;
 
-        public InstrumentNotificationsViewModel(InstrumentViewModel instrumentViewModel)
+        public InstrumentNotificationsViewModel(IInstrumentViewModelInternal instrumentViewModel)
         {
             this.instrumentViewModel = instrumentViewModel;
             this.instrumentViewModel.AddNotificationObserver(this);

@@ -1,5 +1,6 @@
 using System.Windows;
 using NationalInstruments.Core;
+using NationalInstruments.InstrumentFramework.Document.Design;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 {
@@ -17,6 +18,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             InitializeComponent();
 
             this.DataContext = selfCalibrationPopupViewModel;
+            // The steps to omit come as an empty list when the device cannot omit steps.
+            this.StepsToOmitContentControl.Content = InstrumentPanelsViewContentConverter.CreateTierTwoControlContent(selfCalibrationPopupViewModel.StepsToOmitViewModelAttributes, GridLength.Auto);
             // Owned by the application's main window so the popup stays above it and is tied to
             // its lifetime.
             Owner = Application.Current.MainWindow;
