@@ -7,6 +7,7 @@ using NationalInstruments.InstrumentFramework.RF.Calibration;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 
@@ -15,7 +16,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// <summary>
     /// Defines the Operations of RF Analyzer.
     /// </summary>
-    internal sealed class InstrumentViewModel : BaseInstrumentViewModel, IInstrumentViewModelInternal, IExecuteStatusObserver
+    internal sealed class InstrumentViewModel : BaseInstrumentViewModel, IInstrumentViewModelInternal, IExecuteStatusObserver, IAttributeSourceObserver, IAttributeCollectionObserver, IFinalizeViewModelObserver
     {
         /// <summary>
         /// Initializes a new instance of <see cref="InstrumentViewModel"/> class.
@@ -26,6 +27,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             InitializeProgressAnimation();
             _nonRedrawableSettingsPanelControls = NonRedrawableSettingsPanelControls.Create(this);
+            ((IAttributeSourceObserver)this).OnAttributeSourcesChanged(InstrumentMemento.Modes, Enumerable.Empty<IAttributeSource>());
+            InstrumentMemento.ModeManager.AddModeCollectionObserver(this);
+            InstrumentMemento.RepeatedAttributeSourceManager.AddAttributeCollectionObserver(this);
+            AddFinalizeObserver(this);
         }
 
         /// <summary>
@@ -47,6 +52,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Gets the analyzer instrument.
         /// </summary>
         public new IRFAnalyzerInstrument Instrument => (IRFAnalyzerInstrument)base.Instrument;
+
+        /// <summary>
+        /// Gets the view models of the modes, one tab each, in the order the modes were added.
+        /// </summary>
+        public ObservableCollection<IModeViewModel> ModeViewModels { get; } = new ObservableCollection<IModeViewModel>();
 
         /// <summary>
         /// Sets the run mode through a hardware update; the instrument is started afterwards when it
@@ -134,6 +144,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             CustomHeaderViewModel customHeaderViewModel = new CustomHeaderViewModel(this);
             CustomHeaderView customHeaderView = new CustomHeaderView(customHeaderViewModel);
             return customHeaderView;
+        }
+
+        /// <summary>
+        /// Creates the panel's main view, which shows a tab for each mode.
+        /// </summary>
+        /// <param name="viewType">The view type the host asks for.</param>
+        public override IInstrumentView CreateInstrumentView(ViewType viewType)
+        {
+            return new CustomView(this);
         }
 
         /// <summary>
@@ -311,13 +330,58 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         }
 
         /// <summary>
-        /// Passes the changed attributes on to the debug status, once it has been shown.
+        /// Passes the changed attributes on to the debug status, once it has been shown, and to the mode view models.
         /// </summary>
         /// <param name="instrument">The instrument whose attributes changed.</param>
         /// <param name="attributes">The changed attributes.</param>
         protected override void OnChangeAttributes(IInstrument instrument, IReadOnlyCollection<IAttribute> attributes)
         {
             _nonRedrawableSettingsPanelControls.DebugConfigurationViewModel?.OnChangeAttributes(instrument, attributes);
+            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.OnChangeAttributes(instrument, attributes));
+        }
+
+        /// <summary>
+        /// Passes a resized repeated attribute collection on to the mode view models.
+        /// </summary>
+        public void OnAttributeCollectionResize()
+        {
+            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.OnAttributeCollectionResize());
+        }
+
+        /// <summary>
+        /// Follows the modes: a mode view model for each mode added, none for a mode removed, and the active mode's
+        /// selected. Repeated attribute groups added or removed resize their collections in the mode views.
+        /// </summary>
+        void IAttributeSourceObserver.OnAttributeSourcesChanged(IEnumerable<IAttributeSource> addedSources, IEnumerable<IAttributeSource> removedSources)
+        {
+            foreach (var modeViewModel in ModeViewModels.Where(modeViewModel => removedSources.Contains(modeViewModel.Mode)).ToList())
+            {
+                modeViewModel.FinalizeViewModel();
+                ModeViewModels.Remove(modeViewModel);
+            }
+
+            foreach (var mode in addedSources.OfType<IMode>().Where(mode => ModeViewModels.All(modeViewModel => modeViewModel.Mode != mode)))
+            {
+                ModeViewModels.Add(new ModeViewModel(mode, this));
+            }
+
+            // Selecting the active mode's tab deselects the others; it requests no mode change.
+            ModeViewModels.Where(modeViewModel => modeViewModel.Mode == InstrumentMemento.ActiveMode).ToList().ForEach(modeViewModel => modeViewModel.IsSelected = true);
+
+            if (addedSources.Concat(removedSources).OfType<IRepeatedAttributeGroup>().Any())
+            {
+                OnAttributeCollectionResize();
+            }
+        }
+
+        /// <summary>
+        /// Finalizes the mode view models and stops following the modes.
+        /// </summary>
+        void IFinalizeViewModelObserver.FinalizeViewModel()
+        {
+            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.FinalizeViewModel());
+            InstrumentMemento.ModeManager.RemoveModeCollectionObserver(this);
+            InstrumentMemento.RepeatedAttributeSourceManager.RemoveAttributeCollectionObserver(this);
         }
 
         /// <summary>

@@ -80,6 +80,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         public LayoutSettingsViewModel LayoutSettingsViewModel { get; }
 
+        /// <summary>
+        /// Gets the header of the mode's tab.
+        /// </summary>
+        public string ModeViewHeader => GetModeViewHeader();
+
         public FrameworkElement CreateModeViewContent()
         {
             if (_modeViewControl == null)

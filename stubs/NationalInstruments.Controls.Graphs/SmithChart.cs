@@ -1,5 +1,6 @@
 // Stand-in for the host Smith chart control.
 using System.Collections.ObjectModel;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace NationalInstruments.Controls
@@ -9,6 +10,21 @@ namespace NationalInstruments.Controls
     /// </summary>
     public class SmithChart : Control
     {
+        /// <summary>
+        /// Identifies the <see cref="DataSource"/> property.
+        /// </summary>
+        public static readonly DependencyProperty DataSourceProperty =
+            DependencyProperty.Register(nameof(DataSource), typeof(object), typeof(SmithChart));
+
+        /// <summary>
+        /// Gets or sets the data the graph plots.
+        /// </summary>
+        public object DataSource
+        {
+            get => this.GetValue(DataSourceProperty);
+            set => this.SetValue(DataSourceProperty, value);
+        }
+
         /// <summary>
         /// Gets the plots shown in the chart.
         /// </summary>

@@ -65,6 +65,9 @@ namespace NationalInstruments.InstrumentFramework
         public abstract FrameworkElement CreateHeaderPanelCustomSection();
 
         /// <inheritdoc />
+        public abstract IInstrumentView CreateInstrumentView(ViewType viewType);
+
+        /// <inheritdoc />
         public abstract void CreateSettingsPanelViewModelAttributes(ISettingsPanelViewModelAttributeBuilder builder, IDeviceCapabilities deviceCapabilities);
 
         /// <inheritdoc />

@@ -6,5 +6,9 @@ namespace NationalInstruments.InstrumentFramework
     /// </summary>
     public interface IInstrumentView
     {
+        /// <summary>
+        /// Gets the view model of the instrument the view shows.
+        /// </summary>
+        IInstrumentViewModel InstrumentViewModel { get; }
     }
 }

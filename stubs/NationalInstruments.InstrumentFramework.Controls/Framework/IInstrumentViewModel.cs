@@ -30,5 +30,10 @@ namespace NationalInstruments.InstrumentFramework
         /// Registers an observer told when the view model is finalized.
         /// </summary>
         void AddFinalizeObserver(IFinalizeViewModelObserver observer);
+
+        /// <summary>
+        /// Creates the view of the instrument, of one of the types the instrument supports.
+        /// </summary>
+        IInstrumentView CreateInstrumentView(ViewType viewType);
     }
 }
