@@ -167,6 +167,14 @@ namespace NationalInstruments.InstrumentFramework
         }
 
         /// <summary>
+        /// Adds the device's menu: the device's calibration entries.
+        /// </summary>
+        public void AddDeviceMenus(IDeviceInformation deviceInformation, IMenuBuilder builder, double previousWeight)
+        {
+            this.AddDeviceSpecificCalibrationMenu(deviceInformation, builder, ref previousWeight);
+        }
+
+        /// <summary>
         /// Adds the calibration menu entries of a device; the base adds none.
         /// </summary>
         protected virtual void AddDeviceSpecificCalibrationMenu(IDeviceInformation deviceInformation, IMenuBuilder builder, ref double previousWeight)

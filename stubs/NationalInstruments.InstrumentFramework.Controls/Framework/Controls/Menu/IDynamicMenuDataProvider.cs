@@ -6,5 +6,9 @@ namespace NationalInstruments.InstrumentFramework.Controls.Menu
     /// </summary>
     public interface IDynamicMenuDataProvider
     {
+        /// <summary>
+        /// Adds the entries of a device's menu, after those at <paramref name="previousWeight"/>.
+        /// </summary>
+        void AddDeviceMenus(IDeviceInformation deviceInformation, IMenuBuilder builder, double previousWeight);
     }
 }
