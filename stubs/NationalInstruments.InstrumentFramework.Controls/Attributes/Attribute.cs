@@ -293,10 +293,13 @@ namespace NationalInstruments.InstrumentFramework
         }
 
         /// <summary>
-        /// Copies the value of another attribute of the same kind and marks this one dirty.
+        /// Copies the value, access and availability of another attribute of the same kind and marks this one dirty.
         /// </summary>
         protected virtual void DeepCopyAttribute(Attribute<T> other)
         {
+            this.accessModifiers = other.accessModifiers;
+            this.availabilityFlags = other.availabilityFlags;
+            this.available = other.available;
             this.ChangeBackingStore(other.CurrentValueInternal);
         }
 

@@ -44,19 +44,21 @@ namespace NationalInstruments.InstrumentFramework
         }
 
         /// <summary>
-        /// Creates an enum attribute from values and their display texts.
+        /// Creates an enum attribute from values and their display texts. The stand-in registers no attribute states, so
+        /// <paramref name="defineDefaultStateWhenRegistering"/> changes nothing.
         /// </summary>
-        public static IEnumAttribute<T> CreateEnumAttribute<T>(AttributeAccessBehavior accessBehavior, UpdateBehavior updateBehavior, IHelpSource helpSource, IDictionary<T, string> enumValuePairs, T value, bool availableInMonitorMode = true)
+        public static IEnumAttribute<T> CreateEnumAttribute<T>(AttributeAccessBehavior accessBehavior, UpdateBehavior updateBehavior, IHelpSource helpSource, IDictionary<T, string> enumValuePairs, T value, bool defineDefaultStateWhenRegistering = true)
         {
-            return new EnumAttribute<T>(accessBehavior, updateBehavior, helpSource, enumValuePairs, value, availableInMonitorMode);
+            return new EnumAttribute<T>(accessBehavior, updateBehavior, helpSource, enumValuePairs, value);
         }
 
         /// <summary>
-        /// Creates an enum attribute from values and their display information.
+        /// Creates an enum attribute from values and their display information. The stand-in registers no attribute
+        /// states, so <paramref name="defineDefaultStateWhenRegistering"/> changes nothing.
         /// </summary>
-        public static IEnumAttribute<T> CreateEnumAttribute<T>(AttributeAccessBehavior accessBehavior, UpdateBehavior updateBehavior, IHelpSource helpSource, IDictionary<T, IEnumValueInformation> enumValueInformationPairs, T value, bool availableInMonitorMode = true)
+        public static IEnumAttribute<T> CreateEnumAttribute<T>(AttributeAccessBehavior accessBehavior, UpdateBehavior updateBehavior, IHelpSource helpSource, IDictionary<T, IEnumValueInformation> enumValueInformationPairs, T value, bool defineDefaultStateWhenRegistering = true)
         {
-            return new EnumAttribute<T>(accessBehavior, updateBehavior, helpSource, enumValueInformationPairs, value, availableInMonitorMode);
+            return new EnumAttribute<T>(accessBehavior, updateBehavior, helpSource, enumValueInformationPairs, value);
         }
 
         /// <summary>

@@ -1,15 +1,18 @@
 // Stand-in for the host framework's base instrument: creates the attribute source managers, mementos and operations,
-// runs the update and acquisition cycle in the host's order, and tells the observers.
+// runs the update and acquisition cycle in the host's order, saves and loads the panel document, and tells the observers.
 namespace NationalInstruments.InstrumentFramework
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
     using NationalInstruments.Composition;
     using NationalInstruments.Core;
     using NationalInstruments.InstrumentFramework.Converters;
     using NationalInstruments.InstrumentFramework.Debug;
     using NationalInstruments.InstrumentFramework.TestStandIntegration;
+    using NationalInstruments.Semiconductor.Specifications;
+    using Newtonsoft.Json.Linq;
 
     /// <summary>
     /// Base of instruments. The host constructs the instrument, calls <see cref="Initialize"/>, applies edits with
@@ -25,6 +28,15 @@ namespace NationalInstruments.InstrumentFramework
         where TDriverOperations : IDriverOperations
         where TDeviceCapabilities : IDeviceCapabilities
     {
+        /// <summary>
+        /// The behaviors of attributes that take effect without configuring the hardware again; the host hands them to
+        /// <see cref="IInstrumentOperations{TMemento, TDriverOperations}.UpdateImmediateAttributes"/>.
+        /// </summary>
+        private const UpdateBehavior ImmediateUpdateBehaviors = UpdateBehavior.Immediate | UpdateBehavior.UpdateImmediately | UpdateBehavior.SingleAttributeImmediately | UpdateBehavior.Commit;
+
+        private const string InstrumentConfigurationKey = "Instrument";
+        private const string DriverConfigurationKey = "DriverConfiguration";
+
         private readonly List<IInstrumentStateObserver> _stateObservers = new List<IInstrumentStateObserver>();
         private readonly List<IInstrumentAttributeObserver> _attributeObservers = new List<IInstrumentAttributeObserver>();
         private readonly InstrumentNotificationCollection _notificationCollection = new InstrumentNotificationCollection();
@@ -195,6 +207,7 @@ namespace NationalInstruments.InstrumentFramework
             }
 
             this._state = InstrumentState.Stopped;
+            PinSiteAwarePreferences.PreferencesChanged += this.OnPreferencesChanged;
             this.NotifyStateObservers(observer => observer.OnInitialize(this));
             this.UpdateHardwareWithAction(new UpdateAction(() => { }));
             this.NotifyStateObservers(observer => observer.OnStateTransitionComplete(this, InstrumentState.Stopped));
@@ -330,6 +343,7 @@ namespace NationalInstruments.InstrumentFramework
                     }
 
                     this.NotifyStateObservers(observer => observer.OnStateTransitionStarted(this, InstrumentState.Closed));
+                    PinSiteAwarePreferences.PreferencesChanged -= this.OnPreferencesChanged;
                     this.InstrumentOperations.Close(this.DriverMemento);
                     this._state = InstrumentState.Closed;
                     this.NotifyStateObservers(observer => observer.OnClose(this));
@@ -341,6 +355,36 @@ namespace NationalInstruments.InstrumentFramework
                     this.HandleError(exception);
                 }
             }
+        }
+
+        /// <summary>
+        /// Saves the panel document: the memento's configuration and the driver configuration the operations export.
+        /// </summary>
+        public JObject SavePanelDocument()
+        {
+            lock (this.Memento)
+            {
+                var instrumentConfiguration = new JObject();
+                this.Memento.ExchangeConfiguration(this.ConfigurationLexicon, instrumentConfiguration, true);
+                ((InstrumentOperations<TMemento, TDriverOperations>)this.InstrumentOperations).ExportConfiguration(out var driverConfiguration, out _);
+                return new JObject { [InstrumentConfigurationKey] = instrumentConfiguration, [DriverConfigurationKey] = driverConfiguration };
+            }
+        }
+
+        /// <summary>
+        /// Loads a panel document that <see cref="SavePanelDocument"/> saved: gives the driver configuration back to the
+        /// session, imports the memento's configuration, and applies it.
+        /// </summary>
+        public void LoadPanelDocument(JObject document)
+        {
+            this.UpdateHardwareWithAction(new UpdateAction(() =>
+            {
+                var driverConfigurationFile = Path.GetTempFileName();
+                File.WriteAllText(driverConfigurationFile, (string)document[DriverConfigurationKey]);
+                this.InstrumentOperations.DriverOperations.ImportConfigurationFile(driverConfigurationFile, out _);
+                File.Delete(driverConfigurationFile);
+                this.Memento.ExchangeConfiguration(this.ConfigurationLexicon, (JObject)document[InstrumentConfigurationKey], false);
+            }));
         }
 
         /// <inheritdoc />
@@ -476,9 +520,15 @@ namespace NationalInstruments.InstrumentFramework
             }
 
             var changedDriverAttributes = driverAttributes.Where(attribute => attribute.IsDirty).ToList();
+            var immediateDriverAttributes = changedDriverAttributes.Where(attribute => (attribute.UpdateBehavior & ImmediateUpdateBehaviors) != 0).ToList();
             changedModelAttributes.ForEach(attribute => attribute.MarkClean());
             changedDriverAttributes.ForEach(attribute => attribute.MarkClean());
-            this.InstrumentOperations.UpdateInstrumentConfiguration(this.DriverMemento, new UpdateInformation(changedDriverAttributes));
+            this.InstrumentOperations.UpdateInstrumentConfiguration(this.DriverMemento, new UpdateInformation(changedDriverAttributes.Except(immediateDriverAttributes).ToList()));
+            if (immediateDriverAttributes.Count > 0)
+            {
+                this.InstrumentOperations.UpdateImmediateAttributes(this.DriverMemento, immediateDriverAttributes);
+            }
+
             this._attributeSourceManagers.ForEach(manager => manager.UpdateAttributeSources());
             this.OnNotifyUpdateConfiguration();
             this.NotifyStateObservers(observer => observer.OnUpdateConfiguration(this));
@@ -488,6 +538,11 @@ namespace NationalInstruments.InstrumentFramework
             this.NotifyStateObservers(observer => observer.OnQueryConfiguration(this));
             this.InRecoverableState = true;
             this.NotifyAttributeObservers(changedModelAttributes.Except(queriedModelAttributes).ToList());
+        }
+
+        private void OnPreferencesChanged(object sender, EventArgs e)
+        {
+            this.OnPinSiteAwarePreferencesChanged(sender);
         }
 
         private IReadOnlyCollection<IAttribute> SynchronizeDriverToModel()

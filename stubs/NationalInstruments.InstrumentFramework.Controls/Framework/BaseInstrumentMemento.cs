@@ -7,6 +7,7 @@ namespace NationalInstruments.InstrumentFramework
     using NationalInstruments.InstrumentFramework.Converters;
     using NationalInstruments.InstrumentFramework.Debug;
     using NationalInstruments.InstrumentFramework.RF.Calibration;
+    using NationalInstruments.Semiconductor.Specifications;
     using Newtonsoft.Json.Linq;
 
     /// <summary>
@@ -76,9 +77,9 @@ namespace NationalInstruments.InstrumentFramework
         public DebugConfiguration DebugConfiguration { get; }
 
         /// <summary>
-        /// Gets the pin map service; the stand-in host loads no pin map.
+        /// Gets the pin map service; a pin map the host loaded with connections is active.
         /// </summary>
-        public IPinMapService PinMapService { get; } = new NoPinMap();
+        public IPinMapService PinMapService { get; } = new LoadedPinMap();
 
         /// <summary>
         /// Gets the names of the devices the channels use.
@@ -317,11 +318,11 @@ namespace NationalInstruments.InstrumentFramework
             return new EnumAttribute<T>(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), values, value);
         }
 
-        private sealed class NoPinMap : IPinMapService
+        private sealed class LoadedPinMap : IPinMapService
         {
-            public bool IsActive => false;
+            public bool IsActive => PinMapParser.Instance.Connections.Any();
 
-            public string FullFilePath => string.Empty;
+            public string FullFilePath => PinMapParser.Instance.PinMapFullFilePath;
         }
     }
 }

@@ -132,6 +132,16 @@ namespace NationalInstruments.InstrumentFramework.Debug
         }
 
         /// <summary>
+        /// Gets the driver configuration and its format, which the host saves with the panel.
+        /// </summary>
+        public void ExportConfiguration(out string configurationString, out string configurationFormatString)
+        {
+            configurationString = string.Empty;
+            configurationFormatString = string.Empty;
+            this.ExportDriverConfiguration(ref configurationString, ref configurationFormatString);
+        }
+
+        /// <summary>
         /// Marks the configuration of the hardware as no longer valid.
         /// </summary>
         public void InvalidateConfiguration()
