@@ -19,7 +19,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             var layout = instrument.Memento.ActiveMode.LayoutManager;
             var started = new[] { "Spectrum,PowerResults,", "SpectrumResults,,", ",," };
             Assert.Equal(started, Grid(layout));
-            Assert.All(layout.ResultContainers.SelectMany(row => row), container => Assert.Empty(container.SelectedIndicesArrayAttribute.CurrentValue));
+            Assert.All(layout.ResultContainers.SelectMany(row => row), container => Assert.Equal(container.ResultIdentifier.CurrentValue == "PowerResults" ? new[] { 0 } : Array.Empty<int>(), container.SelectedIndicesArrayAttribute.CurrentValue));
 
             instrument.Set(SpecAn.PowerEnabled, false);
             Assert.Equal(new[] { "Spectrum,,", "SpectrumResults,,", ",," }, Grid(layout));
@@ -144,19 +144,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             Assert.Equal(new[] { scalar }, grouped.ScalarResults["G"]);
             Assert.Empty(grouped.ArrayResults);
             Assert.Throws<InvalidOperationException>(() => new MeasurementResults(results, Enumerable.Empty<IRepeatedAttributesCollection>(), Grouping("X")));
-        }
-
-        [Fact]
-        public void RepeatedResultsGetOneIndexSelectorNamedAfterTheirGroup()
-        {
-            var carriers = Fake.Of<IRepeatedAttributesCollection>(("get_GroupName", "Carrier"), ("get_Count", 3), ("get_HasChildRepeatedCollections", true));
-            var grouping = new ResultsTablesGrouping("ACP", new MeasurementResults(Array.Empty<IDriverAttribute>(), new[] { carriers }, null), "Results", new DefaultMeasurementResultsFormatter());
-            var index = grouping.CreateIndexAttributes().Single();
-            Assert.Equal(new[] { "Carrier 0", "Carrier 1", "Carrier 2" }, new IndexSelectorViewModel(index, null).IndicesDictionary.Values);
-            Assert.Equal(2, grouping.UpdateIndexAttributes(new[] { 2 }).Single().CurrentValue);
-
-            var flat = new ResultsTablesGrouping("ACP", new MeasurementResults(Array.Empty<IDriverAttribute>(), Array.Empty<IRepeatedAttributesCollection>(), null), "Results", new DefaultMeasurementResultsFormatter());
-            Assert.Empty(flat.CreateIndexAttributes());
         }
 
         [Fact]

@@ -2,16 +2,20 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using NationalInstruments.InstrumentFramework.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Converters;
+using NationalInstruments.InstrumentFramework.RF;
 using NationalInstruments.InstrumentFramework.RFSigAn.Driver;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
+using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using INI = NationalInstruments.InstrumentFramework;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 {
     /// <summary>
-    /// The settings panel: which creator builds a mode's panel, the rules for which measurements run together, the
-    /// repeated-capability tree, the list-mode table, the array editor and the de-embedding popup.
+    /// The settings panel: which creator builds a mode's panel, the rules for which measurements run together, and the
+    /// items the driver's panel builds: the carriers' tree, the list-mode table, the array editor, the action, the
+    /// trigger header, the reference waveform popup, the per-carrier results and the de-embedding popup.
     /// </summary>
     public class SettingsPanelTests
     {
@@ -49,59 +53,136 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         }
 
         [Fact]
-        public void TreeAddsDuplicatesAndDeletesCarrierGroups()
+        public void TheCarrierTreeAddsDuplicatesAndDeletesCarriersInTheSession()
         {
-            var instrument = CreateInstrument(modeManager => Forward<IModeManager>.Create(modeManager, ("CreateModeRepeatedAttributesCollections", _ => new[] { CreateCarriers() })));
-            var carriers = instrument.Memento.ActiveMode.AllAttributeCollections.Last();
+            var instrument = TestInstrument.Create();
+            var tree = Handed(OpenTierTwoPanel(instrument), nameof(ITierTwoSettingsPanelBuilder.CreateRepeatedCapabilityUI));
+            var carriers = ((IReadOnlyCollection<IRepeatedAttributesCollection>)tree[2]).Single();
             // The tree's root as RepeatedCapabilityUIViewModel makes it; the control that loads it is a WPF type.
-            var root = new RootTreeItemViewModel("Carriers", new[] { carriers }, CreateViewModel(instrument), new InMemoryStorageManager<IRepeatedAttributeGroupInfo>(), Enumerable.Empty<IViewModelAttribute>);
+            var root = new RootTreeItemViewModel((string)tree[1], (IReadOnlyCollection<IRepeatedAttributesCollection>)tree[2], CreateViewModel(instrument), new InMemoryStorageManager<IRepeatedAttributeGroupInfo>(), (ViewModelAttributeListCreatorDelegate)tree[3]);
             root.InitializeTreeItem();
 
+            root.AddTreeItem.Single().Execute(null);
+            root.InitializeTreeItem();
             root.Children[1].DuplicateTreeItem.Execute(null);
             root.InitializeTreeItem();
-            Assert.Equal(3, carriers.Count);
+            Assert.Equal((3L, 3), ((long)Session(instrument, SpecAn.CarrierCount), carriers.Count));
             Assert.False(root.Children[1].DeleteTreeItem.CanExecute(null));
 
             root.Children[2].DeleteTreeItem.Execute(null);
-            root.AddTreeItem.Single().Execute(null);
-            root.InitializeTreeItem();
-            Assert.Equal(3, carriers.Count);
-            Assert.Equal("Carrier 2", root.Children[2].Name);
+            Assert.Equal(2L, (long)Session(instrument, SpecAn.CarrierCount));
         }
 
         [Fact]
-        public void ListModeTableInsertsAndDeletesRowsInEveryColumn()
+        public void AListModeInsertReachesTheSessionsColumns()
         {
             var instrument = TestInstrument.Create();
-            var frequencies = new DoubleArrayAttribute(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), new[] { 1e9 }, 2e9, 0, 6e9, null);
-            var powers = new DoubleArrayAttribute(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), new[] { -10.0 }, 0, -100, 30, null);
-            var table = new ListModeControlViewModel(CreateViewModel(instrument), new[] { new ListModeControlColumnParameters(frequencies, new[] { 2e9 }), new ListModeControlColumnParameters(powers, new[] { 0.0 }) });
+            var columns = (IList<ListModeControlColumnParameters>)Handed(OpenTierTwoPanel(instrument), nameof(ITierTwoSettingsPanelBuilder.CreateListModeControlViewModelAttributes))[0];
+            var table = new ListModeControlViewModel(CreateViewModel(instrument), columns);
 
             table.InsertCommand.Execute(null);
-            Assert.Equal(new[] { 1e9, 2e9 }, frequencies.CurrentValue);
-            Assert.Equal(new[] { -10.0, 0 }, powers.CurrentValue);
-            Assert.Equal(1, table.SelectedRowIndex);
-
-            table.SelectedRowIndex = 0;
-            table.DeleteCommand.Execute(null);
-            Assert.Equal(new[] { 2e9 }, frequencies.CurrentValue);
-            Assert.Equal(new[] { 0.0 }, powers.CurrentValue);
-            Assert.Equal(0, table.SelectedRowIndex);
+            Assert.Equal(new[] { 1e9, 1e9 }, Session(instrument, SpecAn.ListFrequencies).ToObject<double[]>());
+            Assert.Equal(new[] { 0.0, 0 }, Session(instrument, SpecAn.ListReferenceLevels).ToObject<double[]>());
         }
 
         [Fact]
-        public void ArrayEditorCopiesTheElementAtTheIndexOrTheFirstAndRemovesOnlyInside()
+        public void TheArrayEditorAddsACopyOfTheElementAtTheIndexAndRemovesOnlyInside()
         {
-            var values = new DoubleArrayAttribute(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), new[] { 1.0, 2, 3 }, 0, 0, 10, null);
-            var editor = new ArrayConfigurationViewModel<double>((BaseArrayViewModelAttribute<double>)values.CreateViewModelAttribute(TestInstrument.Create()), null);
+            var instrument = TestInstrument.Create();
+            var attributes = (Dictionary<string, IDriverAttribute>)OpenTierTwoPanel(instrument).Last(call => call.Name == nameof(ITierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags) && ((IEnumerable<string>)call.Arguments[0]).Contains(SpecAn.LimitLine)).Arguments[1];
+            var limitLine = (DoubleArrayAttribute)attributes[SpecAn.LimitLine];
+            instrument.Set(SpecAn.LimitLine, new[] { -10.0, -20 });
+            // The editor as DoubleArrayAttributeCustomVisualStrategy makes it for the panel; its view is a WPF type.
+            var editor = new ArrayConfigurationViewModel<double>((BaseArrayViewModelAttribute<double>)limitLine.CreateViewModelAttribute(instrument), CreateViewModel(instrument));
 
             editor.AddCommand.Execute(new ArrayIndexData(1));
-            Assert.Equal(new[] { 1.0, 2, 2, 3 }, values.CurrentValue);
+            Assert.Equal(new[] { -10.0, -20, -20 }, Session(instrument, SpecAn.LimitLine).ToObject<double[]>());
             editor.AddCommand.Execute(new ArrayIndexData(9));
-            Assert.Equal(new[] { 1.0, 1, 2, 2, 3 }, values.CurrentValue);
-            editor.RemoveCommand.Execute(new ArrayIndexData(0));
-            Assert.Equal(new[] { 1.0, 2, 2, 3 }, values.CurrentValue);
+            editor.RemoveCommand.Execute(new ArrayIndexData(3));
+            Assert.Equal(new[] { -10.0, -10, -20 }, Session(instrument, SpecAn.LimitLine).ToObject<double[]>());
             Assert.False(editor.RemoveCommand.CanExecute(new ArrayIndexData(4)));
+        }
+
+        [Fact]
+        public void TheActionSetsTheReferenceLevelFromTheLastPeak()
+        {
+            var instrument = TestInstrument.Create();
+            instrument.Set(SpecAn.ReferenceLevel, -20.0);
+            instrument.StartInstrument();
+            instrument.Poll();
+            instrument.StopInstrument();
+            instrument.Set(SpecAn.ReferenceLevel, 0.0);
+
+            // What the button of ActionAttributeCustomVisualStrategy runs for an action that executes, then resumes.
+            var action = (ActionAttribute)instrument.Find(SpecAn.ReferenceLevelFromPeak);
+            Assert.Equal(ActionBehavior.ExecuteThenResume, action.ActionBehavior);
+            instrument.UpdateHardwareWithAction(new UpdateAction(action.CurrentValue, UpdateBehavior.ApplyAllUpdatesInModelToHwAndResume));
+            Assert.Equal(-20, ((IDoubleAttribute)instrument.Find(SpecAn.ReferenceLevel)).CurrentValue, 3);
+        }
+
+        [Fact]
+        public void AForcedTriggerStartsTheAcquisitionThatWaitsForItsTrigger()
+        {
+            var instrument = TestInstrument.Create();
+            var attributes = (Dictionary<string, IDriverAttribute>)Handed(OpenTierTwoPanel(instrument), nameof(ITierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes))[0];
+            (IEnumAttribute<long> Type, IBooleanAttribute Force) header = default;
+            new ModeSettingsPanel(SpecAn.ModeName).CreateTriggerSection(null, null, attributes, (type, force) => { header = (type, force); return Forward<IDisposable>.Create(null); });
+            var session = (DriverOperations)instrument.InstrumentOperations.DriverOperations;
+
+            instrument.UpdateHardwareWithAction(((IAttribute)header.Type).CreateUpdateAction(1L, null));
+            instrument.StartInstrument();
+            instrument.Poll();
+            Assert.False(session.IsMeasurementDone());
+
+            // The trigger header's view model as the panel's trigger section makes it; its view is a WPF type.
+            new TriggerHeaderViewModel(CreateViewModel(instrument), header.Type, header.Force).ForceTriggerCommand.Execute(null);
+            Assert.True(session.IsMeasurementDone());
+        }
+
+        [Fact]
+        public void TheReferenceWaveformsOkWithAMissingFileReportsAnError()
+        {
+            var instrument = TestInstrument.Create();
+            var popup = Handed(OpenTierTwoPanel(instrument), nameof(ITierTwoSettingsPanelBuilder.CreateReferenceWaveformPopup));
+            var (file, idle, signalType, download) = ((IStringAttribute)popup[0], (IBooleanAttribute)popup[1], (IEnumAttribute<long>)popup[2], (IBooleanAttribute)popup[3]);
+            var missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tdms");
+
+            // The update of ReferenceWaveformPopupViewModel's OK, whose handler also closes its window, a WPF type.
+            var error = Assert.Throws<FileNotFoundException>(() => instrument.UpdateHardwareWithAction(new UpdateAction(
+                () =>
+                {
+                    file.CurrentValue = missing;
+                    idle.CurrentValue = true;
+                    signalType.CurrentValue = 1;
+                    download.CurrentValue = true;
+                    download.MarkDirty();
+                },
+                UpdateBehavior.Action | UpdateBehavior.RefreshView)));
+            Assert.Equal(missing, error.FileName);
+        }
+
+        [Fact]
+        public void ThePowerOfEachCarrierIsShownWithAnIndexSelector()
+        {
+            var instrument = TestInstrument.Create();
+            instrument.Set(SpecAn.CarrierCount, 2L);
+            var carriers = instrument.Memento.ActiveMode.AllAttributeCollections.First(collection => collection.IndexAttribute.Tag == SpecAn.CarrierIndex);
+            instrument.UpdateHardwareWithAction(carriers.CollectLeafNodeAttributesForIndex(1).First(attribute => attribute.Tag == SpecAn.CarrierOffset).CreateUpdateAction(3e6, null));
+            instrument.StartInstrument();
+            instrument.Poll();
+            instrument.StopInstrument();
+
+            var power = instrument.Memento.ActiveMode.Measurements.Single(measurement => measurement.Name == SpecAn.Power);
+            var grouping = power.ResultsTablesGroupings.Single();
+            Assert.Equal(new[] { "Carrier 0", "Carrier 1" }, new IndexSelectorViewModel(grouping.CreateIndexAttributes().Single(), null).IndicesDictionary.Values);
+            Assert.Equal(1, grouping.UpdateIndexAttributes(new[] { 1 }).Single().CurrentValue);
+            Assert.Empty(instrument.Memento.ActiveMode.Measurements.Single(measurement => measurement.Name == SpecAn.Spectrum).ResultsTablesGroupings.Single().CreateIndexAttributes());
+            // The 0 dBm tone fills carrier 0; carrier 1, 3 MHz above it, and the adjacent channels hold 1 MHz of noise at -160 dBm/Hz.
+            var results = (IRepeatedAttributesCollection)power.GetAllCollections().Single();
+            double Power(IRepeatedAttributesCollection collection, int index) => ((IDoubleAttribute)collection.CollectLeafNodeAttributesForIndex(index).Single()).CurrentValue;
+            Assert.Equal(0, Power(results, 0), 1);
+            Assert.Equal(-100, Power(results, 1), 0);
+            Assert.Equal(-100, Power(results.GetRepeatedAttributeCollectionsForIndex(0).Single(), 1), 0);
         }
 
         [Fact]
@@ -149,13 +230,39 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         }
 
         /// <summary>
-        /// A driver layer's collection of two carriers, each with its own frequency.
+        /// Builds the tier-two panel of the instrument's active mode as the host opens it, every item of the mode's
+        /// settings and the de-embedding item, with a builder that records what the driver's panel hands it: the
+        /// plug-in's builders create WPF controls from those.
         /// </summary>
-        private static IRepeatedAttributesCollection CreateCarriers()
+        private static List<(string Name, object[] Arguments)> OpenTierTwoPanel(Instrument instrument)
         {
-            var index = new DriverEnumAttribute("Carrier.Index", "Carrier", "Carrier", new Dictionary<long, string> { { 0, "0" }, { 1, "1" } }, 0);
-            return RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(new CarrierCount(), index, (parent, number) =>
-                RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(new List<IDriverAttribute> { new DriverDoubleAttribute($"Carrier{number}.Frequency", "Frequency", "Carrier", Units.Hertz, 1e6, 6e9, 1e9) }, new List<IRepeatedAttributesCollection>()));
+            var builder = DispatchProxy.Create<ITierTwoSettingsPanelBuilder, PanelBuilder>();
+            ((PanelBuilder)(object)builder).Updater = instrument;
+            var mode = instrument.Memento.ActiveMode;
+            mode.InitializeSettingsPanelViewModelCreator();
+            foreach (var item in mode.CollectTierTwoInformation(builder).Where(host => host.Key != Strings.Measurements).SelectMany(host => host.Value.TierTwoListItems).OfType<InstrumentPanelsTierTwoListItem>())
+            {
+                item.ViewModelAttributeListCreator().ToList();
+            }
+
+            return ((PanelBuilder)(object)builder).Calls;
+        }
+
+        /// <summary>
+        /// Gets what the driver's panel last handed the builder's member.
+        /// </summary>
+        private static object[] Handed(List<(string Name, object[] Arguments)> calls, string member)
+        {
+            return calls.Last(call => call.Name == member).Arguments;
+        }
+
+        /// <summary>
+        /// Reads a setting of the spectrum analysis mode as the driver session exports it.
+        /// </summary>
+        private static JToken Session(Instrument instrument, string key)
+        {
+            ((DriverOperations)instrument.InstrumentOperations.DriverOperations).ExportConfiguration(null, out var configuration, out _);
+            return JObject.Parse(configuration)["Modes"][SpecAn.ModeName][key];
         }
 
         /// <summary>
@@ -203,39 +310,28 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         }
 
         /// <summary>
-        /// The driver layer's count of carriers, from one to four.
+        /// Records each call of the driver's panel and returns no items, so the panel's lists build without WPF; a
+        /// collection's count gets its view model attribute, as the plug-in's builder gives it.
         /// </summary>
-        private sealed class CarrierCount : IntegerCoercibleAttribute, IDriverAttribute
+        public class PanelBuilder : DispatchProxy
         {
-            public CarrierCount()
-                : base(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), 1, 4, 2, 1, null)
+            public List<(string Name, object[] Arguments)> Calls { get; } = new List<(string, object[])>();
+
+            public IAttributeUpdateStrategy Updater { get; set; }
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
             {
-                this.Tag = "Carrier.Count";
+                this.Calls.Add((targetMethod.Name, args));
+                if (targetMethod.Name == nameof(ITierTwoSettingsPanelBuilder.CreateCountViewModelAttributeFromCollection))
+                {
+                    ((Dictionary<string, IRepeatedAttributesCollection>)args[1])[(string)args[0]].TryCreateViewModelAttributeForCountAttribute(this.Updater, out var count);
+                    return count;
+                }
+
+                return targetMethod.ReturnType == typeof(IInstrumentPanelsTierTwoListItem)
+                    ? InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoSeparator()
+                    : targetMethod.ReturnType == typeof(IEnumerable<IViewModelAttribute>) ? Enumerable.Empty<IViewModelAttribute>() : null;
             }
-
-            public string Grouping => "Carrier";
-
-            public bool IsAuthored => true;
-
-            dynamic INI.IDriverAttribute.CurrentValue => this.CurrentValue;
-
-            public void Configure(INI.IDriverOperations driverOperations) { }
-
-            public void Query(INI.IDriverOperations driverOperations) { }
-
-            public void Query(INI.IDriverOperations driverOperations, string selector) { }
-
-            public void QueryUnvalidated(INI.IDriverOperations driverOperations) { }
-
-            public void QueryAuthorship(IDriverOperations driverOperations) { }
-
-            public IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes) => Enumerable.Empty<IDriverAttribute>();
-
-            public void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, INI.IDeviceCapabilities deviceCapabilities, INI.IDriverOperations driverOperations) { }
-
-            public void CheckState(IEnumerable<IDriverAttribute> attributes, INI.IDeviceCapabilities deviceCapabilities) { }
-
-            public void ResetAttribute() => this.ResetValueToDefault();
         }
     }
 }

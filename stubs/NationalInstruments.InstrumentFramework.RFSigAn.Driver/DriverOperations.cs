@@ -105,7 +105,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 
         /// <summary>
         /// Acquires with the settings of the active mode: a tone at the centre frequency whose power is the reference
-        /// level, over a noise floor. The enabled measurements compute their results from it.
+        /// level, over a noise floor. The enabled measurements compute their results from it. With a trigger set, the
+        /// acquisition then waits for the trigger.
         /// </summary>
         public void Initiate()
         {
@@ -136,9 +137,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             {
                 var meanSquare = this._rawIQData.GetRawData().Average(sample => (double)sample.Magnitude * sample.Magnitude);
                 results[SpecAn.AveragePower] = (10 * Math.Log10(meanSquare / Impedance)) + 30;
+                this.MeasureCarriers(results, centerFrequency, span, referenceLevel);
             }
 
-            this._status = MeasurementStatus.Completed;
+            this._status = (long)this.Read(SpecAn.TriggerType) == 0 ? MeasurementStatus.Completed : MeasurementStatus.InProgress;
         }
 
         /// <summary>
@@ -236,7 +238,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this._settings.Clear();
             foreach (var mode in ((JObject)configuration["Modes"]).Properties())
             {
-                this._settings[mode.Name] = ((JObject)mode.Value).Properties().ToDictionary(setting => setting.Name, setting => ((JValue)setting.Value).Value);
+                this._settings[mode.Name] = ((JObject)mode.Value).Properties().ToDictionary(setting => setting.Name, setting => setting.Value is JValue value ? value.Value : setting.Value.ToObject<double[]>());
             }
 
             this.ActiveMode = (string)configuration["ActiveMode"];
@@ -407,13 +409,18 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 
         /// <summary>
         /// Writes a setting of the active mode, of the part <paramref name="selector"/> names when it is given, and
-        /// places the markers again. A peak search is performed, not kept.
+        /// places the markers again. A peak search, a forced trigger, the reference level from the peak and the
+        /// reference waveform's download are performed, not kept.
         /// </summary>
         internal void Write(string tag, object value, string selector = null)
         {
             if (tag == SpecAn.MarkerPeakSearch)
             {
                 this.SearchPeak(selector, (MarkerPeakSearch)value);
+            }
+            else if (tag == SpecAn.ForceTrigger || tag == SpecAn.ReferenceLevelFromPeak || tag == SpecAn.ReferenceWaveformDownload)
+            {
+                this.Perform(tag, (bool)value);
             }
             else
             {
@@ -569,6 +576,62 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 
             var peakFrequency = spectrum.StartFrequency + (found.Value * spectrum.FrequencyIncrement);
             this._settings[this.ActiveMode][Key(SpecAn.MarkerX, selector)] = peakFrequency - (frequency - (double)this.Read(SpecAn.MarkerX, selector));
+        }
+
+        /// <summary>
+        /// Performs an action written true: a forced trigger completes the acquisition waiting for its trigger, the
+        /// reference level from the peak sets the reference level to the peak power of the last acquisition, and the
+        /// download reads the reference waveform's file, which must exist.
+        /// </summary>
+        private void Perform(string tag, bool value)
+        {
+            if (!value)
+            {
+                return;
+            }
+
+            if (tag == SpecAn.ForceTrigger && this._status == MeasurementStatus.InProgress)
+            {
+                this._status = MeasurementStatus.Completed;
+            }
+            else if (tag == SpecAn.ReferenceLevelFromPeak && this._results.TryGetValue(this.ActiveMode, out var results) && results.TryGetValue(SpecAn.PeakPower, out var peakPower))
+            {
+                this._settings[this.ActiveMode][SpecAn.ReferenceLevel] = peakPower;
+            }
+            else if (tag == SpecAn.ReferenceWaveformDownload)
+            {
+                File.ReadAllBytes((string)this.Read(SpecAn.ReferenceWaveformFile));
+            }
+        }
+
+        /// <summary>
+        /// Gives each carrier the power of the spectrum within its band, and its lower and upper adjacent channels, a
+        /// bandwidth below and above it, the power within theirs. The bins in a band are added up and divided by the
+        /// bins in the resolution filter's noise bandwidth, so a tone in the band counts once.
+        /// </summary>
+        private void MeasureCarriers(Dictionary<string, object> results, double centerFrequency, double span, double referenceLevel)
+        {
+            var spectrum = AcquireSpectrum(centerFrequency, span, referenceLevel, false);
+            // The noise bandwidth of a Gaussian filter is sqrt(pi / (4 ln 2)) times its 3 dB bandwidth.
+            var binsPerNoiseBandwidth = span / ResolutionBandwidthsPerSpan * Math.Sqrt(Math.PI / (4 * Math.Log(2))) / spectrum.FrequencyIncrement;
+            double BandPower(double center, double bandwidth)
+            {
+                var power = Enumerable.Range(0, spectrum.Samples.Length)
+                    .Where(bin => Math.Abs(spectrum.StartFrequency + (bin * spectrum.FrequencyIncrement) - center) <= bandwidth / 2)
+                    .Sum(bin => Math.Pow(10, spectrum.Samples[bin] / 10));
+                return 10 * Math.Log10(power / binsPerNoiseBandwidth);
+            }
+
+            var count = (long)this.Read(SpecAn.CarrierCount);
+            for (var carrier = 0; carrier < count; carrier++)
+            {
+                var selector = SpecAn.CarrierSelector(carrier);
+                var center = centerFrequency + (double)this.Read(SpecAn.CarrierOffset, selector);
+                var bandwidth = (double)this.Read(SpecAn.CarrierBandwidth, selector);
+                results[Key(SpecAn.CarrierPower, selector)] = BandPower(center, bandwidth);
+                results[Key(SpecAn.AdjacentPower, SpecAn.AdjacentSelector(carrier, 0))] = BandPower(center - bandwidth, bandwidth);
+                results[Key(SpecAn.AdjacentPower, SpecAn.AdjacentSelector(carrier, 1))] = BandPower(center + bandwidth, bandwidth);
+            }
         }
 
         private static Spectrum<float> AcquireSpectrum(double centerFrequency, double span, double referenceLevel, bool perHertz)

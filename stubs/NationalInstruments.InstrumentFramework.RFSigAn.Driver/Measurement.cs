@@ -37,11 +37,22 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             var formatter = new ResultsFormatter(name, this._results.Select(result => result.Tag));
             this._measurementResults = new MeasurementResults(this._results, this._resultCollections, formatter);
             this.ResultsTablesGroupings = new[] { new ResultsTablesGrouping(name, this._measurementResults, "Results", formatter) };
-            this.SettingsPanel = new MeasurementSettingsPanel(name, this._attributes.Select(attribute => attribute.Tag).ToList());
+            this.SettingsPanel = new MeasurementSettingsPanel(name, this._attributes.Select(attribute => attribute.Tag).ToList(), this.MeasuredCollectionIndexTag, this.MeasuredCollectionAttributeTags);
         }
 
         /// <inheritdoc />
         public string Name { get; }
+
+        /// <summary>
+        /// Gets the index tag of the mode's repeated settings that the measurement measures group by group, which its
+        /// panel shows; null when it measures none.
+        /// </summary>
+        protected virtual string MeasuredCollectionIndexTag => null;
+
+        /// <summary>
+        /// Gets the tags of the settings of each group that the measurement's panel shows.
+        /// </summary>
+        protected virtual IEnumerable<string> MeasuredCollectionAttributeTags => null;
 
         /// <summary>
         /// Gets the name, which is short already.
@@ -96,12 +107,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Lets each setting and collection write itself to the session when it changed.
+        /// Lets each setting and collection write itself to the session when it changed, then sizes the result
+        /// collections to the groups the session now has, such as its carriers.
         /// </summary>
         public void CheckForConfigure(IDriverOperations driverOperations, IDeviceCapabilities deviceCapabilities, IRepeatedAttributeSourceManager collectionManager, IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IDriverAttribute> changedAttributes)
         {
             this._attributes.ForEach(attribute => attribute.CheckForConfigure(modeAttributes, changedAttributes, deviceCapabilities, driverOperations));
             this._attributeCollections.ForEach(collection => collection.CheckForConfigure(modeAttributes, collectionManager, changedAttributes, deviceCapabilities, driverOperations));
+            this._resultCollections.ForEach(collection => collection.QueryCountAttributes(driverOperations, collectionManager));
         }
 
         /// <summary>
@@ -201,7 +214,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Creates none: the stand-in measurements have no repeated results.
+        /// Creates none: a measurement without repeated results.
         /// </summary>
         public virtual IEnumerable<IRepeatedAttributesCollection> CreateResultCollections()
         {

@@ -1,6 +1,6 @@
-// Stand-in for the driver layer's mode manager: offers the spectrum analysis mode with its settings, its spectrum
-// and power measurements, its markers and its settings panel, and the transmit power mode with the same settings and
-// the power measurement only.
+// Stand-in for the driver layer's mode manager: offers the spectrum analysis mode with its settings and carriers, its
+// spectrum and power measurements, its markers and its settings panel, and the transmit power mode with the same
+// settings and the power measurement only.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -21,7 +21,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public string DefaultMode => SpecAn.ModeName;
 
         /// <summary>
-        /// Creates the centre frequency, span, reference level and selected port, at the driver defaults.
+        /// Creates the centre frequency, span, reference level and selected port, the trigger, the list of acquisitions,
+        /// the limit line, the reference level from the peak, the reference waveform and the de-embedding table, at the
+        /// driver defaults. The reference waveform's file comes before its download, which reads it.
         /// </summary>
         public IEnumerable<IDriverAttribute> CreateModeAttributes(string mode, AttributeCreationInfo attributeCreationInfo)
         {
@@ -31,15 +33,39 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
                 new DriverDoubleAttribute(SpecAn.Span, "Span", "Frequency", Units.Hertz, 1e3, 1e9, (double)SpecAn.Defaults[SpecAn.Span]),
                 new DriverDoubleAttribute(SpecAn.ReferenceLevel, "Reference Level", "Amplitude", Units.dBm, -130, 30, (double)SpecAn.Defaults[SpecAn.ReferenceLevel]),
                 new DriverPortAttribute(SpecAn.SelectedPorts, "Selected Port", "Instrument", new[] { SpecAn.DefaultPort }, (string)SpecAn.Defaults[SpecAn.SelectedPorts]),
+                new DriverEnumAttribute(SpecAn.TriggerType, "Trigger Type", "Trigger", new Dictionary<long, string> { { 0, "None" }, { 1, "Digital Edge" }, { 2, "Software" } }, (long)SpecAn.Defaults[SpecAn.TriggerType]),
+                new DriverBooleanAttribute(SpecAn.ForceTrigger, "Force Trigger", "Trigger", false),
+                new DriverDoubleArrayAttribute(SpecAn.ListFrequencies, "Frequencies", "List", 1e6, 6e9, (double[])SpecAn.Defaults[SpecAn.ListFrequencies], (double)SpecAn.Defaults[SpecAn.CenterFrequency]),
+                new DriverDoubleArrayAttribute(SpecAn.ListReferenceLevels, "Reference Levels", "List", -130, 30, (double[])SpecAn.Defaults[SpecAn.ListReferenceLevels], (double)SpecAn.Defaults[SpecAn.ReferenceLevel]),
+                new DriverDoubleArrayAttribute(SpecAn.LimitLine, "Limit Line", "Amplitude", -200, 30, (double[])SpecAn.Defaults[SpecAn.LimitLine], (double)SpecAn.Defaults[SpecAn.ReferenceLevel]),
+                new DriverActionAttribute(SpecAn.ReferenceLevelFromPeak, "Reference Level From Peak", "Amplitude"),
+                new DriverStringAttribute(SpecAn.ReferenceWaveformFile, "Reference Waveform File", "Reference Waveform", (string)SpecAn.Defaults[SpecAn.ReferenceWaveformFile]),
+                new DriverBooleanAttribute(SpecAn.ReferenceWaveformIdleDurationPresent, "Idle Duration Present", "Reference Waveform", (bool)SpecAn.Defaults[SpecAn.ReferenceWaveformIdleDurationPresent]),
+                new DriverEnumAttribute(SpecAn.ReferenceWaveformSignalType, "Signal Type", "Reference Waveform", new Dictionary<long, string> { { 0, "Modulated" }, { 1, "Tones" } }, (long)SpecAn.Defaults[SpecAn.ReferenceWaveformSignalType]),
+                new DriverBooleanAttribute(SpecAn.ReferenceWaveformDownload, "Load Reference Waveform", "Reference Waveform", false),
+                new DriverTableAttribute(SpecAn.DeembeddingTable, "Active Table", "De-embedding", new[] { (string)SpecAn.Defaults[SpecAn.DeembeddingTable] }, (string)SpecAn.Defaults[SpecAn.DeembeddingTable]),
             };
         }
 
         /// <summary>
-        /// Returns none: the mode has no repeated settings.
+        /// Creates the carriers, one at first, each with its offset from the centre frequency and its bandwidth.
         /// </summary>
         public IEnumerable<IRepeatedAttributesCollection> CreateModeRepeatedAttributesCollections(string mode, IEnumerable<IDriverAttribute> modeAttributes)
         {
-            return Enumerable.Empty<IRepeatedAttributesCollection>();
+            var count = (long)SpecAn.Defaults[SpecAn.CarrierCount];
+            return new[]
+            {
+                RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
+                    new DriverIntegerAttribute(SpecAn.CarrierCount, "Carriers", "Carrier", 1, 4, count, false),
+                    new DriverEnumAttribute(SpecAn.CarrierIndex, "Carrier", "Carrier", new Dictionary<long, string> { { 0, "0" } }, (long)SpecAn.Defaults[SpecAn.CarrierIndex]),
+                    (parent, index) => RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(
+                        new List<IDriverAttribute>
+                        {
+                            new DriverDoubleAttribute(SpecAn.CarrierOffset, "Offset Frequency", "Carrier", Units.Hertz, -500e6, 500e6, (double)SpecAn.Defaults[SpecAn.CarrierOffset], false, SpecAn.CarrierSelector(index)),
+                            new DriverDoubleAttribute(SpecAn.CarrierBandwidth, "Bandwidth", "Carrier", Units.Hertz, 1e3, 1e9, (double)SpecAn.Defaults[SpecAn.CarrierBandwidth], false, SpecAn.CarrierSelector(index)),
+                        },
+                        new List<IRepeatedAttributesCollection>())),
+            };
         }
 
         /// <inheritdoc />

@@ -1,13 +1,16 @@
 // Stand-in for the driver layer's settings panel of the spectrum analysis mode: the port, the centre frequency,
-// span and reference level, in the panel and in the tier-two items.
+// span and reference level, the trigger, the carriers, the list of acquisitions, the limit line, the reference level
+// from the peak, the reference waveform and the de-embedding table, in the panel and in the tier-two items, each
+// through the plug-in's settings panel builders.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.InstrumentFramework.RF;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 {
     /// <summary>
-    /// Shows the mode's settings; the mode has no trigger, bandwidth or de-embedding settings.
+    /// Shows the mode's settings; the resolution bandwidth follows the span, so the mode has no bandwidth settings.
     /// </summary>
     public sealed class ModeSettingsPanel : IModeSettingsPanelMultipleMeasurements
     {
@@ -36,18 +39,22 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Adds nothing: the mode has no trigger settings.
+        /// Adds the trigger section, whose header holds the trigger type and the force trigger, the mode's only trigger
+        /// settings.
         /// </summary>
         public void CreateTriggerSection(ISettingsPanelViewModelAttributeBuilder builder, ITierOneSettingsPanelBuilder tierOneSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Func<IEnumAttribute<long>, IBooleanAttribute, IDisposable> createTriggerHeaderSectionAction)
         {
+            createTriggerHeaderSectionAction((IEnumAttribute<long>)attributeDictionary[SpecAn.TriggerType], (IBooleanAttribute)attributeDictionary[SpecAn.ForceTrigger]).Dispose();
         }
 
         /// <summary>
-        /// Creates none: the device has no de-embedding.
+        /// Opens the de-embedding popup, which loads an S2P file into the active table of the selected port, and lists
+        /// the active table.
         /// </summary>
         public IEnumerable<IViewModelAttribute> CreateDeembeddingViewModelAttributeList(ITierTwoSettingsPanelBuilder tierTwoSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary)
         {
-            return Enumerable.Empty<IViewModelAttribute>();
+            tierTwoSettingsPanelBuilder.CreateDeembeddingPopup((IEnumAttribute<Port>)attributeDictionary[SpecAn.SelectedPorts], (IEnumAttribute<string>)attributeDictionary[SpecAn.DeembeddingTable], true);
+            return tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new[] { SpecAn.DeembeddingTable }, attributeDictionary);
         }
 
         /// <summary>
@@ -76,23 +83,35 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Lists nothing: the mode has no trigger settings.
+        /// Lists the trigger type in a trigger group.
         /// </summary>
         public ViewModelAttributeListCreatorDelegate CreateTriggerTier2ViewModelAttributeListCreatorDelegate(ITierTwoSettingsPanelBuilder tierTwoSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary)
         {
-            return () => Enumerable.Empty<IViewModelAttribute>();
+            return () => tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, new Dictionary<string, IList<string>> { { "Trigger", new[] { SpecAn.TriggerType } } });
         }
 
         /// <summary>
-        /// Creates none: the mode's settings all fit the standard items.
+        /// Creates the carriers' tree, whose root shows the number of carriers; the list of acquisitions, a frequency
+        /// and a reference level per row; and the reference waveform, whose popup loads it.
         /// </summary>
         public IEnumerable<IInstrumentPanelsTierTwoListItem> CreateAdditionalModeTierTwoListItems(ITierTwoSettingsPanelBuilder tierTwoSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
         {
-            return Enumerable.Empty<IInstrumentPanelsTierTwoListItem>();
+            return new[]
+            {
+                tierTwoSettingsPanelBuilder.CreateRepeatedCapabilityUI("Carriers", "Carriers", new[] { attributeCollectionDictionary[SpecAn.CarrierIndex] }, () => new[] { tierTwoSettingsPanelBuilder.CreateCountViewModelAttributeFromCollection(SpecAn.CarrierIndex, attributeCollectionDictionary) }),
+                InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem("List", "RFSigAn_List", () => tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(
+                    "List",
+                    tierTwoSettingsPanelBuilder.CreateListModeControlViewModelAttributes(ListModeControlColumnParametersFactory.CreateListModeControlColumnParameters(new[] { SpecAn.ListFrequencies, SpecAn.ListReferenceLevels }, attributeDictionary)))),
+                InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem("Reference Waveform", "RFSigAn_ReferenceWaveform", () =>
+                {
+                    tierTwoSettingsPanelBuilder.CreateReferenceWaveformPopup(attributeDictionary[SpecAn.ReferenceWaveformFile], attributeDictionary[SpecAn.ReferenceWaveformIdleDurationPresent], attributeDictionary[SpecAn.ReferenceWaveformSignalType], attributeDictionary[SpecAn.ReferenceWaveformDownload]);
+                    return tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new[] { SpecAn.ReferenceWaveformFile, SpecAn.ReferenceWaveformIdleDurationPresent, SpecAn.ReferenceWaveformSignalType }, attributeDictionary);
+                }),
+            };
         }
 
         /// <summary>
-        /// Returns an attribute that is not available: the device has no de-embedding.
+        /// Returns an attribute that is not available: the session does not tell whether a table is applied.
         /// </summary>
         public BooleanAttribute GetDeembeddingAppliedAttribute(IDictionary<string, IDriverAttribute> attributeDictionary)
         {
@@ -102,27 +121,31 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Creates none: the mode's settings are in the signal section.
+        /// Creates the button that sets the reference level from the peak; the button is the plug-in's action visual,
+        /// which the panel gives the action when it first shows it.
         /// </summary>
         public IEnumerable<IViewModelAttribute> CreatePersonalityTier1ViewModelAttributes(ITierOneSettingsPanelBuilder tierOneSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary)
         {
-            return Enumerable.Empty<IViewModelAttribute>();
+            var referenceLevelFromPeak = (ActionAttribute)attributeDictionary[SpecAn.ReferenceLevelFromPeak];
+            referenceLevelFromPeak.CustomVisualStrategy ??= new ActionAttributeCustomVisualStrategy(referenceLevelFromPeak);
+            return tierOneSettingsPanelBuilder.CreateViewModelAttributesFromTags(new[] { new[] { SpecAn.ReferenceLevelFromPeak } }, attributeDictionary);
         }
 
         /// <summary>
-        /// Lists the centre frequency and span.
+        /// Lists the centre frequency and span, then the number of carriers and the selected carrier's settings.
         /// </summary>
         public ViewModelAttributeListCreatorDelegate CreateFrequencyTier2ViewModelAttributeListCreatorDelegate(ITierTwoSettingsPanelBuilder tierTwoSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
         {
-            return () => tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new[] { SpecAn.CenterFrequency, SpecAn.Span }, attributeDictionary);
+            return () => tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new[] { SpecAn.CenterFrequency, SpecAn.Span }, attributeDictionary)
+                .Concat(tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromCollection(SpecAn.CarrierIndex, attributeCollectionDictionary));
         }
 
         /// <summary>
-        /// Lists the reference level.
+        /// Lists the reference level and the limit line, which the array editor shows.
         /// </summary>
         public ViewModelAttributeListCreatorDelegate CreateAmplitudeTier2ViewModelAttributeListCreatorDelegate(ITierTwoSettingsPanelBuilder tierTwoSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
         {
-            return () => tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new[] { SpecAn.ReferenceLevel }, attributeDictionary);
+            return () => tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new[] { SpecAn.ReferenceLevel, SpecAn.LimitLine }, attributeDictionary);
         }
 
         /// <summary>

@@ -150,6 +150,107 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public const string PeakExcursion = "Marker.PeakExcursion";
 
         /// <summary>
+        /// What starts an acquisition: 0 none, so it starts at once, 1 a digital edge, 2 a software trigger; with a
+        /// trigger the acquisition waits for it.
+        /// </summary>
+        public const string TriggerType = "Trigger.Type";
+
+        /// <summary>
+        /// The trigger sent to the session by hand, which starts a waiting acquisition.
+        /// </summary>
+        public const string ForceTrigger = "Trigger.Force";
+
+        /// <summary>
+        /// The number of carriers.
+        /// </summary>
+        public const string CarrierCount = "Carrier.Count";
+
+        /// <summary>
+        /// The carrier whose settings are shown.
+        /// </summary>
+        public const string CarrierIndex = "Carrier.Index";
+
+        /// <summary>
+        /// The offset of a carrier's centre from the centre frequency in Hz.
+        /// </summary>
+        public const string CarrierOffset = "Carrier.OffsetFrequency";
+
+        /// <summary>
+        /// The bandwidth of a carrier in Hz.
+        /// </summary>
+        public const string CarrierBandwidth = "Carrier.Bandwidth";
+
+        /// <summary>
+        /// The carrier whose results are shown.
+        /// </summary>
+        public const string CarrierResultIndex = "Power.CarrierIndex";
+
+        /// <summary>
+        /// The power of the acquired spectrum within a carrier's band in dBm.
+        /// </summary>
+        public const string CarrierPower = "Power.CarrierPower";
+
+        /// <summary>
+        /// The number of adjacent channels of each carrier: the lower and the upper one.
+        /// </summary>
+        public const string AdjacentCount = "Power.AdjacentCount";
+
+        /// <summary>
+        /// The adjacent channel whose result is shown.
+        /// </summary>
+        public const string AdjacentIndex = "Power.AdjacentIndex";
+
+        /// <summary>
+        /// The power of the acquired spectrum within an adjacent channel, a carrier's bandwidth below or above it, in dBm.
+        /// </summary>
+        public const string AdjacentPower = "Power.AdjacentPower";
+
+        /// <summary>
+        /// The frequencies of the list of acquisitions in Hz.
+        /// </summary>
+        public const string ListFrequencies = "List.Frequencies";
+
+        /// <summary>
+        /// The reference levels of the list of acquisitions in dBm.
+        /// </summary>
+        public const string ListReferenceLevels = "List.ReferenceLevels";
+
+        /// <summary>
+        /// The levels of the limit line across the span in dBm.
+        /// </summary>
+        public const string LimitLine = "LimitLine";
+
+        /// <summary>
+        /// Sets the reference level to the peak power of the last acquisition.
+        /// </summary>
+        public const string ReferenceLevelFromPeak = "ReferenceLevelFromPeak";
+
+        /// <summary>
+        /// The file of the reference waveform.
+        /// </summary>
+        public const string ReferenceWaveformFile = "ReferenceWaveform.File";
+
+        /// <summary>
+        /// Whether the reference waveform has idle time between its bursts.
+        /// </summary>
+        public const string ReferenceWaveformIdleDurationPresent = "ReferenceWaveform.IdleDurationPresent";
+
+        /// <summary>
+        /// The signal of the reference waveform: 0 modulated, 1 tones.
+        /// </summary>
+        public const string ReferenceWaveformSignalType = "ReferenceWaveform.SignalType";
+
+        /// <summary>
+        /// Loads the reference waveform from its file into the session.
+        /// </summary>
+        public const string ReferenceWaveformDownload = "ReferenceWaveform.Download";
+
+        /// <summary>
+        /// The de-embedding table that a loaded S2P file fills, as calibration plane and table name.
+        /// </summary>
+        public const string DeembeddingTable = "Deembedding.ActiveTable";
+
+        /// <summary>
         /// The port every device of the stand-in offers.
         /// </summary>
         public const string DefaultPort = "rf0";
@@ -178,11 +279,33 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             { PeakThreshold, -100.0 },
             { PeakExcursionEnabled, false },
             { PeakExcursion, 6.0 },
+            { TriggerType, 0L },
+            { CarrierCount, 1L },
+            { CarrierIndex, 0L },
+            { CarrierOffset, 0.0 },
+            { CarrierBandwidth, 1e6 },
+            { ListFrequencies, new[] { 1e9 } },
+            { ListReferenceLevels, new[] { 0.0 } },
+            { LimitLine, new[] { 0.0 } },
+            { ReferenceWaveformFile, string.Empty },
+            { ReferenceWaveformIdleDurationPresent, false },
+            { ReferenceWaveformSignalType, 0L },
+            { DeembeddingTable, "Plane1/Table1" },
         };
 
         /// <summary>
         /// Gets the selector of the marker with the index, under which the session keeps that marker's settings.
         /// </summary>
         public static string MarkerSelector(int marker) => "marker" + marker;
+
+        /// <summary>
+        /// Gets the selector of the carrier with the index, under which the session keeps that carrier's settings and results.
+        /// </summary>
+        public static string CarrierSelector(int carrier) => "carrier" + carrier;
+
+        /// <summary>
+        /// Gets the selector of an adjacent channel of a carrier: 0 the lower one, 1 the upper one.
+        /// </summary>
+        public static string AdjacentSelector(int carrier, int adjacent) => CarrierSelector(carrier) + "/adjacent" + adjacent;
     }
 }
