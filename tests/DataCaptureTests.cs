@@ -96,6 +96,51 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         }
 
         [Fact]
+        public void AnalysisFromTheCapturedRawIQFileGivesThePowerInTheFile()
+        {
+            using var run = new CaptureRun();
+            var memento = run.Memento;
+            var iqDataManager = memento.ActiveMode.IQDataManager;
+            iqDataManager.IQDataEnabledAttribute.CurrentValue = true;
+            try
+            {
+                run.Instrument.Set(SpecAn.ReferenceLevel, -10.0);
+                run.Acquire();
+                run.Capture(DataCapturePartition.OneFilePerMeasurement, DataCaptureFormat.Tdms);
+
+                // With the data source set to the file, the acquisition analyses the file's record, not a new one at the
+                // reference level now set.
+                run.Instrument.Set(SpecAn.ReferenceLevel, -30.0);
+                run.Acquire();
+                Assert.Equal(-30, ((DoubleAttribute)run.Instrument.Find(SpecAn.AveragePower)).CurrentValue, 3);
+                run.Instrument.UpdateHardwareWithAction(memento.DataSourceAttribute.CreateUpdateAction(DataSource.File, null));
+                run.Instrument.UpdateHardwareWithAction(memento.DataSourceFilePath.CreateUpdateAction(Path.Combine(run.Folder, Prefix + "Raw IQ data.tdms"), null));
+                run.Acquire();
+                Assert.Equal(-10, ((DoubleAttribute)run.Instrument.Find(SpecAn.AveragePower)).CurrentValue, 3);
+                Assert.Equal(-10, ((DoubleAttribute)run.Instrument.Find(SpecAn.PeakPower)).CurrentValue, 3);
+            }
+            finally
+            {
+                iqDataManager.IQDataEnabledAttribute.CurrentValue = false;
+            }
+        }
+
+        [Fact]
+        public void TraceCaptureHoldsTheRowsOfTheMarkersOnTheTrace()
+        {
+            using var run = new CaptureRun();
+            var markers = run.Memento.ActiveMode.MarkerCollection;
+            run.Instrument.UpdateHardwareWithAction(markers.GetTypeAttributeForCurrentIndex(1).CreateUpdateAction((long)MarkerType.Normal, null));
+            run.Acquire();
+
+            var lines = run.Capture(DataCapturePartition.OneFilePerTrace, DataCaptureFormat.CSV)[Prefix + "Spectrum_Spectrum.csv"];
+            // Marker 1 is on at its default place, the tone at 1 GHz.
+            var header = Array.IndexOf(lines, "Marker,X,Y");
+            Assert.True(header >= 0);
+            Assert.StartsWith("1,1000000000,", lines[header + 2]);
+        }
+
+        [Fact]
         public void NotificationMessageNamesTheInstrumentOnlyForCsv()
         {
             using var run = new CaptureRun();

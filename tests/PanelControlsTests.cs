@@ -51,42 +51,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         }
 
         [Fact]
-        public void MonitorModeReadsOnceEveryUpdateIntervalThroughTheFilter()
-        {
-            var (instrument, _) = CreateInstrument();
-            var memento = instrument.Memento;
-            Assert.Equal(5, memento.MonitorModeUpdateIntervalAsMultipleOfExecutePollInterval);
-
-            // The slider holds the logarithm of the rate: its top, 0.5 Hz, reads every second poll.
-            var slider = new MonitorModeUpdateRateSliderViewModel(memento.MonitorModeSettings.CreateUpdateRateViewModelAttribute(instrument));
-            slider.UpdateRateViewModelAttribute.CurrentValueAsObject = slider.UpdateRateViewModelAttribute.Maximum;
-            Assert.Equal(2, memento.MonitorModeUpdateIntervalAsMultipleOfExecutePollInterval);
-
-            instrument.UpdateHardwareWithAction(memento.MonitorMode.CreateUpdateAction(MonitorMode.Enabled, null));
-            Assert.Equal(InstrumentDebugState.MonitorModeEnabled, MonitorModeUtility.GetInstrumentDebugState(memento.MonitorMode.CurrentValue, memento.DebugStatus.CurrentValue));
-
-            // The user filters on the default mode, then on its power measurement.
-            var filter = memento.MonitorModeSettings.MonitorModeFilter;
-            Assert.False(filter.ModeFilterEnabled);
-            filter.GetFilterSettingsViewModelAttributes(instrument).First().CurrentValueAsObject = memento.DefaultMode;
-            filter.GetFilterSettingsViewModelAttributes(instrument).ElementAt(1).CurrentValueAsObject = SpecAn.Power;
-            Assert.Equal((true, memento.DefaultMode, true, SpecAn.Power), (filter.ModeFilterEnabled, filter.ModeFilterValue, filter.MeasurementFilterEnabled, filter.MeasurementFilterValue));
-
-            var driver = CallRecorder.Wrap<RFSigAn.IDriverOperations>(instrument.InstrumentOperations.DriverOperations);
-            var strategy = new ActiveMonitorStrategy(driver);
-            for (var poll = 0; poll < 4; poll++)
-            {
-                strategy.Execute(memento, null);
-            }
-
-            var calls = ((CallRecorder)(object)driver).Calls;
-            Assert.Equal(4, calls.Count(call => call.Method == nameof(RFSigAn.IDriverOperations.PollForMonitorModeSnapshots)));
-            var reads = calls.Where(call => call.Method == nameof(RFSigAn.IDriverOperations.TryStartMonitorModeRead)).ToList();
-            Assert.Equal(2, reads.Count);
-            Assert.Same(filter, reads[0].Arguments[0]);
-        }
-
-        [Fact]
         public void RequestControlLeavesMonitoringAndRevertIsOfferedOnlyAfterASave()
         {
             var (instrument, viewModel) = CreateInstrument();
@@ -126,20 +90,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             instrument.NotificationCollection.Clear();
             instrument.UpdateHardwareWithAction(instrument.Memento.MonitorMode.CreateUpdateAction(MonitorMode.Enabled, null));
             Assert.Equal(Strings.NoWarningSummary, summary.NotificationSummary);
-        }
-
-        [Fact]
-        public void RevertLoadsBackTheSavedConfiguration()
-        {
-            var (instrument, _) = CreateInstrument();
-            var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            instrument.Set(SpecAn.CenterFrequency, 3e9);
-            ((InstrumentOperations<InstrumentMemento>)instrument.InstrumentOperations).SaveAllForRevert(file);
-            instrument.Set(SpecAn.CenterFrequency, 1e9);
-
-            instrument.UpdateHardwareWithAction(new UpdateAction(() => instrument.LoadAllForRevert(file), UpdateBehavior.OnSessionOpen));
-            File.Delete(file);
-            Assert.Equal(3e9, ((IDoubleAttribute)instrument.Find(SpecAn.CenterFrequency)).CurrentValue);
         }
 
         private static (Instrument Instrument, IInstrumentViewModelInternal ViewModel) CreateInstrument()

@@ -12,11 +12,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
     internal static class TestInstrument
     {
         /// <summary>
-        /// Creates and initializes the instrument on a server of this machine with one analyzer.
+        /// Creates and initializes the instrument on a server of this machine with one analyzer, named
+        /// <paramref name="deviceName"/>.
         /// </summary>
-        public static Instrument Create()
+        public static Instrument Create(string deviceName = "Analyzer1")
         {
-            var parameters = new InstrumentConstructorParameters(new DriverFactory(), new GrpcDeviceServerIdentifier("localhost"), new DeviceManager("Analyzer1"));
+            var parameters = new InstrumentConstructorParameters(new DriverFactory(), new GrpcDeviceServerIdentifier("localhost"), new DeviceManager(deviceName));
             var instrument = (Instrument)new InstrumentFactory().CreateInstrument(parameters);
             instrument.NotificationCollection.AddObserver(new ErrorThrower());
             instrument.Initialize();

@@ -34,7 +34,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             var markers = MarkerCollectionFactory.CreateDefaultMarkerCollection();
             var trace = (SpectrumTrace)new SpectrumMeasurement(modeAttributes, markers, null).Traces.Single();
             var session = new DriverOperations(new GrpcDeviceServerIdentifier("localhost"));
-            session.InitializeSessionIfNecessaryForStandaloneMode(new GrpcDeviceServerIdentifier("localhost"), null, default, default);
+            session.InitializeSessionIfNecessaryForStandaloneMode(new GrpcDeviceServerIdentifier("localhost"), new[] { new INI.RF.Calibration.SourceIdentificationInformation("Analyzer1", SpecAn.DefaultPort) }, default, default);
             session.UpdateMode(SpecAn.ModeName);
             var centerFrequency = (DriverDoubleAttribute)modeAttributes.First(attribute => attribute.Tag == SpecAn.CenterFrequency);
             centerFrequency.CurrentValue = 2e9;
@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 
             trace.UpdateResults(session, new RepeatedAttributeSourceManager());
 
-            Assert.Equal(("Spectrum", false, markers), (trace.Label, trace.SupportsMarker, trace.MarkerCollection));
+            Assert.Equal(("Spectrum", true, markers), (trace.Label, trace.SupportsMarker, trace.MarkerCollection));
             Assert.Equal((2e9, 2e9 - 5e6, "dBm"), (trace.CenterFrequency, trace.Spectrum.StartFrequency, trace.PowerUnits));
             var item = (SpectrumWaveformDataItem<float>)((ITraceDataCapture)trace).CollectDataItems(null).TraceDataItems.Single();
             Assert.Same(trace.Spectrum, item.WaveformData.Single());

@@ -1,5 +1,5 @@
-// Stand-in for the driver layer's description of an analyzer: one RF port, the spectrum analysis mode, and no
-// monitoring, debugging, de-embedding, self-calibration or simulation features.
+// Stand-in for the driver layer's description of an analyzer: one RF port, the spectrum analysis mode, monitoring,
+// debug control, de-embedding and self-calibration of a range, and no simulation features.
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RF.Calibration;
 
@@ -35,13 +35,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public IEnumerable<string> Sources => new[] { SpecAn.DefaultPort };
 
         /// <inheritdoc />
-        public bool MonitorModeSupported => false;
+        public bool MonitorModeSupported => true;
 
         /// <inheritdoc />
-        public bool DebugControlSupported => false;
+        public bool DebugControlSupported => true;
 
         /// <inheritdoc />
-        public bool DeembeddingSupported => false;
+        public bool DeembeddingSupported => true;
 
         /// <inheritdoc />
         public IFrequencyCapabilities FrequencyCapabilities => null;
@@ -56,7 +56,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public ISystemCapabilities SystemCapabilities => null;
 
         /// <summary>
-        /// Gets capabilities that offer no self-calibration.
+        /// Gets capabilities that offer self-calibration of a range.
         /// </summary>
         public ISelfCalCapabilities SelfCalCapabilities { get; } = new SelfCalCapabilities();
 

@@ -1,10 +1,12 @@
 // Stand-in for the driver layer's session: holds the settings written to it per mode, acquires a tone at the
-// configured centre frequency and level, and hands back the spectrum, the powers, the markers' levels and the raw IQ
-// record computed from those settings.
+// configured centre frequency and level, or reads a raw IQ file, and hands back the spectrum, the powers, the markers'
+// levels and the raw IQ record computed from that record and those settings. Sessions on the same device share it:
+// one in monitor mode reads the last acquisition of another.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Numerics;
 using NationalInstruments.InstrumentFramework.RF.Calibration;
 using NationalInstruments.InstrumentFramework.RF.Deembedding;
 using Newtonsoft.Json.Linq;
@@ -30,6 +32,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         private bool _sessionOpen;
         private MeasurementStatus _status = MeasurementStatus.Idle;
         private ComplexWaveform<ComplexSingle> _rawIQData;
+        private readonly Dictionary<string, (double Frequency, Complex[] SParameters)[]> _deembeddingTables = new Dictionary<string, (double Frequency, Complex[] SParameters)[]>();
+        private string _activeMode;
+        private Device _device;
+        private Acquisition _snapshot;
+        private Acquisition _read;
+        private Acquisition _lastRead;
 
         /// <summary>
         /// Creates a session that will be opened on <paramref name="server"/>.
@@ -39,13 +47,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this._server = server;
         }
 
-        /// <inheritdoc />
-        public string ActiveMode { get; private set; }
+        /// <summary>
+        /// Gets the active mode, or during a monitor read the mode of the acquisition read.
+        /// </summary>
+        public string ActiveMode => this._read?.Mode ?? this._activeMode;
 
         /// <summary>
-        /// Gets whether the last acquisition of the active mode completed and left results.
+        /// Gets whether the last acquisition of the active mode completed and left results, or a monitor read is on.
         /// </summary>
-        public bool ResultsAvailable => this._status == MeasurementStatus.Completed && this.CachedResultAvailable;
+        public bool ResultsAvailable => this._read != null || (this._status == MeasurementStatus.Completed && this.CachedResultAvailable);
 
         /// <summary>
         /// Gets whether the session is open, so it can acquire.
@@ -73,13 +83,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public bool ForceAllTracesEnabled { get; private set; }
 
         /// <summary>
-        /// Opens the session on the server unless it is already open.
+        /// Opens the session on the server and on the device of the first source unless it is already open.
         /// </summary>
         public void InitializeSessionIfNecessaryForStandaloneMode(GrpcDeviceServerIdentifier serverIdentifier, IEnumerable<SourceIdentificationInformation> sourceIdentificationInformations, SessionType preferredSessionType, DataSource dataSource)
         {
             if (!this._sessionOpen)
             {
                 this._server = serverIdentifier;
+                this._device = Device.Open(serverIdentifier, sourceIdentificationInformations.First().DeviceName);
                 this._sessionOpen = true;
             }
         }
@@ -114,15 +125,40 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
                 throw new InvalidOperationException("The session is not open or has no active mode.");
             }
 
+            this.Analyze(AcquireIQ((double)this.Read(SpecAn.ReferenceLevel), (double)this.Read(SpecAn.Span)));
+        }
+
+        /// <summary>
+        /// Analyses the IQ record of a raw IQ capture file as <see cref="Initiate"/> analyses its own; false, with
+        /// nothing analysed, when the file is missing or unreadable or the session has no active mode.
+        /// </summary>
+        public bool TryAnalyzeFromFile(string filename)
+        {
+            if (!this._sessionOpen || this.ActiveMode == null || !TdmsIQFile.TryRead(filename, out var record))
+            {
+                return false;
+            }
+
+            this.Analyze(record);
+            return true;
+        }
+
+        /// <summary>
+        /// Computes the results of the enabled measurements from the IQ record: its mean power, and the spectrum of a
+        /// tone of that power at the centre frequency. The completed acquisition becomes the device's last.
+        /// </summary>
+        private void Analyze(ComplexWaveform<ComplexSingle> record)
+        {
             this._status = MeasurementStatus.InProgress;
             var centerFrequency = (double)this.Read(SpecAn.CenterFrequency);
             var span = (double)this.Read(SpecAn.Span);
-            var referenceLevel = (double)this.Read(SpecAn.ReferenceLevel);
+            var meanSquare = record.GetRawData().Average(sample => (double)sample.Magnitude * sample.Magnitude);
+            var power = (10 * Math.Log10(meanSquare / Impedance)) + 30;
             var results = new Dictionary<string, object>();
-            this._rawIQData = AcquireIQ(referenceLevel, span);
+            this._rawIQData = record;
             if ((bool)this.Read(SpecAn.SpectrumEnabled))
             {
-                var spectrum = AcquireSpectrum(centerFrequency, span, referenceLevel, (long)this.Read(SpecAn.SpectrumPowerUnits) == 1);
+                var spectrum = AcquireSpectrum(centerFrequency, span, power, (long)this.Read(SpecAn.SpectrumPowerUnits) == 1);
                 var peakIndex = Array.IndexOf(spectrum.Samples, spectrum.Samples.Max());
                 results[SpecAn.SpectrumTrace] = spectrum;
                 results[SpecAn.PeakFrequency] = spectrum.StartFrequency + (peakIndex * spectrum.FrequencyIncrement);
@@ -134,19 +170,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 
             if ((bool)this.Read(SpecAn.PowerEnabled))
             {
-                var meanSquare = this._rawIQData.GetRawData().Average(sample => (double)sample.Magnitude * sample.Magnitude);
-                results[SpecAn.AveragePower] = (10 * Math.Log10(meanSquare / Impedance)) + 30;
+                results[SpecAn.AveragePower] = power;
             }
 
             this._status = MeasurementStatus.Completed;
-        }
-
-        /// <summary>
-        /// Returns false: the stand-in session reads no signal files.
-        /// </summary>
-        public bool TryAnalyzeFromFile(string filename)
-        {
-            return false;
+            this._device?.Complete(new Acquisition(this, this.ActiveMode, this._settings[this.ActiveMode], results));
         }
 
         /// <summary>
@@ -175,7 +203,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
                 this._settings[currentMode] = new Dictionary<string, object>();
             }
 
-            this.ActiveMode = currentMode;
+            this._activeMode = currentMode;
         }
 
         /// <summary>
@@ -185,7 +213,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         {
             this._settings[mode] = new Dictionary<string, object>();
             this._results.Remove(mode);
-            this.ActiveMode = mode;
+            this._activeMode = mode;
         }
 
         /// <summary>
@@ -195,16 +223,23 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void RemoveAllModes()
         {
             this._results.Clear();
-            this.ActiveMode = null;
+            this._activeMode = null;
             this._status = MeasurementStatus.Idle;
         }
 
         /// <summary>
-        /// Not supported: the stand-in modes import no generation configuration.
+        /// Writes to the active mode the settings of the active mode of a file written by
+        /// <see cref="ExportConfiguration"/>; a missing file throws <see cref="FileNotFoundException"/>.
         /// </summary>
         public int ImportGenerationConfiguration(string filePath)
         {
-            throw new NotSupportedException("The stand-in modes import no generation configuration.");
+            var configuration = JObject.Parse(File.ReadAllText(filePath));
+            foreach (var setting in ((JObject)configuration["Modes"][(string)configuration["ActiveMode"]]).Properties())
+            {
+                this._settings[this.ActiveMode][setting.Name] = ((JValue)setting.Value).Value;
+            }
+
+            return 0;
         }
 
         /// <summary>
@@ -239,7 +274,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
                 this._settings[mode.Name] = ((JObject)mode.Value).Properties().ToDictionary(setting => setting.Name, setting => ((JValue)setting.Value).Value);
             }
 
-            this.ActiveMode = (string)configuration["ActiveMode"];
+            this._activeMode = (string)configuration["ActiveMode"];
         }
 
         /// <summary>
@@ -302,26 +337,37 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Does nothing: the stand-in server has no other sessions to monitor.
+        /// Takes the last acquisition of another session on the device as the snapshot to read next when it was not
+        /// read yet and passes the filter.
         /// </summary>
         public void PollForMonitorModeSnapshots(IMonitorModeFilter monitorModeFilter)
         {
+            var last = this._device?.LastAcquisition;
+            if (last != null && last.Session != this && last != this._lastRead && last.Passes(monitorModeFilter))
+            {
+                this._snapshot = last;
+            }
         }
 
         /// <summary>
-        /// Returns false: the stand-in server has no other sessions to read.
+        /// Starts reading the snapshot polled, a completed acquisition, when there is one: until
+        /// <see cref="EndMonitorModeRead"/> the session answers with its mode, settings and results.
         /// </summary>
         public bool TryStartMonitorModeRead(IMonitorModeFilter monitorModeFilter, out bool validated)
         {
-            validated = false;
-            return false;
+            this._read = this._snapshot;
+            validated = this._read != null;
+            return validated;
         }
 
         /// <summary>
-        /// Does nothing: no monitor read is ever started.
+        /// Ends the monitor read; the snapshot read is not read again.
         /// </summary>
         public void EndMonitorModeRead()
         {
+            this._lastRead = this._read;
+            this._read = null;
+            this._snapshot = null;
         }
 
         /// <summary>
@@ -333,11 +379,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Not supported: the stand-in device has no de-embedding.
+        /// Reads the S-parameters of the .s2p file and keeps them as the table of the port, calibration plane and table
+        /// name given; a missing file throws <see cref="FileNotFoundException"/>.
         /// </summary>
         public void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParemeters)
         {
-            throw new NotSupportedException("The stand-in device has no de-embedding.");
+            var key = deembeddingParemeters.Port + "/" + deembeddingParemeters.CalibrationPlaneName + "/" + deembeddingParemeters.TableName;
+            this._deembeddingTables[key] = S2pFile.Read(deembeddingParemeters.S2pFilePath);
         }
 
         /// <summary>
@@ -425,23 +473,24 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 
         /// <summary>
         /// Reads a setting or a result of the active mode, of the part <paramref name="selector"/> names when it is
-        /// given; a setting never written reads as its driver default.
+        /// given, or during a monitor read of the acquisition read; a setting never written reads as its driver default.
         /// </summary>
         internal bool TryRead(string tag, out object value, string selector = null)
         {
             value = null;
             return this.ActiveMode != null
-                && ((this._settings.TryGetValue(this.ActiveMode, out var settings) && settings.TryGetValue(Key(tag, selector), out value))
-                    || (this._results.TryGetValue(this.ActiveMode, out var results) && results.TryGetValue(Key(tag, selector), out value))
+                && (((this._read?.Settings ?? this._settings.GetValueOrDefault(this.ActiveMode))?.TryGetValue(Key(tag, selector), out value) ?? false)
+                    || ((this._read?.Results ?? this._results.GetValueOrDefault(this.ActiveMode))?.TryGetValue(Key(tag, selector), out value) ?? false)
                     || SpecAn.Defaults.TryGetValue(tag, out value));
         }
 
         /// <summary>
-        /// Gets whether the setting was written in the active mode, so it no longer holds the driver default.
+        /// Gets whether the setting was written in the active mode, or in the acquisition read, so it no longer holds
+        /// the driver default.
         /// </summary>
         internal bool IsWritten(string tag, string selector = null)
         {
-            return this.ActiveMode != null && this._settings.TryGetValue(this.ActiveMode, out var settings) && settings.ContainsKey(Key(tag, selector));
+            return this.ActiveMode != null && ((this._read?.Settings ?? this._settings.GetValueOrDefault(this.ActiveMode))?.ContainsKey(Key(tag, selector)) ?? false);
         }
 
         private static string Key(string tag, string selector)
@@ -571,12 +620,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
             this._settings[this.ActiveMode][Key(SpecAn.MarkerX, selector)] = peakFrequency - (frequency - (double)this.Read(SpecAn.MarkerX, selector));
         }
 
-        private static Spectrum<float> AcquireSpectrum(double centerFrequency, double span, double referenceLevel, bool perHertz)
+        private static Spectrum<float> AcquireSpectrum(double centerFrequency, double span, double toneLevel, bool perHertz)
         {
             // A Gaussian resolution filter 3 dB wide at one hundredth of the span shapes the tone; the noise floor is
             // the noise density over that bandwidth.
             var resolutionBandwidth = span / ResolutionBandwidthsPerSpan;
-            var tonePower = Math.Pow(10, referenceLevel / 10);
+            var tonePower = Math.Pow(10, toneLevel / 10);
             var noisePower = Math.Pow(10, NoiseDensity / 10) * resolutionBandwidth;
             var unitsOffset = perHertz ? 10 * Math.Log10(resolutionBandwidth) : 0;
             var spectrum = new Spectrum<float>(SpectrumPoints)

@@ -173,11 +173,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Returns false: the session imports no generation configuration.
+        /// Returns true for the spectrum analysis mode, whose session imports the settings of a generation configuration.
         /// </summary>
         public bool IsImportGenerationConfigurationFileSupported(string mode)
         {
-            return false;
+            return mode == SpecAn.ModeName;
         }
 
         /// <summary>

@@ -1,13 +1,13 @@
-// Stand-in for the driver layer's self-calibration capabilities of an analyzer that offers no self-calibration.
+// Stand-in for the driver layer's self-calibration capabilities of an analyzer that self-calibrates a range.
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 {
     /// <summary>
-    /// Reports that the analyzer can neither self-calibrate a range nor leave out calibration steps.
+    /// Reports that the analyzer can self-calibrate a range but not leave out calibration steps.
     /// </summary>
     public sealed class SelfCalCapabilities : ISelfCalCapabilities, ISelfCalStepsToOmitCapabilities
     {
         /// <inheritdoc />
-        public bool SelfCalRangeSupported => false;
+        public bool SelfCalRangeSupported => true;
 
         /// <inheritdoc />
         public bool SelfCalStepsToOmitSupported => false;

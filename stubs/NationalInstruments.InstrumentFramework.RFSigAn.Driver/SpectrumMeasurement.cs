@@ -44,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Creates the spectrum trace with <see cref="TraceFactory.CreateSpectrumTrace"/>; it has no markers.
+        /// Creates the spectrum trace with <see cref="TraceFactory.CreateSpectrumTrace"/>; it has the mode's markers.
         /// </summary>
         public override IEnumerable<ITrace> CreateTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> measurementResultCollections, IMarkerCollection markerCollection)
         {
@@ -55,7 +55,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
                 modeAttributes.First(attribute => attribute.Tag == SpecAn.ReferenceLevel),
                 new IDriverAttribute[] { this._spectrum },
                 this._powerUnits,
-                false,
+                true,
                 markerCollection,
                 0,
                 "Spectrum",
