@@ -38,11 +38,18 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             var instrument = TestInstrument.Create();
             var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".s2p");
             File.WriteAllLines(file, new[] { "! cable", "# MHz S DB R 50", "1000 -0.5 0 -3 -10 -3 -10 -0.5 0" });
-            DeembeddingParameters Parameters() => new DeembeddingParameters(file, SpecAn.DefaultPort, "Plane1", "Table1", SParameterOrientation.Port2TowardsDUT, InterpolationType.Linear, LinearInterpolationFormat.RealAndImaginary);
 
-            instrument.LoadSParameterExternalAttenuationTableFromS2pFile(Parameters());
+            // The popup's OK hands the parameters to the instrument view model, which hands them to the instrument.
+            var viewModel = SettingsPanelTests.Forward<IInstrumentViewModelInternal>.Create(null, ("LoadSParameterExternalAttenuationTableFromS2pFile", arguments =>
+            {
+                instrument.LoadSParameterExternalAttenuationTableFromS2pFile((DeembeddingParameters)arguments[0]);
+                return null;
+            }));
+            var table = new EnumAttribute<string>(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), new Dictionary<string, string> { { "Plane1/Table1", "Plane1/Table1" } }, "Plane1/Table1");
+            var popup = new DeembeddingPopUpViewModel(viewModel, instrument.Memento.ActiveMode.SelectedPortAttribute, table) { FilePath = file };
+            popup.OkCommand.Execute(null);
             File.Delete(file);
-            Assert.Throws<FileNotFoundException>(() => instrument.LoadSParameterExternalAttenuationTableFromS2pFile(Parameters()));
+            Assert.Throws<FileNotFoundException>(() => popup.OkCommand.Execute(null));
         }
 
         [Fact]

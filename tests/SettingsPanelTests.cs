@@ -108,7 +108,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         public void DeembeddingPopupLoadsTheFileIntoTheActiveTableOfTheSelectedPort()
         {
             var instrument = TestInstrument.Create();
-            // The driver stand-in has no de-embedding, so the load is taken where the view model hands it to the instrument.
+            // The load is taken where the view model hands it to the instrument, to see the parameters it is given.
             var loaded = new List<DeembeddingParameters>();
             var viewModel = Forward<IInstrumentViewModelInternal>.Create(null, ("LoadSParameterExternalAttenuationTableFromS2pFile", arguments => { loaded.Add((DeembeddingParameters)arguments[0]); return null; }));
             var table = new EnumAttribute<string>(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), new Dictionary<string, string> { { "PlaneA/Table1", "PlaneA/Table1" }, { "NoSlash", "NoSlash" } }, "PlaneA/Table1");

@@ -397,10 +397,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Does nothing: the session never registers for monitoring.
+        /// Stops monitoring: the snapshot polled and not read yet is dropped.
         /// </summary>
         public void UnregisterForMonitoringSnapshots(GrpcDeviceServerIdentifier serverIdentifier, string resourceName)
         {
+            this._snapshot = null;
         }
 
         /// <summary>
@@ -423,7 +424,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Returns false: the stand-in server holds no other sessions.
+        /// Returns false: the sessions of the stand-in server have no priorities.
         /// </summary>
         public bool DoesHighPrioritySessionExist()
         {
