@@ -47,7 +47,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             }));
             var table = new EnumAttribute<string>(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), new Dictionary<string, string> { { "Plane1/Table1", "Plane1/Table1" } }, "Plane1/Table1");
             var popup = new DeembeddingPopUpViewModel(viewModel, instrument.Memento.ActiveMode.SelectedPortAttribute, table) { FilePath = file };
+            Assert.False(((IBooleanAttribute)instrument.Find(SpecAn.DeembeddingApplied)).CurrentValue);
             popup.OkCommand.Execute(null);
+            Assert.True(((IBooleanAttribute)instrument.Find(SpecAn.DeembeddingApplied)).CurrentValue);
             File.Delete(file);
             Assert.Throws<FileNotFoundException>(() => popup.OkCommand.Execute(null));
         }

@@ -482,9 +482,16 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// <summary>
         /// Reads a setting or a result of the active mode, of the part <paramref name="selector"/> names when it is
         /// given, or during a monitor read of the acquisition read; a setting never written reads as its driver default.
+        /// Whether de-embedding is applied is read from the tables loaded.
         /// </summary>
         internal bool TryRead(string tag, out object value, string selector = null)
         {
+            if (tag == SpecAn.DeembeddingApplied)
+            {
+                value = this._deembeddingTables.ContainsKey(this.Read(SpecAn.SelectedPorts) + "/" + this.Read(SpecAn.DeembeddingTable));
+                return true;
+            }
+
             value = null;
             return this.ActiveMode != null
                 && (((this._read?.Settings ?? this._settings.GetValueOrDefault(this.ActiveMode))?.TryGetValue(Key(tag, selector), out value) ?? false)

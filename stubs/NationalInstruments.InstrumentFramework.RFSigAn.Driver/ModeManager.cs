@@ -44,6 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
                 new DriverEnumAttribute(SpecAn.ReferenceWaveformSignalType, "Signal Type", "Reference Waveform", new Dictionary<long, string> { { 0, "Modulated" }, { 1, "Tones" } }, (long)SpecAn.Defaults[SpecAn.ReferenceWaveformSignalType]),
                 new DriverBooleanAttribute(SpecAn.ReferenceWaveformDownload, "Load Reference Waveform", "Reference Waveform", false),
                 new DriverTableAttribute(SpecAn.DeembeddingTable, "Active Table", "De-embedding", new[] { (string)SpecAn.Defaults[SpecAn.DeembeddingTable] }, (string)SpecAn.Defaults[SpecAn.DeembeddingTable]),
+                new DriverBooleanAttribute(SpecAn.DeembeddingApplied, "De-embedding Applied", "De-embedding", false),
             };
         }
 

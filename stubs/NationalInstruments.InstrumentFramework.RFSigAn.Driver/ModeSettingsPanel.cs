@@ -111,13 +111,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         }
 
         /// <summary>
-        /// Returns an attribute that is not available: the session does not tell whether a table is applied.
+        /// Returns whether the session has loaded a table into the active de-embedding table of the selected port.
         /// </summary>
         public BooleanAttribute GetDeembeddingAppliedAttribute(IDictionary<string, IDriverAttribute> attributeDictionary)
         {
-            var deembeddingApplied = new BooleanAttribute(AttributeAccessBehavior.AlwaysReadOnly, UpdateBehavior.Default, new HelpSource(), false, bool.TrueString, bool.FalseString);
-            deembeddingApplied.MarkNotAvailable();
-            return deembeddingApplied;
+            return (BooleanAttribute)attributeDictionary[SpecAn.DeembeddingApplied];
         }
 
         /// <summary>

@@ -251,6 +251,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public const string DeembeddingTable = "Deembedding.ActiveTable";
 
         /// <summary>
+        /// Whether an S2P file was loaded into the active de-embedding table of the selected port.
+        /// </summary>
+        public const string DeembeddingApplied = "Deembedding.Applied";
+
+        /// <summary>
         /// The port every device of the stand-in offers.
         /// </summary>
         public const string DefaultPort = "rf0";
