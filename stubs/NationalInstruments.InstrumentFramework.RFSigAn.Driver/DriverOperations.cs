@@ -146,7 +146,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 
         /// <summary>
         /// Computes the results of the enabled measurements from the IQ record: its mean power, and the spectrum of a
-        /// tone of that power at the centre frequency. The completed acquisition becomes the device's last.
+        /// tone of that power at the centre frequency. Without a trigger to wait for, the acquisition completes.
         /// </summary>
         private void Analyze(ComplexWaveform<ComplexSingle> record)
         {
@@ -175,8 +175,19 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
                 this.MeasureCarriers(results, centerFrequency, span, power);
             }
 
-            this._status = (long)this.Read(SpecAn.TriggerType) == 0 ? MeasurementStatus.Completed : MeasurementStatus.InProgress;
-            this._device?.Complete(new Acquisition(this, this.ActiveMode, this._settings[this.ActiveMode], results));
+            if ((long)this.Read(SpecAn.TriggerType) == 0)
+            {
+                this.Complete();
+            }
+        }
+
+        /// <summary>
+        /// Completes the acquisition of the active mode, which becomes the device's last.
+        /// </summary>
+        private void Complete()
+        {
+            this._status = MeasurementStatus.Completed;
+            this._device?.Complete(new Acquisition(this, this.ActiveMode, this._settings[this.ActiveMode], this._results[this.ActiveMode]));
         }
 
         /// <summary>
@@ -649,7 +660,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
 
             if (tag == SpecAn.ForceTrigger && this._status == MeasurementStatus.InProgress)
             {
-                this._status = MeasurementStatus.Completed;
+                this.Complete();
             }
             else if (tag == SpecAn.ReferenceLevelFromPeak && this._results.TryGetValue(this.ActiveMode, out var results) && results.TryGetValue(SpecAn.PeakPower, out var peakPower))
             {
