@@ -64,9 +64,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 
             root.AddTreeItem.Single().Execute(null);
             root.InitializeTreeItem();
+            IAttribute Carrier(int index, string tag) => carriers.CollectLeafNodeAttributesForIndex(index).First(attribute => attribute.Tag == tag);
+            instrument.UpdateHardwareWithAction(Carrier(1, SpecAn.CarrierOffset).CreateUpdateAction(-2.5e6, null));
+            instrument.UpdateHardwareWithAction(Carrier(1, SpecAn.CarrierBandwidth).CreateUpdateAction(1.5e6, null));
             root.Children[1].DuplicateTreeItem.Execute(null);
             root.InitializeTreeItem();
             Assert.Equal((3L, 3), ((long)Session(instrument, SpecAn.CarrierCount), carriers.Count));
+            Assert.Equal((-2.5e6, 1.5e6), (((IDoubleAttribute)Carrier(2, SpecAn.CarrierOffset)).CurrentValue, ((IDoubleAttribute)Carrier(2, SpecAn.CarrierBandwidth)).CurrentValue));
+            Assert.Equal((-2.5e6, 1.5e6), ((double)Session(instrument, "carrier2/" + SpecAn.CarrierOffset), (double)Session(instrument, "carrier2/" + SpecAn.CarrierBandwidth)));
             Assert.False(root.Children[1].DeleteTreeItem.CanExecute(null));
 
             root.Children[2].DeleteTreeItem.Execute(null);

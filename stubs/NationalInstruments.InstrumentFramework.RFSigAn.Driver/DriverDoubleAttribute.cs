@@ -136,5 +136,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         {
             return Math.Clamp(value, this.Minimum, this.Maximum);
         }
+
+        /// <summary>
+        /// Copies the other attribute as the host does, with whether its session holds a written value.
+        /// </summary>
+        protected override void DeepCopyAttribute(Attribute<double> other)
+        {
+            base.DeepCopyAttribute(other);
+            this._session.CopyAuthorship((IDriverAttribute)other);
+        }
     }
 }

@@ -38,7 +38,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void Write(INI.IDriverOperations driverOperations, object value)
         {
             ((DriverOperations)driverOperations).Write(this._attribute.Tag, value, this._selector);
-            this.IsAuthored = true;
+            if (!this.IsAuthored)
+            {
+                // Marked changed, the attribute is copied to the panel's attribute with its authorship.
+                this.IsAuthored = true;
+                this._attribute.MarkDirty();
+            }
         }
 
         /// <summary>
@@ -61,6 +66,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         public void QueryAuthorship(INI.IDriverOperations driverOperations)
         {
             this.IsAuthored = ((DriverOperations)driverOperations).IsWritten(this._attribute.Tag, this._selector);
+        }
+
+        /// <summary>
+        /// Takes over whether the session holds a written value for another attribute, as a copy of it.
+        /// </summary>
+        public void CopyAuthorship(IDriverAttribute other)
+        {
+            this.IsAuthored = other.IsAuthored;
         }
 
         /// <summary>
