@@ -1,5 +1,6 @@
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Windows.Input;
 using NationalInstruments.InstrumentFramework.Controls.Primitives;
 using NationalInstruments.InstrumentFramework.Converters;
 using NationalInstruments.InstrumentFramework.RF;
@@ -83,11 +84,20 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         {
             var instrument = TestInstrument.Create();
             var columns = (IList<ListModeControlColumnParameters>)Handed(OpenTierTwoPanel(instrument), nameof(ITierTwoSettingsPanelBuilder.CreateListModeControlViewModelAttributes))[0];
-            var table = new ListModeControlViewModel(CreateViewModel(instrument), columns);
+            instrument.Set(SpecAn.ListFrequencies, new[] { 0.9e9, 2.1e9 });
+            instrument.Set(SpecAn.ListReferenceLevels, new[] { -5.0, -15 });
+            var table = new ListModeControlViewModel(CreateNotifyingViewModel(instrument), columns);
 
-            table.InsertCommand.Execute(null);
-            Assert.Equal(new[] { 1e9, 1e9 }, Session(instrument, SpecAn.ListFrequencies).ToObject<double[]>());
-            Assert.Equal(new[] { 0.0, 0 }, Session(instrument, SpecAn.ListReferenceLevels).ToObject<double[]>());
+            Click(table.InsertCommand);
+            Assert.Equal(3, table.DynamicDataGridViewModel.DynamicDataGridRowItems.Count);
+            Assert.Equal(new[] { 0.9e9, 2.1e9, 1e9 }, Session(instrument, SpecAn.ListFrequencies).ToObject<double[]>());
+            Assert.Equal(new[] { -5.0, -15, 0 }, Session(instrument, SpecAn.ListReferenceLevels).ToObject<double[]>());
+
+            table.SelectedRowIndex = 0;
+            Click(table.DeleteCommand);
+            Assert.Equal(2, table.DynamicDataGridViewModel.DynamicDataGridRowItems.Count);
+            Assert.Equal(new[] { 2.1e9, 1e9 }, Session(instrument, SpecAn.ListFrequencies).ToObject<double[]>());
+            Assert.Equal(new[] { -15.0, 0 }, Session(instrument, SpecAn.ListReferenceLevels).ToObject<double[]>());
         }
 
         [Fact]
@@ -235,6 +245,43 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         }
 
         /// <summary>
+        /// The panel's view of the instrument, whose registered action lists are told of each change, as the instrument
+        /// view model's base does (that one cannot be made here: the instrument view model is a WPF type).
+        /// </summary>
+        private static IInstrumentViewModelInternal CreateNotifyingViewModel(Instrument instrument)
+        {
+            var lists = new List<IViewModelAttributeActionList>();
+            instrument.AddAttributeObserver(Forward<IInstrumentAttributeObserver>.Create(null, ("OnChangeAttributes", arguments =>
+            {
+                lists.ToList().ForEach(list => list.NotifyChangedAttributeObservers((IReadOnlyCollection<IAttribute>)arguments[1]));
+                return null;
+            })));
+            return Forward<IInstrumentViewModelInternal>.Create(
+                null,
+                ("get_Instrument", _ => instrument),
+                ("AddAttributeActionList", arguments => { lists.Add((IViewModelAttributeActionList)arguments[0]); return null; }));
+        }
+
+        /// <summary>
+        /// Runs the command as a click does: on the UI thread, whose queue then runs what the command posted to it.
+        /// </summary>
+        private static void Click(ICommand command)
+        {
+            var previous = SynchronizationContext.Current;
+            var queue = new QueueingContext();
+            SynchronizationContext.SetSynchronizationContext(queue);
+            try
+            {
+                command.Execute(null);
+                queue.Run();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+        }
+
+        /// <summary>
         /// Builds the tier-two panel of the instrument's active mode as the host opens it, every item of the mode's
         /// settings and the de-embedding item, with a builder that records what the driver's panel hands it: the
         /// plug-in's builders create WPF controls from those.
@@ -268,6 +315,24 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         {
             ((DriverOperations)instrument.InstrumentOperations.DriverOperations).ExportConfiguration(null, out var configuration, out _);
             return JObject.Parse(configuration)["Modes"][SpecAn.ModeName][key];
+        }
+
+        /// <summary>
+        /// Keeps what is posted to it until it is run.
+        /// </summary>
+        private sealed class QueueingContext : SynchronizationContext
+        {
+            private readonly Queue<(SendOrPostCallback Callback, object State)> _posted = new Queue<(SendOrPostCallback, object)>();
+
+            public override void Post(SendOrPostCallback callback, object state) => this._posted.Enqueue((callback, state));
+
+            public void Run()
+            {
+                while (this._posted.TryDequeue(out var posted))
+                {
+                    posted.Callback(posted.State);
+                }
+            }
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Threading;
 
 namespace NationalInstruments.InstrumentFramework
 {
@@ -45,6 +46,23 @@ namespace NationalInstruments.InstrumentFramework
         public void NotifyChangedAttributeObservers(IEnumerable<IAttribute> changedAttributes)
         {
             var changed = new HashSet<IAttribute>(changedAttributes);
+            // In the host the actions run on the view's thread, after the command that changed the attributes returned.
+            var context = SynchronizationContext.Current;
+            if (context != null)
+            {
+                context.Post(_ => this.RunActions(changed), null);
+            }
+            else
+            {
+                this.RunActions(changed);
+            }
+        }
+
+        /// <summary>
+        /// Runs the actions of the entries that the changed attributes concern.
+        /// </summary>
+        private void RunActions(ISet<IAttribute> changed)
+        {
             foreach (var entry in this.entries.ToList())
             {
                 if (entry.Key(changed))
