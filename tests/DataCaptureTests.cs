@@ -118,6 +118,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
                 run.Acquire();
                 Assert.Equal(-10, ((DoubleAttribute)run.Instrument.Find(SpecAn.AveragePower)).CurrentValue, 3);
                 Assert.Equal(-10, ((DoubleAttribute)run.Instrument.Find(SpecAn.PeakPower)).CurrentValue, 3);
+                Assert.True(memento.DataSourceFilePath.IsContentValid);
+
+                run.Instrument.UpdateHardwareWithAction(memento.DataSourceFilePath.CreateUpdateAction(Path.Combine(run.Folder, "Missing.tdms"), null));
+                run.Acquire();
+                Assert.False(memento.DataSourceFilePath.IsContentValid);
             }
             finally
             {

@@ -23,5 +23,14 @@ namespace NationalInstruments.InstrumentFramework.RF.Calibration
             this.IsContentValid = contentValid;
             this.MarkDirty();
         }
+
+        /// <summary>
+        /// Copies the value of another file path attribute and what is known about its file.
+        /// </summary>
+        protected override void DeepCopyAttribute(Attribute<string> other)
+        {
+            this.IsContentValid = ((FilePathAttribute)other).IsContentValid;
+            base.DeepCopyAttribute(other);
+        }
     }
 }
