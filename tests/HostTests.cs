@@ -94,22 +94,5 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 
             public void OnChangeAttributes(IInstrument instrument, IReadOnlyCollection<IAttribute> attributes) => this.Changed.AddRange(attributes);
         }
-
-        private sealed class Connection(string pin, int[] siteNumbers, string instrument, string channel) : IConnection, IPin, IPinMapInstrument
-        {
-            public IPin Pin => this;
-
-            public int[] SiteNumbers => siteNumbers;
-
-            public IPinMapInstrument Instrument => this;
-
-            public string Channel => channel;
-
-            public DeembeddingOrientation? DeembeddingOrientation => null;
-
-            public string Name => pin;
-
-            public string GetResourceName() => instrument;
-        }
     }
 }
