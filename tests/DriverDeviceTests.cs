@@ -45,8 +45,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
                 instrument.LoadSParameterExternalAttenuationTableFromS2pFile((DeembeddingParameters)arguments[0]);
                 return null;
             }));
-            var table = new EnumAttribute<string>(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), new Dictionary<string, string> { { "Plane1/Table1", "Plane1/Table1" } }, "Plane1/Table1");
-            var popup = new DeembeddingPopUpViewModel(viewModel, instrument.Memento.ActiveMode.SelectedPortAttribute, table) { FilePath = file };
+            // The popup as the panel's builder makes it from what the driver's panel hands it; its view is a WPF type.
+            var handed = SettingsPanelTests.Handed(SettingsPanelTests.OpenTierTwoPanel(instrument), nameof(ITierTwoSettingsPanelBuilder.CreateDeembeddingPopup));
+            var popup = new DeembeddingPopUpViewModel(viewModel, (IEnumAttribute<Port>)handed[0], (IEnumAttribute<string>)handed[1]) { FilePath = file };
             Assert.False(((IBooleanAttribute)instrument.Find(SpecAn.DeembeddingApplied)).CurrentValue);
             popup.OkCommand.Execute(null);
             Assert.True(((IBooleanAttribute)instrument.Find(SpecAn.DeembeddingApplied)).CurrentValue);
@@ -115,7 +116,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 
             instrument.UpdateHardwareWithAction(memento.DebugStatus.CreateUpdateAction(DebugStatus.ControllerAttached, null));
             Assert.True(memento.RevertConfiguration.IsRevertAvailable);
-            instrument.Set(SpecAn.CenterFrequency, 1e9);
+            // The controlling program changes the setting in the session; the panel's settings are read-only meanwhile.
+            new DriverDoubleAttribute(SpecAn.CenterFrequency, "Center Frequency", "Frequency", Units.Hertz, 1e6, 6e9, 1e9).Configure(instrument.InstrumentOperations.DriverOperations);
+            instrument.UpdateHardwareWithAction(new UpdateAction(() => { }));
+            Assert.Equal(1e9, ((IDoubleAttribute)instrument.Find(SpecAn.CenterFrequency)).CurrentValue);
 
             // What the revert command's load runs: its failure branch shows a WPF message box, so its method does not
             // load here.

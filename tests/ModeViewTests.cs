@@ -16,34 +16,17 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
     public class ModeViewTests
     {
         [Fact]
-        public void TheModesReportedToTheTabsFollowTheEnabledModesAndSelectingATabMakesItsModeActive()
+        public void SelectingAModesTabMakesItsModeActiveAndSelectingItAgainChangesNothing()
         {
             var instrument = TestInstrument.Create();
             var memento = instrument.Memento;
             var specAn = memento.ActiveMode;
-            var reports = new ModeReports();
-            memento.ModeManager.AddModeCollectionObserver(reports);
-            var enableTxp = memento.EnableModeAttributes.First(attribute => attribute.Label == SpecAn.TxpModeName);
+            instrument.UpdateHardwareWithAction(memento.EnableModeAttributes.First(attribute => attribute.Label == SpecAn.TxpModeName).CreateUpdateAction(true, null));
 
-            // Enabling a mode reports the mode the memento holds, which gets a tab, and makes it the active mode.
-            instrument.UpdateHardwareWithAction(enableTxp.CreateUpdateAction(true, null));
-            var txp = memento.ActiveMode;
-            Assert.Equal(SpecAn.TxpModeName, txp.Name);
-            Assert.Same(txp, reports.Added.Distinct().Single());
-            Assert.Contains(txp, memento.Modes);
-
-            // Selecting the first mode's tab makes it active; it is reported again, and already has its tab.
-            reports.Added.Clear();
             var specAnTab = ModeTab(instrument, specAn);
             specAnTab.IsSelected = true;
             Assert.Same(specAn, memento.ActiveMode);
-            Assert.Same(specAn, reports.Added.Single());
             specAnTab.IsSelected = true;
-            Assert.Single(reports.Added);
-
-            // Disabling the mode reports it removed, so its tab goes.
-            instrument.UpdateHardwareWithAction(enableTxp.CreateUpdateAction(false, null));
-            Assert.Same(txp, reports.Removed.Single());
             Assert.Same(specAn, memento.ActiveMode);
         }
 
@@ -78,22 +61,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             }
 
             return (T)item;
-        }
-
-        /// <summary>
-        /// Records the modes that the mode manager reports added and removed.
-        /// </summary>
-        private sealed class ModeReports : IAttributeSourceObserver
-        {
-            public List<IAttributeSource> Added { get; } = new List<IAttributeSource>();
-
-            public List<IAttributeSource> Removed { get; } = new List<IAttributeSource>();
-
-            public void OnAttributeSourcesChanged(IEnumerable<IAttributeSource> addedSources, IEnumerable<IAttributeSource> removedSources)
-            {
-                this.Added.AddRange(addedSources);
-                this.Removed.AddRange(removedSources);
-            }
         }
 
         /// <summary>

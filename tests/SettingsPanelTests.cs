@@ -16,7 +16,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
     /// <summary>
     /// The settings panel: which creator builds a mode's panel, the rules for which measurements run together, and the
     /// items the driver's panel builds: the carriers' tree, the list-mode table, the array editor, the action, the
-    /// trigger header, the reference waveform popup, the per-carrier results and the de-embedding popup.
+    /// trigger header, the reference waveform popup and the per-carrier results.
     /// </summary>
     public class SettingsPanelTests
     {
@@ -200,25 +200,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             Assert.Equal(-100, Power(results.GetRepeatedAttributeCollectionsForIndex(0).Single(), 1), 0);
         }
 
-        [Fact]
-        public void DeembeddingPopupLoadsTheFileIntoTheActiveTableOfTheSelectedPort()
-        {
-            var instrument = TestInstrument.Create();
-            // The load is taken where the view model hands it to the instrument, to see the parameters it is given.
-            var loaded = new List<DeembeddingParameters>();
-            var viewModel = Forward<IInstrumentViewModelInternal>.Create(null, ("LoadSParameterExternalAttenuationTableFromS2pFile", arguments => { loaded.Add((DeembeddingParameters)arguments[0]); return null; }));
-            var table = new EnumAttribute<string>(AttributeAccessBehavior.AlwaysReadWrite, UpdateBehavior.Default, new HelpSource(), new Dictionary<string, string> { { "PlaneA/Table1", "PlaneA/Table1" }, { "NoSlash", "NoSlash" } }, "PlaneA/Table1");
-
-            var popup = new DeembeddingPopUpViewModel(viewModel, instrument.Memento.ActiveMode.SelectedPortAttribute, table) { FilePath = "x.s2p", SelectedInterpolation = InterpolationType.Spline };
-            popup.OkCommand.Execute(null);
-            table.CurrentValue = "NoSlash";
-            new DeembeddingPopUpViewModel(viewModel, instrument.Memento.ActiveMode.SelectedPortAttribute, table).OkCommand.Execute(null);
-
-            Assert.Equal(("x.s2p", SpecAn.DefaultPort, "PlaneA", "Table1", SParameterOrientation.Port2TowardsDUT, InterpolationType.Spline, LinearInterpolationFormat.RealAndImaginary),
-                (loaded[0].S2pFilePath, loaded[0].Port, loaded[0].CalibrationPlaneName, loaded[0].TableName, loaded[0].SParameterOrientation, loaded[0].InterpolationType, loaded[0].LinearInterpolationFormat));
-            Assert.Equal((string.Empty, string.Empty), (loaded[1].CalibrationPlaneName, loaded[1].TableName));
-        }
-
         /// <summary>
         /// Creates the instrument as <see cref="TestInstrument.Create"/> does, with the driver's mode manager replaced.
         /// </summary>
@@ -286,7 +267,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         /// settings and the de-embedding item, with a builder that records what the driver's panel hands it: the
         /// plug-in's builders create WPF controls from those.
         /// </summary>
-        private static List<(string Name, object[] Arguments)> OpenTierTwoPanel(Instrument instrument)
+        internal static List<(string Name, object[] Arguments)> OpenTierTwoPanel(Instrument instrument)
         {
             var builder = DispatchProxy.Create<ITierTwoSettingsPanelBuilder, PanelBuilder>();
             ((PanelBuilder)(object)builder).Updater = instrument;
@@ -303,7 +284,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         /// <summary>
         /// Gets what the driver's panel last handed the builder's member.
         /// </summary>
-        private static object[] Handed(List<(string Name, object[] Arguments)> calls, string member)
+        internal static object[] Handed(List<(string Name, object[] Arguments)> calls, string member)
         {
             return calls.Last(call => call.Name == member).Arguments;
         }

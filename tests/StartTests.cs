@@ -1,15 +1,17 @@
-using System.Reflection;
 using NationalInstruments.InstrumentFramework.RF.Calibration;
 using NationalInstruments.InstrumentFramework.RFSigAn.Driver;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
+using NationalInstruments.Semiconductor.Specifications;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 {
     /// <summary>
-    /// The start: the host creates the instrument and drives it, as the host joins it.
+    /// The start: the host creates the instrument and drives it, as the host joins it. The pin/site preference belongs
+    /// to the process, so these tests run with the host's, apart from the others.
     /// </summary>
+    [Collection(nameof(HostTests))]
     public class StartTests
     {
         [Fact]
@@ -46,8 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             var instrument = TestInstrument.Create();
             var changed = new List<IAttribute>();
             instrument.AddAttributeObserver(new AttributeRecorder(changed));
-            var pinSiteAwarePreferencesChanged = typeof(Instrument).GetMethod("OnPinSiteAwarePreferencesChanged", BindingFlags.Instance | BindingFlags.NonPublic);
-            pinSiteAwarePreferencesChanged.Invoke(instrument, new object[] { null });
+            PinSiteAwarePreferences.IsPinSiteAwareViewEnabled = true;
             Assert.Contains(instrument.Memento.PinSiteAwarePreferencesChanged, changed);
 
             LoadIntoSession(instrument, "{ \"CenterFrequency\": 3e9 }");
@@ -59,7 +60,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             Assert.False(((InstrumentOperations<InstrumentMemento>)instrument.InstrumentOperations).Validated);
 
             changed.Clear();
-            pinSiteAwarePreferencesChanged.Invoke(instrument, new object[] { null });
+            PinSiteAwarePreferences.IsPinSiteAwareViewEnabled = false;
             Assert.Empty(changed);
         }
 

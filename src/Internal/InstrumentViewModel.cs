@@ -136,6 +136,51 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         }
 
         /// <summary>
+        /// Passes a resized repeated attribute collection on to the mode view models.
+        /// </summary>
+        public void OnAttributeCollectionResize()
+        {
+            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.OnAttributeCollectionResize());
+        }
+
+        /// <summary>
+        /// Follows the modes: a mode view model for each mode added, none for a mode removed, and
+        /// the active mode's selected. Repeated attribute groups added or removed resize their
+        /// collections in the mode views.
+        /// </summary>
+        void IAttributeSourceObserver.OnAttributeSourcesChanged(IEnumerable<IAttributeSource> addedSources, IEnumerable<IAttributeSource> removedSources)
+        {
+            foreach (var modeViewModel in ModeViewModels.Where(modeViewModel => removedSources.Contains(modeViewModel.Mode)).ToList())
+            {
+                modeViewModel.FinalizeViewModel();
+                ModeViewModels.Remove(modeViewModel);
+            }
+
+            foreach (var mode in addedSources.OfType<IMode>().Where(mode => ModeViewModels.All(modeViewModel => modeViewModel.Mode != mode)))
+            {
+                ModeViewModels.Add(new ModeViewModel(mode, this));
+            }
+
+            // Selecting the active mode's tab deselects the others; it requests no mode change.
+            ModeViewModels.Where(modeViewModel => modeViewModel.Mode == InstrumentMemento.ActiveMode).ToList().ForEach(modeViewModel => modeViewModel.IsSelected = true);
+
+            if (addedSources.Concat(removedSources).OfType<IRepeatedAttributeGroup>().Any())
+            {
+                OnAttributeCollectionResize();
+            }
+        }
+
+        /// <summary>
+        /// Finalizes the mode view models and stops following the modes.
+        /// </summary>
+        void IFinalizeViewModelObserver.FinalizeViewModel()
+        {
+            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.FinalizeViewModel());
+            InstrumentMemento.ModeManager.RemoveModeCollectionObserver(this);
+            InstrumentMemento.RepeatedAttributeSourceManager.RemoveAttributeCollectionObserver(this);
+        }
+
+        /// <summary>
         /// Initializes the Header panel.
         /// </summary>
         /// <returns>Core Instrument Service view associated with the instrument.</returns>
@@ -196,6 +241,18 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public override IEnumerable<InstrumentPanelsAuxiliaryTierTwoCommandSource> CollectAuxiliaryTierTwoCommandSources()
         {
             return InstrumentMemento.ActiveMode.CollectAuxiliaryTierTwoCommandSources();
+        }
+
+        /// <summary>
+        /// Passes the changed attributes on to the debug status, once it has been shown, and to the
+        /// mode view models.
+        /// </summary>
+        /// <param name="instrument">The instrument whose attributes changed.</param>
+        /// <param name="attributes">The changed attributes.</param>
+        protected override void OnChangeAttributes(IInstrument instrument, IReadOnlyCollection<IAttribute> attributes)
+        {
+            _nonRedrawableSettingsPanelControls.DebugConfigurationViewModel?.OnChangeAttributes(instrument, attributes);
+            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.OnChangeAttributes(instrument, attributes));
         }
 
         /// <summary>
@@ -327,61 +384,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 controlIdentifiers.ForEach(controlIdentifier => builder.AddItem(new CustomVisualViewModelAttribute(_nonRedrawableSettingsPanelControls[controlIdentifier], GridLength.Auto)));
             }
-        }
-
-        /// <summary>
-        /// Passes the changed attributes on to the debug status, once it has been shown, and to the mode view models.
-        /// </summary>
-        /// <param name="instrument">The instrument whose attributes changed.</param>
-        /// <param name="attributes">The changed attributes.</param>
-        protected override void OnChangeAttributes(IInstrument instrument, IReadOnlyCollection<IAttribute> attributes)
-        {
-            _nonRedrawableSettingsPanelControls.DebugConfigurationViewModel?.OnChangeAttributes(instrument, attributes);
-            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.OnChangeAttributes(instrument, attributes));
-        }
-
-        /// <summary>
-        /// Passes a resized repeated attribute collection on to the mode view models.
-        /// </summary>
-        public void OnAttributeCollectionResize()
-        {
-            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.OnAttributeCollectionResize());
-        }
-
-        /// <summary>
-        /// Follows the modes: a mode view model for each mode added, none for a mode removed, and the active mode's
-        /// selected. Repeated attribute groups added or removed resize their collections in the mode views.
-        /// </summary>
-        void IAttributeSourceObserver.OnAttributeSourcesChanged(IEnumerable<IAttributeSource> addedSources, IEnumerable<IAttributeSource> removedSources)
-        {
-            foreach (var modeViewModel in ModeViewModels.Where(modeViewModel => removedSources.Contains(modeViewModel.Mode)).ToList())
-            {
-                modeViewModel.FinalizeViewModel();
-                ModeViewModels.Remove(modeViewModel);
-            }
-
-            foreach (var mode in addedSources.OfType<IMode>().Where(mode => ModeViewModels.All(modeViewModel => modeViewModel.Mode != mode)))
-            {
-                ModeViewModels.Add(new ModeViewModel(mode, this));
-            }
-
-            // Selecting the active mode's tab deselects the others; it requests no mode change.
-            ModeViewModels.Where(modeViewModel => modeViewModel.Mode == InstrumentMemento.ActiveMode).ToList().ForEach(modeViewModel => modeViewModel.IsSelected = true);
-
-            if (addedSources.Concat(removedSources).OfType<IRepeatedAttributeGroup>().Any())
-            {
-                OnAttributeCollectionResize();
-            }
-        }
-
-        /// <summary>
-        /// Finalizes the mode view models and stops following the modes.
-        /// </summary>
-        void IFinalizeViewModelObserver.FinalizeViewModel()
-        {
-            ModeViewModels.ToList().ForEach(modeViewModel => modeViewModel.FinalizeViewModel());
-            InstrumentMemento.ModeManager.RemoveModeCollectionObserver(this);
-            InstrumentMemento.RepeatedAttributeSourceManager.RemoveAttributeCollectionObserver(this);
         }
 
         /// <summary>
