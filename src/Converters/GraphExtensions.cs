@@ -120,6 +120,8 @@ public static class GraphExtensions
         (sender as Cursor).LostMouseCapture -= Cursor_LostMouseCapture;
         (sender as Cursor).GotMouseCapture -= Cursor_GotMouseCapture;
         (sender as Cursor).Unloaded -= Cursor_Unloaded;
+        (sender as Cursor).Loaded -= Cursor_Loaded;
+        (sender as Cursor).Loaded += Cursor_Loaded;
         e.Handled = true;
     }
 
