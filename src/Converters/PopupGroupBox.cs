@@ -24,7 +24,7 @@ public class PopupGroupBox : ItemsControl
 
     static PopupGroupBox()
     {
-        StateProperty = DependencyProperty.Register("State", typeof(PopupGroupBoxState), typeof(PopupGroupBox), new PropertyMetadata(PopupGroupBoxState.Large));
+        StateProperty = DependencyProperty.Register("State", typeof(PopupGroupBoxState), typeof(PopupGroupBox), new PropertyMetadata(PopupGroupBoxState.Large, OnStateChanged));
         MinContentProperty = DependencyProperty.Register("MinContent", typeof(object), typeof(PopupGroupBox), new PropertyMetadata());
         IsDropDownOpenProperty = DependencyProperty.Register("IsDropDownOpen", typeof(bool), typeof(PopupGroupBox),
                                                              new PropertyMetadata(false, OnIsOpenChanged, CoerceIsDropDownOpen));
@@ -116,6 +116,11 @@ public class PopupGroupBox : ItemsControl
         {
             return basevalue;
         }
+    }
+
+    private static void OnStateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        ((PopupGroupBox)d).CoerceValue(IsDropDownOpenProperty);
     }
 
     private static void OnIsOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
