@@ -19,8 +19,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Converters
         private const string DefaultNotationFormat = "{0:F}";
 
         /// <summary>
-        /// Used when no count is given and whenever the formatter is cloned through
-        /// CreateInstanceCore.
+        /// Used when no count is given.
         /// </summary>
         private const int DefaultDecimalPlaces = 1;
 
@@ -51,11 +50,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Converters
         }
 
         /// <summary>
-        /// A clone always gets DefaultDecimalPlaces, not this instance's _decimalPlaces.
+        /// A clone gets this instance's _decimalPlaces.
         /// </summary>
         protected override Freezable CreateInstanceCore()
         {
-            return new RealValueFormatter(DefaultDecimalPlaces);
+            return new RealValueFormatter(_decimalPlaces);
         }
     }
 }
