@@ -120,8 +120,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
                 Assert.Equal(-10, ((DoubleAttribute)run.Instrument.Find(SpecAn.PeakPower)).CurrentValue, 3);
                 Assert.True(memento.DataSourceFilePath.IsContentValid);
 
+                // A file that cannot be analysed leaves no acquisition in progress, so a single acquisition, as the Single
+                // button asks for it, stops after its poll.
                 run.Instrument.UpdateHardwareWithAction(memento.DataSourceFilePath.CreateUpdateAction(Path.Combine(run.Folder, "Missing.tdms"), null));
-                run.Acquire();
+                run.Instrument.UpdateHardwareWithAction(new UpdateAction(() => memento.RunMode.CurrentValue = RunMode.WaitingOnSingle, UpdateBehavior.ApplyAllUpdatesInModelToHwAndResume));
+                run.Instrument.Poll();
+                Assert.True(run.Instrument.IsStopped);
                 Assert.False(memento.DataSourceFilePath.IsContentValid);
             }
             finally

@@ -185,8 +185,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             var status = CheckMeasurementStatus(instrumentMemento);
             // Stored here so that ShouldStop can keep polling until the acquisition finishes.
-            _measurementInProgress = status == MeasurementStatus.InProgress;
-            if (!_measurementInProgress)
+            _measurementInProgress = status == MeasurementStatus.InProgress
+                && instrumentMemento.DataSourceAttribute.CurrentValue != DataSource.File;
+            if (status != MeasurementStatus.InProgress)
             {
                 if (status == MeasurementStatus.Completed)
                 {
