@@ -160,6 +160,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 {
                     // While locked the maximum is forced back to the reference level and made
                     // read-only so the user cannot change it.
+                    this.YAxisMaximumAttribute.RemoveAccessModifier(AttributeAccessModifier.ReadOnly);
                     this.YAxisMaximumAttribute.CurrentValue = CalculateDefaultYAxisMaximum();
                     this.YAxisMaximumAttribute.AddAccessModifier(AttributeAccessModifier.ReadOnly);
                 }
