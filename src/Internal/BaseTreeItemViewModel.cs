@@ -307,7 +307,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             }
             else
             {
-                Children.RemoveFromEnd(System.Math.Abs(changeInCount));
+                var removeCount = System.Math.Abs(changeInCount);
+                Children.TakeLast(removeCount).ForEach(child => child.FinalizeViewModel());
+                Children.RemoveFromEnd(removeCount);
 
                 if (PendingSelectionChange)
                 {
