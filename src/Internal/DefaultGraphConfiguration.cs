@@ -267,7 +267,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // Writes go to the attributes only while manual scaling is in effect; otherwise only
             // the stored range changes.
-            if (IsAutoScaleSupported && !AutoScaleAttribute.CurrentValue)
+            if (!IsAutoScaleSupported || !AutoScaleAttribute.CurrentValue)
             {
                 // Each attribute gets its value and its cross-bound together, e.g. range 10..20
                 // gives max 20 limited to 10..MaxValue and min 10 limited to MinValue..20.
