@@ -28,9 +28,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // Only the columns generated from ColumnHeaders are shown.
             AutoGenerateColumns = false;
-            // The handler is removed on Unloaded, so a grid that is loaded again will not set row
-            // headers.
+            // The handler is removed on Unloaded and attached again on Loaded.
             LoadingRow += DynamicDataGridLoadingRow;
+            Loaded += DynamicDataGrid_Loaded;
             Unloaded += DynamicDataGrid_Unloaded;
         }
 
@@ -60,23 +60,35 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         }
 
         /// <summary>
-        /// Columns are only ever added and never cleared, so replacing ColumnHeaders appends a
-        /// second set. Column i binds to RowAttributes[i], which means every row must list its
+        /// Existing columns are cleared before the new set is generated. Column i binds to
+        /// RowAttributes[i], which means every row must list its
         /// attributes in header order.
         /// </summary>
         private void GenerateColumns()
         {
+            Columns.Clear();
+            if (ColumnHeaders == null)
+            {
+                return;
+            }
+
             // capture the tuple, so the binding can later reference this value
             foreach (var columnHeader in ColumnHeaders.Select((x, i) => new { Name = x.Name, Index = i }).ToArray())
             {
                 var binding = new Binding($"RowAttributes[{columnHeader.Index}].Value");
-                Columns.Add(new DataGridTextColumn { Binding = binding, Width = new DataGridLength(1, DataGridLengthUnitType.Auto) });
+                Columns.Add(new DataGridTextColumn { Header = columnHeader.Name, Binding = binding, Width = new DataGridLength(1, DataGridLengthUnitType.Auto) });
             }
         }
 
         private void OnColumnHeadersChanged()
         {
             GenerateColumns();
+        }
+
+        private void DynamicDataGrid_Loaded(object sender, RoutedEventArgs e)
+        {
+            LoadingRow -= DynamicDataGridLoadingRow;
+            LoadingRow += DynamicDataGridLoadingRow;
         }
 
         private void DynamicDataGrid_Unloaded(object sender, RoutedEventArgs e) => LoadingRow -= DynamicDataGridLoadingRow;
