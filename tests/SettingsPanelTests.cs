@@ -98,6 +98,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             Assert.Equal(2, table.DynamicDataGridViewModel.DynamicDataGridRowItems.Count);
             Assert.Equal(new[] { 2.1e9, 1e9 }, Session(instrument, SpecAn.ListFrequencies).ToObject<double[]>());
             Assert.Equal(new[] { -15.0, 0 }, Session(instrument, SpecAn.ListReferenceLevels).ToObject<double[]>());
+
+            // Without a queue on the thread, the notices run during the command, after each column is shortened.
+            Click(table.DeleteCommand, queued: false);
+            Assert.Equal(1, table.DynamicDataGridViewModel.DynamicDataGridRowItems.Count);
+            Assert.Equal(new[] { 1e9 }, Session(instrument, SpecAn.ListFrequencies).ToObject<double[]>());
         }
 
         [Fact]
@@ -244,13 +249,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
         }
 
         /// <summary>
-        /// Runs the command as a click does: on the UI thread, whose queue then runs what the command posted to it.
+        /// Runs the command as a click does: on the UI thread, whose queue then runs what the command posted to it. A thread
+        /// that is not queued has nothing to post to.
         /// </summary>
-        private static void Click(ICommand command)
+        private static void Click(ICommand command, bool queued = true)
         {
             var previous = SynchronizationContext.Current;
             var queue = new QueueingContext();
-            SynchronizationContext.SetSynchronizationContext(queue);
+            SynchronizationContext.SetSynchronizationContext(queued ? queue : null);
             try
             {
                 command.Execute(null);

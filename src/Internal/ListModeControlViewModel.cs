@@ -290,6 +290,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private void InsertItemInAttributesCurrentValues()
         {
+            _isUpdatingAttributeColumns = true;
             foreach (var listModeControlViewModelAttribute in _arrayViewModelAttributes)
             {
                 var currentValueCopy = listModeControlViewModelAttribute.CurrentValue.ToList();
@@ -297,6 +298,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 currentValueCopy.Add(defQaultElementValue);
                 listModeControlViewModelAttribute.CurrentValue = currentValueCopy.ToArray();
             }
+
+            _isUpdatingAttributeColumns = false;
         }
 
         /// <summary>
@@ -305,14 +308,17 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private void RemoveSelectedItemFromAttributesCurrentValues()
         {
+            _isUpdatingAttributeColumns = true;
             foreach (var listModeControlViewModelAttribute in _arrayViewModelAttributes)
             {
                 var currentValueCopy = listModeControlViewModelAttribute.CurrentValue.ToList();
-                // Each reassignment triggers a refresh, so intermediate refreshes briefly see
-                // arrays of unequal length.
+                // Refreshes are held back until every column has been shortened.
                 currentValueCopy.RemoveAt(SelectedRowIndex);
                 listModeControlViewModelAttribute.CurrentValue = currentValueCopy.ToArray();
             }
+
+            _isUpdatingAttributeColumns = false;
+            RefreshListModeControlRowItems();
         }
 
         private void ClearListModeControlDataGrid()
@@ -344,9 +350,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private void RefreshListModeControlRowItems()
         {
+            if (_isUpdatingAttributeColumns)
+            {
+                return;
+            }
+
             var arrayLength = _arrayViewModelAttributes[0].CurrentValue.Length;
-            // If a column is shorter, for example during the per-column updates in insert or
-            // delete, all columns are padded to the longest so that row indexing cannot go out of
+            // If a column is shorter, for example during the per-column updates of an import,
+            // all columns are padded to the longest so that row indexing cannot go out of
             // range.
             if (_arrayViewModelAttributes.Any(arrayViewModelAttribute => arrayViewModelAttribute.CurrentValue.Length != arrayLength))
             {
@@ -542,12 +553,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         }
 
         /// <summary>
-        /// FirstOrDefault returns null for an empty sequence, so .Length would throw there; callers
-        /// must pass at least one array.
+        /// An empty sequence passes the check.
         /// </summary>
         private void ThrowIfArraysLengthsUnequal(IEnumerable<double[]> arrays, string errorDescription)
         {
-            var expectedArrayLength = arrays.FirstOrDefault().Length;
+            var expectedArrayLength = arrays.FirstOrDefault()?.Length;
             if (arrays.Any(array => array.Length != expectedArrayLength))
             {
                 throw new InvalidFileException(errorDescription);
@@ -601,5 +611,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private bool _isListModeControlEnabled;
         private string _loadingDataFailedMessage;
         private int _selectedRowIndex;
+        private bool _isUpdatingAttributeColumns;
     }
 }
