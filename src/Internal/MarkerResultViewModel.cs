@@ -134,6 +134,7 @@ internal sealed class MarkerResultViewModel : BaseViewModel, IInstrumentAttribut
         _attributeActionList.Clear();
         _attributeActionList.Add(_markerIndexAttribute, OnMarkerIndexChange);
         _attributeActionList.Add(_markerTypeAttribute, OnMarkerTypeChange);
+        _attributeActionList.Add(_markerTraceAttribute, OnMarkerTypeChange);
         // Changes in marker availability reuse the type handler, since both only recompute
         // visibility.
         _attributeActionList.Add(_markerCollection.MarkersAvailableAttribute, OnMarkerTypeChange);
