@@ -15,14 +15,16 @@ internal sealed class MinimumWidthValuePresenter : ValuePresenter
 
     private readonly ValuePresenter _corePresenter;
 
+    private readonly string _format;
+
     public MinimumWidthValuePresenter(string format)
     {
+        _format = format;
         _corePresenter = new GeneralValueFormatter(format);
     }
 
     /// <summary>
-    /// Used by CreateInstanceCore, so Freezable clones fall back to the "G5" format rather than the
-    /// format of the instance being cloned.
+    /// Creates a presenter that uses the "G5" format.
     /// </summary>
     private MinimumWidthValuePresenter()
         : this("G5")
@@ -52,6 +54,6 @@ internal sealed class MinimumWidthValuePresenter : ValuePresenter
 
     protected override Freezable CreateInstanceCore()
     {
-        return new MinimumWidthValuePresenter();
+        return new MinimumWidthValuePresenter(_format);
     }
 }
