@@ -58,6 +58,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // Sets the label and formatter right away instead of waiting for the first units
             // change.
             UpdateYAxisLabelAndValueFormatter();
+            PreviousUnitValue = ModAccTrace.UnitsAttribute.CurrentValue;
 
             UpdateDefaultTraceData();
         }
@@ -183,6 +184,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 }
             }
 
+            PreviousUnitValue = ModAccTrace.UnitsAttribute.CurrentValue;
             UpdateAutoScale();
             UpdateYAxisLabelAndValueFormatter();
         }
