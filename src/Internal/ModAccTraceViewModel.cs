@@ -41,6 +41,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             _yAxisInformation = yAxisInformation;
             _plotType = plotType;
             ModAccTrace = (ModAccTrace)trace;
+            PreviousUnitValue = ModAccTrace.UnitsAttribute.CurrentValue;
             PlotViewModels = new NotifyingCollection<IPlotViewModel>
             {
                 PlotFactory.CreatePlotViewModel(_plotType, TraceColor)
@@ -148,6 +149,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                     YAxisRange = new Range<double>(min, max);
                 }
             }
+
+            PreviousUnitValue = ModAccTrace.UnitsAttribute.CurrentValue;
 
             // Runs even when autoscale is on, so label and formatter follow the unit in every
             // case.
