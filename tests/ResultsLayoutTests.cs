@@ -82,6 +82,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             header.SelectedMeasurement = mode.Measurements.Single(measurement => measurement.Name == SpecAn.Spectrum);
             Assert.Equal("SpectrumResults", cell.ResultIdentifier.CurrentValue);
             Assert.Same(mode.Measurements.First().ResultsTablesGroupings.Single(), cell.GetResult());
+
+            // The instrument side shows another measurement's trace in the cell: the header follows it, and does not
+            // put a table of that measurement in its place.
+            header.SelectedMeasurement = mode.Measurements.Single(measurement => measurement.Name == SpecAn.Power);
+            instrument.UpdateHardwareWithAction(cell.ResultIdentifier.CreateUpdateAction("Spectrum", null));
+            header.OnChangeAttributes(instrument, new[] { cell.ResultIdentifier });
+            Assert.Equal(("Spectrum", "Spectrum"), (header.SelectedResult.Identifier, cell.ResultIdentifier.CurrentValue));
         }
 
         [Fact]

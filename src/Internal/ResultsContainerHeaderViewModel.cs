@@ -121,10 +121,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // changed; everything is reloaded from the container before the checks below.
             if (_resultIdentifierViewModelAttribute.CurrentValue != SelectedResult.Identifier)
             {
+                var instrumentMeasurement = _resultContainer.GetMeasurement();
+                var instrumentResult = _resultContainer.GetResult();
                 EnabledMeasurements = _measurements.Where(measurement => measurement.Enabled).ToObservable();
-                AvailableResults = _resultContainer.GetMeasurement().AvailableResults.ToObservable();
-                SelectedMeasurement = _resultContainer.GetMeasurement();
-                SelectedResult = _resultContainer.GetResult();
+                AvailableResults = instrumentMeasurement.AvailableResults.ToObservable();
+                SelectedMeasurement = instrumentMeasurement;
+                SelectedResult = instrumentResult;
             }
 
             var enabledMeasurements = _measurements.Where(measurement => measurement.Enabled).ToObservable();
