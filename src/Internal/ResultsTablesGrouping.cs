@@ -104,7 +104,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 groupViewModelAttributes.AddRange(
                     CreateRepeatedResultsViewModelAttributes(
                         instrument,
-                        _measurementResults.ResultCollections));
+                        _measurementResults.ResultCollections ?? Enumerable.Empty<IRepeatedAttributesCollection>()));
             }
 
             return groupViewModelAttributes;
@@ -162,9 +162,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             List<IAttribute> attribute = new List<IAttribute>();
             attribute.AddRange(_measurementResults.ScalarResults.SelectMany(x => x.Value));
             attribute.AddRange(_measurementResults.ArrayResults.SelectMany(x => x.Value));
-            foreach (var result in _measurementResults.ResultCollections)
+            if (_measurementResults.ResultCollections != null)
             {
-                attribute.AddRange(result.CollectSynchronizedAttributes());
+                foreach (var result in _measurementResults.ResultCollections)
+                {
+                    attribute.AddRange(result.CollectSynchronizedAttributes());
+                }
             }
             return attribute;
         }
