@@ -102,11 +102,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             if (!column.IsReadOnly && IsSet(column))
             {
                 var attribute = _instrumentAttributeForDataColumn[column];
-                if (newValue is IConvertible)
+                if (newValue is string enumText && attribute.ValueType.IsEnum)
                 {
-                    // IConvertible values, such as the strings from AvailableValues, are converted
-                    // to the attribute's value type; Convert.ChangeType throws when the text does
-                    // not parse.
+                    // Enum choices from AvailableValues arrive as strings and are parsed to the enum type.
+                    attribute.CurrentValueAsObject = Enum.Parse(attribute.ValueType, enumText);
+                }
+                else if (newValue is IConvertible)
+                {
+                    // Other IConvertible values are converted to the attribute's value type;
+                    // Convert.ChangeType throws when the text does not parse.
                     attribute.CurrentValueAsObject = Convert.ChangeType(newValue, attribute.ValueType);
                 }
                 else
