@@ -55,7 +55,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 else
                 {
                     var matchLastChar = input[input.Length - 1].ToString();
-                    var strRegex = "[0]+" + matchLastChar;
+                    var strRegex = "[0]+" + matchLastChar + "$";
                     var re = new Regex(strRegex);
                     var match = re.Match(input);
                     if (match.Success)
