@@ -43,9 +43,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             _idleDurationPresentAttribute = idleDurationPresentAttribute;
             _signalTypeAttribute = signalTypeAttribute;
             _downloadWaveformAttribute = downloadWaveformAttribute;
-            // The path always starts empty instead of showing the attribute's current file name,
-            // so the user must pick or type one each time.
-            _filePath = string.Empty;
+            // The path starts with the attribute's current file name,
+            // so the user need not pick or type one each time.
+            _filePath = _fileNameAttribute.CurrentValue;
             _idleDurationPresent = _idleDurationPresentAttribute.CurrentValue;
             // The dictionary is filled once, from the enum values supported at construction; it
             // does not follow later changes to that list.

@@ -179,6 +179,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
                 },
                 UpdateBehavior.Action | UpdateBehavior.RefreshView)));
             Assert.Equal(missing, error.FileName);
+
+            // The popup opened again starts from the file set, so an OK without browsing keeps it.
+            Assert.Equal(missing, new ReferenceWaveformPopupViewModel(instrument, file, idle, signalType, download).FilePath);
         }
 
         [Fact]
