@@ -180,7 +180,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             var combinedResultTable = new List<TabularDataItem>();
 
-            var resultTables = _measurementResults.SelectMany(x => x.ResultCollections);
+            var resultTables = _measurementResults.SelectMany(x => x.ResultCollections ?? Enumerable.Empty<IRepeatedAttributesCollection>());
 
             foreach (var resultTable in resultTables)
             {
