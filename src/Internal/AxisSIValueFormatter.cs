@@ -104,9 +104,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <inheritdoc />
         protected override Freezable CreateInstanceCore()
         {
-            // A clone is built with the parameterless constructor, so it gets 3 decimal places and
-            // no minimum width, whatever this instance had.
-            return new AxisSIValueFormatter();
+            // A clone gets this instance's decimal places and minimum width.
+            return new AxisSIValueFormatter(_decimalPlaces, _enforceMinimumWidth);
         }
     }
 }
