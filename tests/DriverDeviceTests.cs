@@ -7,7 +7,7 @@ using Xunit;
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 {
     /// <summary>
-    /// What the device of the driver stand-in does for the jobs that reach it through the instrument: a generation
+    /// What the device of the driver stand-in does for the requests that reach it through the instrument: a generation
     /// import, an S-parameter table load, monitoring another session on the device, and control with revert.
     /// </summary>
     public class DriverDeviceTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 {
     /// <summary>
-    /// The host's part of the jobs: access and availability kept in step, the panel document, the pin/site preference
+    /// The host's part: access and availability kept in step, the panel document, the pin/site preference
     /// with a pin map, and immediate attributes. The pin map and the preference belong to the process, so these tests
     /// run apart from the others.
     /// </summary>
