@@ -7,6 +7,7 @@ using NationalInstruments.InstrumentFramework.Converters;
 using NationalInstruments.InstrumentFramework.Document.SourceModel;
 using NationalInstruments.InstrumentFramework.RFSigAn.Driver;
 using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
+using NationalInstruments.Tdms;
 using Xunit;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
@@ -202,7 +203,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
                 for (var propertyCount = reader.ReadUInt32(); propertyCount > 0; propertyCount--)
                 {
                     var name = ReadString();
-                    properties[name] = reader.ReadUInt32() == 0x20 ? ReadString() : reader.ReadDouble();
+                    properties[name] = reader.ReadUInt32() == (uint)TdmsPropertyDataType.String ? ReadString() : reader.ReadDouble();
                 }
 
                 objects.Add((objectPath, properties, valueCount));

@@ -210,7 +210,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
 
         private static string[] Names(IResult[][] grid) => grid.Select(row => string.Join(",", row.Select(result => result?.Identifier))).ToArray();
 
-        private static IResult[][] Empty() => new[] { new IResult[3], new IResult[3], new IResult[3] };
+        private static IResult[][] Empty() => new[] { new IResult[LayoutManager.MaxGridSize], new IResult[LayoutManager.MaxGridSize], new IResult[LayoutManager.MaxGridSize] };
 
         private static ITrace Trace(string name, bool available) => Fake.Of<ITrace>(("get_Identifier", name), ("get_Available", available));
 

@@ -149,7 +149,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             new ModeSettingsPanel(SpecAn.ModeName).CreateTriggerSection(null, null, attributes, (type, force) => { header = (type, force); return Forward<IDisposable>.Create(null); });
             var session = (DriverOperations)instrument.InstrumentOperations.DriverOperations;
 
-            instrument.UpdateHardwareWithAction(((IAttribute)header.Type).CreateUpdateAction(1L, null));
+            instrument.UpdateHardwareWithAction(header.Type.CreateUpdateAction(1L, null));
             instrument.StartInstrument();
             instrument.Poll();
             Assert.False(session.IsMeasurementDone());
@@ -201,7 +201,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Tests
             Assert.Equal(1, grouping.UpdateIndexAttributes(new[] { 1 }).Single().CurrentValue);
             Assert.Empty(instrument.Memento.ActiveMode.Measurements.Single(measurement => measurement.Name == SpecAn.Spectrum).ResultsTablesGroupings.Single().CreateIndexAttributes());
             // The 0 dBm tone fills carrier 0; carrier 1, 3 MHz above it, and the adjacent channels hold 1 MHz of noise at -160 dBm/Hz.
-            var results = (IRepeatedAttributesCollection)power.GetAllCollections().Single();
+            var results = power.GetAllCollections().Single();
             double Power(IRepeatedAttributesCollection collection, int index) => ((IDoubleAttribute)collection.CollectLeafNodeAttributesForIndex(index).Single()).CurrentValue;
             Assert.Equal(0, Power(results, 0), 1);
             Assert.Equal(-100, Power(results, 1), 0);
