@@ -138,22 +138,22 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         {
             // Each top-level group becomes one table; its children are the rows, and each child's
             // own children are the cells.
-            foreach (IGroupViewModelAttribute ctPGroupViewModelAttribute in groupViewModelAttributes)
+            foreach (IGroupViewModelAttribute groupViewModelAttribute in groupViewModelAttributes)
             {
                 //Make sure the attributes are a group and at least one is viewable
-                if (ctPGroupViewModelAttribute != null && ctPGroupViewModelAttribute.Children.Any())
+                if (groupViewModelAttribute != null && groupViewModelAttribute.Children.Any())
                 {
                     // The "as" cast yields null if Children is not a sequence of groups, and the
                     // row builder would then throw on enumeration.
-                    var resultsRows = CreateRowsFromGroupViewModelAttributes(ctPGroupViewModelAttribute.Children as IEnumerable<IGroupViewModelAttribute>);
+                    var resultsRows = CreateRowsFromGroupViewModelAttributes(groupViewModelAttribute.Children as IEnumerable<IGroupViewModelAttribute>);
 
                     // Only populate data if the group contains results visible to the user and the rows contain attributes visible to the user.
                     if (resultsRows.Any() && resultsRows.First().RowAttributes.Any())
                     {
                         // Repeated tables are titled by ColumnGroupingName rather than by a
                         // dictionary key.
-                        string groupName = ctPGroupViewModelAttribute.ColumnGroupingName;
-                        IEnumerable<IGroupViewModelAttribute> groups = ctPGroupViewModelAttribute.Children as IEnumerable<IGroupViewModelAttribute>;
+                        string groupName = groupViewModelAttribute.ColumnGroupingName;
+                        IEnumerable<IGroupViewModelAttribute> groups = groupViewModelAttribute.Children as IEnumerable<IGroupViewModelAttribute>;
                         if (!isResultOptionItemViewModelPopulated)
                         {
                             ResultOptionItemViewModelHelper.AddChildren(groups, resultOptionItemViewModel, groupName);
@@ -217,12 +217,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         private static IEnumerable<ResultsTableRowData> CreateRowsFromGroupViewModelAttributes(IEnumerable<IGroupViewModelAttribute> groupViewModelAttributeList)
         {
             List<ResultsTableRowData> rowList = new List<ResultsTableRowData>();
-            foreach (IGroupViewModelAttribute ctPGroupViewModelAttribute in groupViewModelAttributeList)
+            foreach (IGroupViewModelAttribute groupViewModelAttribute in groupViewModelAttributeList)
             {
                 // Each row holds the display wrappers for one group's children in order; a group
                 // with no children still produces an empty row.
                 ResultsTableRowData rowData = new ResultsTableRowData();
-                rowData.AddRange(CreateResultsTableRowData(ctPGroupViewModelAttribute.Children).RowAttributes);
+                rowData.AddRange(CreateResultsTableRowData(groupViewModelAttribute.Children).RowAttributes);
                 rowList.Add(rowData);
             }
 

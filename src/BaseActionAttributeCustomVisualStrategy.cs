@@ -59,24 +59,24 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             Action<object> clickAction)
         {
             // Create the button.
-            var reportGenerationButton = GetActionButtonCreator(actionViewModelAttribute.Name, clickAction).Invoke(instrumentViewModel);
+            var actionButton = GetActionButtonCreator(actionViewModelAttribute.Name, clickAction).Invoke(instrumentViewModel);
 
             // Enable help.
-            InstrumentPanelsViewContentConverter.SetDataContextAndCommonBindings(actionViewModelAttribute, reportGenerationButton, "DisplayString");
+            InstrumentPanelsViewContentConverter.SetDataContextAndCommonBindings(actionViewModelAttribute, actionButton, "DisplayString");
 
             // Add it to the UI layout tree.
-            addCustomVisualAction.Invoke(reportGenerationButton, _tierTwoRowHeight);
+            addCustomVisualAction.Invoke(actionButton, _tierTwoRowHeight);
 
             // Create and dispose of action list as necessary.
             IDisposable actionList = null;
             // The action list lives only while the button is loaded; a button that is reloaded
             // gets a new list each time.
-            reportGenerationButton.Loaded += (sender, args) =>
+            actionButton.Loaded += (sender, args) =>
             {
                 actionList = instrumentViewModel.CreateDisposableViewModelActionList(actionViewModelAttribute);
             };
 
-            reportGenerationButton.Unloaded += (sender, args) =>
+            actionButton.Unloaded += (sender, args) =>
             {
                 // Unloaded can fire without a matching Loaded, so the null-conditional call guards
                 // against a list that was never created; clearing the field prevents a second

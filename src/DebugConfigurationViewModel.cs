@@ -169,18 +169,18 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         {
             // The state combines the monitor mode value with the debug status, and each value of
             // the state maps to one label and one set of button states below.
-            var prevDebugState = MonitorModeUtility.GetInstrumentDebugState(_instrumentViewModel.InstrumentMemento.MonitorMode.CurrentValue,
+            var currentDebugState = MonitorModeUtility.GetInstrumentDebugState(_instrumentViewModel.InstrumentMemento.MonitorMode.CurrentValue,
                                                                             _instrumentViewModel.InstrumentMemento.DebugStatus.CurrentValue);
 
-            if (prevDebugState == Debug.InstrumentDebugState.MonitorModeEnabled)
+            if (currentDebugState == Debug.InstrumentDebugState.MonitorModeEnabled)
             {
                 InstrumentDebugState = Resources.Strings.MonitorModeStatusLabel;
             }
-            else if (prevDebugState == Debug.InstrumentDebugState.WaitingForSessions)
+            else if (currentDebugState == Debug.InstrumentDebugState.WaitingForSessions)
             {
                 InstrumentDebugState = Resources.Strings.WaitingForSessionsStatusLabel;
             }
-            else if (prevDebugState == Debug.InstrumentDebugState.DebugControllerAttached)
+            else if (currentDebugState == Debug.InstrumentDebugState.DebugControllerAttached)
             {
                 InstrumentDebugState = Resources.Strings.DebugControllerStatusLabel;
             }
@@ -192,17 +192,17 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
             // Request Control is offered while monitoring or waiting for sessions, but not while a
             // debug controller is attached.
-            IsRequestControlButtonVisible = prevDebugState == Debug.InstrumentDebugState.MonitorModeEnabled ||
-                                            prevDebugState == Debug.InstrumentDebugState.WaitingForSessions;
+            IsRequestControlButtonVisible = currentDebugState == Debug.InstrumentDebugState.MonitorModeEnabled ||
+                                            currentDebugState == Debug.InstrumentDebugState.WaitingForSessions;
 
-            IsMonitorModeSettingsButtonEnabled = prevDebugState == Debug.InstrumentDebugState.MonitorModeEnabled;
+            IsMonitorModeSettingsButtonEnabled = currentDebugState == Debug.InstrumentDebugState.MonitorModeEnabled;
             // Revert is shown only while a debug controller is attached. Whether it can run still
             // depends on the command's IsRevertAvailable check.
-            IsRevertButtonVisible = prevDebugState == Debug.InstrumentDebugState.DebugControllerAttached;
+            IsRevertButtonVisible = currentDebugState == Debug.InstrumentDebugState.DebugControllerAttached;
 
             // This runs on every status update, so the settings window cannot stay open after
             // monitor mode ends.
-            UpdateMonitorModeSettingsWindowVisibility(prevDebugState);
+            UpdateMonitorModeSettingsWindowVisibility(currentDebugState);
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         bool TryStartMonitorModeRead(IMonitorModeFilter monitorModeFilter, out bool validated);
         void EndMonitorModeRead();
         void ConfigureForceAllTracesEnabled(bool forceAllTracesEnabled);
-        void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParemeters);
+        void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParameters);
         IEnumerable<string> GetAvailablePorts();
         void UnregisterForMonitoringSnapshots(GrpcDeviceServerIdentifier serverIdentifier, string resourceName);
         void UnregisterServer(GrpcDeviceServerIdentifier serverIdentifier);

@@ -38,8 +38,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// <param name="indexTag">Need to obtain the index attributes uses this as a string tag.</param>
         /// <param name="attributeCollectionDictionary">The dictionary of repeated capabilities indexed by their name.</param>
         /// <param name="attributeTags">The nesting attribute tags used to filter the attributes in the created list. Attributes with the same nesting level are grouped together.</param>
-        /// <param name="hasSeperator">If true, an extra SettingsPanelItemHeaderListItem will be inserted above the associated header.</param>
-        IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<IEnumerable<string>> attributeTags, bool hasSeperator);
+        /// <param name="hasSeparator">If true, an extra SettingsPanelItemHeaderListItem will be inserted above the associated header.</param>
+        IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<IEnumerable<string>> attributeTags, bool hasSeparator);
         #endregion
     }
 }

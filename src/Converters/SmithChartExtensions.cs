@@ -108,11 +108,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Converters
             {
                 // The view model becomes the DataContext so that the one-way bindings below
                 // resolve against its properties.
-                var bar = new SmithPlot { DataContext = plotViewModel };
-                BindingUtility.SetBinding(bar, RenderablePlot.RendererProperty, "PlotRenderer", BindingMode.OneWay);
-                BindingUtility.SetBinding(bar, PlotBase.VisibilityProperty, "Visibility", BindingMode.OneWay);
-                BindingUtility.SetBinding(bar, RenderablePlot.ZIndexProperty, "ZIndex", BindingMode.OneWay);
-                return bar;
+                var plot = new SmithPlot { DataContext = plotViewModel };
+                BindingUtility.SetBinding(plot, RenderablePlot.RendererProperty, "PlotRenderer", BindingMode.OneWay);
+                BindingUtility.SetBinding(plot, PlotBase.VisibilityProperty, "Visibility", BindingMode.OneWay);
+                BindingUtility.SetBinding(plot, RenderablePlot.ZIndexProperty, "ZIndex", BindingMode.OneWay);
+                return plot;
             }
 
             return item;

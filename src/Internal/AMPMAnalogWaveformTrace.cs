@@ -36,7 +36,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // This runs after the base constructor has filled DataAttributesCollection, so the
             // first leaf attribute is available. If the first leaf is not a
             // FloatWaveformAttribute, the cast throws here.
-            _floatWaveformAttribute = GetUnitsAttribute();
+            _floatWaveformAttribute = GetFloatWaveformAttribute();
         }
 
         public IStringAttribute UnitsAttribute { get; private set; }
@@ -119,7 +119,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             }
         }
 
-        private FloatWaveformAttribute GetUnitsAttribute()
+        private FloatWaveformAttribute GetFloatWaveformAttribute()
         {
             return (FloatWaveformAttribute)DataAttributesCollection.CollectFirstOrDefaultLeafNodeAttributes().FirstOrDefault();
         }

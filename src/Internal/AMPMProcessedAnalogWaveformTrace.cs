@@ -56,9 +56,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 var validTraceDataList = from waveform in traceData
                                          where waveform.SampleCount > 0
                                          select waveform;
-                foreach (var valideTrace in validTraceDataList)
+                foreach (var validWaveform in validTraceDataList)
                 {
-                    traceDataItemList.Add(valideTrace);
+                    traceDataItemList.Add(validWaveform);
                 }
             }
 

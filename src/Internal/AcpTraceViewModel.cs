@@ -81,26 +81,26 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 			UpdateCursors();
 		}
 
-		private void UpdatePlots(Spectrum<float>[] acpTrace)
+		private void UpdatePlots(Spectrum<float>[] absolutePowers)
 		{
 			bool forceInvalidateVisual = false;
 
 			// Fill colors are reapplied only when the number of channels changes. Area plots are
 			// never removed, so extra plots remain after the count shrinks.
-			if (_previousTraceLength != acpTrace.Length)
+			if (_previousTraceLength != absolutePowers.Length)
 			{
 				forceInvalidateVisual = true;
-				_previousTraceLength = acpTrace.Length;
+				_previousTraceLength = absolutePowers.Length;
 			}
 
-			for (var i = 0; i < acpTrace.Length; i++)
+			for (var i = 0; i < absolutePowers.Length; i++)
 			{
 				var visualSpecifier = 0;
 
 				// The visual specifier picks the color. Without one, the color at index 0 is used.
-				if (acpTrace[i].ExtendedProperties.Contains(PlotVisualSpecifierTag))
+				if (absolutePowers[i].ExtendedProperties.Contains(PlotVisualSpecifierTag))
 				{
-					visualSpecifier = (int)acpTrace[i].ExtendedProperties[PlotVisualSpecifierTag];
+					visualSpecifier = (int)absolutePowers[i].ExtendedProperties[PlotVisualSpecifierTag];
 				}
 
 				//[0] is the actual spectrum line, rest of them are for the indivdiual powers.

@@ -68,10 +68,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
             var defaultVisibleTraces = newlyAddedResults.OfType<ITrace>();
             // The returned number is how many tables to add, and it caps the tables taken below.
-            var traceCountToAdd = CalculateCountOfTableToAdd(flatExistingLayoutResults, defaultVisibleTraces);
+            var tableCountToAdd = CalculateCountOfTableToAdd(flatExistingLayoutResults, defaultVisibleTraces);
             // Caps the tables so traces keep most of the space, for example with one trace and no
             // tables at most two tables are placed.
-            var defaultVisibleTables = newlyAddedResults.OfType<IResultsTablesGrouping>().Take(traceCountToAdd);
+            var defaultVisibleTables = newlyAddedResults.OfType<IResultsTablesGrouping>().Take(tableCountToAdd);
             newlyAddedResults = defaultVisibleTraces.Concat<IResult>(defaultVisibleTables);
 
             // Each row is copied so that the replacements below leave the caller's arrays
@@ -160,18 +160,18 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // These flags show which types are still on the grid, not which are visible by
             // default.
-            var anyDefaultVisibleTraces = orderedLayoutResults
+            var anyTracesInLayout = orderedLayoutResults
                 .SelectMany(x => x)
                 .OfType<ITrace>()
                 .Any();
 
-            var anyDefaultVisibleTables = orderedLayoutResults
+            var anyTablesInLayout = orderedLayoutResults
                 .SelectMany(x => x)
                 .OfType<IResultsTablesGrouping>()
                 .Any();
 
             // Only one missing type is restored per call, and traces take priority over tables.
-            if (!anyDefaultVisibleTraces && defaultVisibleTraces.Any())
+            if (!anyTracesInLayout && defaultVisibleTraces.Any())
             {
                 // Packing each row first makes the top-left cells empty, so the restored result
                 // lands in a visible corner.
@@ -179,7 +179,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 Replace(traceLayoutResults, LayoutManager.EmptyResult, defaultVisibleTraces.First(), _layoutTraversalOrder);
                 return traceLayoutResults;
             }
-            else if (!anyDefaultVisibleTables && defaultVisibleTables.Any())
+            else if (!anyTablesInLayout && defaultVisibleTables.Any())
             {
                 var tableLayoutResults = ShiftEmptyResultsToRowEnd(orderedLayoutResults);
                 Replace(tableLayoutResults, LayoutManager.EmptyResult, defaultVisibleTables.First(), _layoutTraversalOrder);
@@ -196,7 +196,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private static IResult[][] ShiftEmptyResultsToRowEnd(IResult[][] orderedLayoutResults)
         {
             var emptyResultShiftedLayout = new IResult[3][];
-            var rowCount = 0;
+            var columnIndex = 0;
             for (int i = 0; i < 3; i++)
             {
                 // Trailing cells stay null rather than EmptyResult, so a later Replace looking for
@@ -206,12 +206,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 {
                     if (orderedLayoutResults[i][j] != LayoutManager.EmptyResult)
                     {
-                        emptyResultShiftedLayout[i][rowCount] = orderedLayoutResults[i][j];
-                        rowCount++;
+                        emptyResultShiftedLayout[i][columnIndex] = orderedLayoutResults[i][j];
+                        columnIndex++;
                     }
                 }
                 // The column index restarts for each row, so results never move between rows.
-                rowCount = 0;
+                columnIndex = 0;
             }
 
             return emptyResultShiftedLayout;

@@ -66,13 +66,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         /// <summary>
         /// Uses the attributes of the collection at its current index. With
-        /// <paramref name="hasSeperator"/> set, a separator comes before them.
+        /// <paramref name="hasSeparator"/> set, a separator comes before them.
         /// </summary>
-        public IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<IEnumerable<string>> attributeTags, bool hasSeperator)
+        public IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<IEnumerable<string>> attributeTags, bool hasSeparator)
         {
             var attributeDictionary = attributeCollectionDictionary[indexTag].CollectAttributesForCurrentIndex().ToDictionary(attribute => attribute.Tag);
             var viewModelAttributes = new List<IViewModelAttribute>();
-            if (hasSeperator)
+            if (hasSeparator)
             {
                 viewModelAttributes.Add(new CustomVisualViewModelAttribute(new Separator(), GridLength.Auto));
             }

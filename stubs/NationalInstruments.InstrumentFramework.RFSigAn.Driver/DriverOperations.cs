@@ -395,10 +395,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Driver
         /// Reads the S-parameters of the .s2p file and keeps them as the table of the port, calibration plane and table
         /// name given; a missing file throws <see cref="FileNotFoundException"/>.
         /// </summary>
-        public void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParemeters)
+        public void LoadSParameterExternalAttenuationTableFromS2pFile(DeembeddingParameters deembeddingParameters)
         {
-            var key = deembeddingParemeters.Port + "/" + deembeddingParemeters.CalibrationPlaneName + "/" + deembeddingParemeters.TableName;
-            this._deembeddingTables[key] = S2pFile.Read(deembeddingParemeters.S2pFilePath);
+            var key = deembeddingParameters.Port + "/" + deembeddingParameters.CalibrationPlaneName + "/" + deembeddingParameters.TableName;
+            this._deembeddingTables[key] = S2pFile.Read(deembeddingParameters.S2pFilePath);
         }
 
         /// <summary>
