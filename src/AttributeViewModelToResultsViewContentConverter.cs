@@ -64,7 +64,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             var resultsViewScrollViewer = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = resultsViewPanel };
             // Handles the wheel at the preview stage so this viewer scrolls before nested
             // controls, such as data grids, can take the event.
-            resultsViewScrollViewer.PreviewMouseWheel += (MouseWheelEventHandler)((sender, eventArgs) =>
+            resultsViewScrollViewer.PreviewMouseWheel += (sender, eventArgs) =>
             {
                 ScrollViewer scrollViewer = (ScrollViewer)sender;
 
@@ -75,7 +75,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
                 // Marking the event handled stops the matching bubbling MouseWheel from scrolling
                 // an inner or outer viewer a second time.
                 eventArgs.Handled = true; // prevent routed events
-            });
+            };
             return resultsViewScrollViewer;
         }
 

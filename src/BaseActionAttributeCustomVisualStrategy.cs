@@ -158,14 +158,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
                 // instrumentViewModel will capture a reference to IInstrumentViewModel.
                 var actionCommand = new RelayCommand(clickAction, o => instrumentViewModel.InstrumentControlsEnabled);
 
-                var button = new NationalInstruments.Controls.Shell.ShellButton()
+                return new NationalInstruments.Controls.Shell.ShellButton()
                 {
                     Content = buttonContent,
                     Height = _shellButtonControlHeight,
                     Command = actionCommand
                 };
-
-                return button;
             };
         }
     }

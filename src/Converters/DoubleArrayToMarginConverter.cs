@@ -25,10 +25,10 @@ internal sealed class DoubleArrayToMarginConverter : MarkupExtension, IValueConv
 
         // Needs at least four elements, or the indexing throws; extra elements are ignored. Any
         // value that is not a double[] gives null.
-        return new Thickness(System.Convert.ToDouble(doubles[0]),
-                             System.Convert.ToDouble(doubles[1]),
-                             System.Convert.ToDouble(doubles[2]),
-                             System.Convert.ToDouble(doubles[3]));
+        return new Thickness(doubles[0],
+                             doubles[1],
+                             doubles[2],
+                             doubles[3]);
     }
 
     public object

@@ -87,16 +87,15 @@ public class PopupGroupBox : ItemsControl
 
     protected override Size MeasureOverride(Size constraint)
     {
-        var @this = this;
         // Collapses when the offered width is at or below MinWidth. With MinWidth 60, a width of
         // 60 collapses and 61 stays Large.
         if (constraint.Width <= MinWidth)
         {
-            @this.State = PopupGroupBoxState.Collapsed;
+            State = PopupGroupBoxState.Collapsed;
         }
         else
         {
-            @this.State = PopupGroupBoxState.Large;
+            State = PopupGroupBoxState.Large;
         }
         return base.MeasureOverride(constraint);
     }

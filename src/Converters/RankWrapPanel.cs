@@ -189,7 +189,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Converters
             {
                 if (element != null && element is FrameworkElement frameworkElement)
                 {
-                    result.Add(element as FrameworkElement);
+                    result.Add(frameworkElement);
                 }
             }
             return result;

@@ -45,13 +45,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             }
 
             var traceDataItemList = new List<AnalogWaveform<float>>();
-            var traceCountIndex = -1;
             foreach (var attribute in traceAttributes)
             {
-                traceCountIndex++;
-                // This re-reads the same attribute by index that the foreach already gives, and
-                // every element must be a FloatWaveformArrayAttribute.
-                var waveformArrayAttribute = (FloatWaveformArrayAttribute)traceAttributes.ElementAt(traceCountIndex);
+                // Every element must be a FloatWaveformArrayAttribute.
+                var waveformArrayAttribute = (FloatWaveformArrayAttribute)attribute;
                 var traceData = waveformArrayAttribute.CurrentValue;
                 var validTraceDataList = from waveform in traceData
                                          where waveform.SampleCount > 0

@@ -74,11 +74,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 				// The units are queried before base results, and the graph is only reconfigured
 				// when the units string actually changes.
 				_powerUnitsAttribute.Query(driverOperations, null);
-				// This double cast assumes the units attribute is an EnumAttribute<long>; any
+				// This cast assumes the units attribute is an EnumAttribute<long>; any
 				// other type throws InvalidCastException.
-				if (_powerUnitsResultAttribute.CurrentValue != ((EnumAttribute<long>)(object)_powerUnitsAttribute).CurrentValueAsString)
+				if (_powerUnitsResultAttribute.CurrentValue != ((EnumAttribute<long>)_powerUnitsAttribute).CurrentValueAsString)
 				{
-					_powerUnitsResultAttribute.CurrentValue = ((EnumAttribute<long>)(object)_powerUnitsAttribute).CurrentValueAsString;
+					_powerUnitsResultAttribute.CurrentValue = ((EnumAttribute<long>)_powerUnitsAttribute).CurrentValueAsString;
 					GraphConfiguration.UpdatePowerUnits(_powerUnitsResultAttribute.CurrentValue);
 				}
 			}

@@ -65,7 +65,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
 			// Span equals sample count times bin width. For example, 1001 samples at 10 kHz give
 			// 10.01 MHz.
-			var totalSpanHz = (double)AcpTrace.Spectrum.SampleCount * (double)AcpTrace.Spectrum.FrequencyIncrement;
+			var totalSpanHz = AcpTrace.Spectrum.SampleCount * AcpTrace.Spectrum.FrequencyIncrement;
 
 			// The spectrum comes first, then each channel power, matching the plot order set in
 			// the constructor.

@@ -80,13 +80,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
             // Create list of valid analog waveforms.
             var analogWaveforms = new List<AnalogWaveform<float>>();
-            int attributeIndex = 0;
             foreach (var dataAttribute in dataAttributes)
             {
                 // Each attribute is cast to FloatWaveformArrayAttribute and its CurrentValue is
                 // dereferenced without a null check, so every attribute here must be of that type
                 // and hold an array.
-                foreach (var waveform in ((FloatWaveformArrayAttribute)dataAttributes.ElementAt(attributeIndex)).CurrentValue!)
+                foreach (var waveform in ((FloatWaveformArrayAttribute)dataAttribute).CurrentValue!)
                 {
                     // Waveforms with no samples are dropped so that the data item only carries
                     // waveforms that have data.
@@ -95,8 +94,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                         analogWaveforms.Add(waveform);
                     }
                 }
-
-                attributeIndex++;
             }
 
             // If every waveform was empty, no data item is produced, the same as when there are no
