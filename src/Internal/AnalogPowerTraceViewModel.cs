@@ -36,7 +36,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <summary>
         /// The X axis is split into 11 evenly counted major divisions.
         /// </summary>
-        public override RangeDivisionsMode XAxisMajorDivisionsMode { get; } = RangeDivisionsMode.CreateCountMode(11);
+        public override RangeDivisionsMode XAxisMajorDivisionsMode { get; } = RangeDivisionsMode.CreateCountMode(DefaultXAxisDivisionsForCountMode);
         
         private IAnalogPowerTrace AnalogPowerTrace { get; set; }
 

@@ -54,7 +54,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         /// <inheritdoc />
         public override RangeDivisionsMode XAxisMajorDivisionsMode { get; }
-            = RangeDivisionsMode.CreateCountMode(11);
+            = RangeDivisionsMode.CreateCountMode(DefaultXAxisDivisionsForCountMode);
 
         /// <summary>
         /// Gets the analog waveform array trace.

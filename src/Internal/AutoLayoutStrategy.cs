@@ -142,7 +142,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var countOfExistingTables = layoutResultListAfterRemovingResults.OfType<IResultsTablesGrouping>().Count();
 
             // Create equal sections for traces if we are adding a lot.
-            var minOfTables = countOfExistingTraces + countOfNewlyAddedTraces >= 3 ? 1 : 2;
+            var minOfTables = countOfExistingTraces + countOfNewlyAddedTraces >= LayoutManager.TraceThresholdForReducingTables ? LayoutManager.MaxNumberOfTableLower : LayoutManager.MaxNumberOfTablesUpper;
             var countOfTableToAdd = 0;
             if (countOfExistingTables < minOfTables)
             {
@@ -195,14 +195,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private static IResult[][] ShiftEmptyResultsToRowEnd(IResult[][] orderedLayoutResults)
         {
-            var emptyResultShiftedLayout = new IResult[3][];
+            var emptyResultShiftedLayout = new IResult[LayoutManager.MaxGridSize][];
             var columnIndex = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < LayoutManager.MaxGridSize; i++)
             {
                 // Trailing cells stay null rather than EmptyResult, so a later Replace looking for
                 // EmptyResult does not fill them.
-                emptyResultShiftedLayout[i] = new IResult[3];
-                for (int j = 0; j < 3; j++)
+                emptyResultShiftedLayout[i] = new IResult[LayoutManager.MaxGridSize];
+                for (int j = 0; j < LayoutManager.MaxGridSize; j++)
                 {
                     if (orderedLayoutResults[i][j] != LayoutManager.EmptyResult)
                     {
