@@ -76,8 +76,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         /// <summary>
         /// Does post initialization for any view related attributes.
-        /// Phase 1: Pan and zoom traces.
-        /// Phase 2: Diagram visibility.
         /// </summary>
         void InitializeView();
     }
