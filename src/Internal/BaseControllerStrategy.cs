@@ -90,10 +90,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         public void ImportConfigurationFile(string filePath, IInstrumentMemento instrumentMemento)
         {
-            var errMessage = string.Empty;
+            var sfpOnlyAttributesString = string.Empty;
             try
             {
-                _driverOperations.ImportConfigurationFile(filePath, out errMessage);
+                _driverOperations.ImportConfigurationFile(filePath, out sfpOnlyAttributesString);
             }
             catch (WarningException e)
             {
@@ -109,7 +109,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             }
             // Modes are refreshed after a warning as well, since the warning does not abort the
             // import.
-            UpdateModes(instrumentMemento, errMessage);
+            UpdateModes(instrumentMemento, sfpOnlyAttributesString);
         }
 
         public void LoadAllForRevert(string filePath, IInstrumentMemento instrumentMemento)

@@ -282,15 +282,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         public IMode HandleModeAdded(string modeToAdd, string sfpOnlyAttributesExchangeConfiguration = "")
         {
-            string moduleConfiguration = string.Empty;
+            string modeConfiguration = string.Empty;
 
             if (sfpOnlyAttributesExchangeConfiguration != string.Empty)
             {
                 JObject modeContainer = GetModeJObject(sfpOnlyAttributesExchangeConfiguration, modeToAdd);
-                moduleConfiguration = modeContainer.ToString();
+                modeConfiguration = modeContainer.ToString();
             }
 
-            var mode = new Mode(modeToAdd, _driverPluginModeManager, _repeatedAttributeSourceManager, _deviceCapabilities, new AttributeCreationInfo(PinMapService), _iqDataEnabledAttribute, moduleConfiguration);
+            var mode = new Mode(modeToAdd, _driverPluginModeManager, _repeatedAttributeSourceManager, _deviceCapabilities, new AttributeCreationInfo(PinMapService), _iqDataEnabledAttribute, modeConfiguration);
             _modes.Add(mode);
             // The mode is initialized while holding the mode manager's verify lock for that mode,
             // so that mode is not verified while it is only partly initialized.
@@ -639,16 +639,16 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private void UpdateEnabledModesAccessFlag()
         {
-            var loadedAttributes = EnableModeAttributes.Where(x => x.CurrentValue);
+            var enabledModeAttributes = EnableModeAttributes.Where(x => x.CurrentValue);
             EnableModeAttributes.Where(x => !x.CurrentValue).ForEach(x => x.RemoveAccessModifier(AttributeAccessModifier.LockedDuringAcquisition));
 
-            if (loadedAttributes.Count() > 1)
+            if (enabledModeAttributes.Count() > 1)
             {
-                loadedAttributes.ForEach(x => x.RemoveAccessModifier(AttributeAccessModifier.LockedDuringAcquisition));
+                enabledModeAttributes.ForEach(x => x.RemoveAccessModifier(AttributeAccessModifier.LockedDuringAcquisition));
             }
             else
             {
-                loadedAttributes.ForEach(x => x.AddAccessModifier(AttributeAccessModifier.LockedDuringAcquisition));
+                enabledModeAttributes.ForEach(x => x.AddAccessModifier(AttributeAccessModifier.LockedDuringAcquisition));
             }
         }
 
@@ -689,8 +689,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // matches, and callers test for that with Count.
             foreach (JObject mode in configurationContainer[lexicon.ModeGroup])
             {
-                string activeModeName2 = mode[lexicon.Mode].ToString();
-                if (activeModeName == activeModeName2)
+                string entryModeName = mode[lexicon.Mode].ToString();
+                if (activeModeName == entryModeName)
                 {
                     currentModeJObject = mode;
                     break;
@@ -727,7 +727,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private TabularDataItem CollectInstrumentDataItems(IDataItem parent)
         {
             var instrumentProperties = new TabularDataItem(string.Empty, parent);
-            instrumentProperties.TabularData.Add(new TabularDataItemRow(Strings.FileVersion, DataCaptureCaptureFileVersion));
+            instrumentProperties.TabularData.Add(new TabularDataItemRow(Strings.FileVersion, DataCaptureFileVersion));
             instrumentProperties.TabularData.Add(new TabularDataItemRow(Strings.RFmxVersion, ActiveMode.RFmxVersion));
             instrumentProperties.TabularData.Add(new TabularDataItemRow(Strings.Date, DateTime.Now.ToShortDateString()));
             instrumentProperties.TabularData.Add(new TabularDataItemRow(Strings.Time, DateTime.Now.ToLongTimeString()));
@@ -923,7 +923,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private const string UnlocalizedChannelNameFormat = "RFSigAn {0}";
         private const RunMode DefaultRunMode = NationalInstruments.InstrumentFramework.RFSigAn.Internal.RunMode.Running;
 
-        private const string DataCaptureCaptureFileVersion = "0.1";
+        private const string DataCaptureFileVersion = "0.1";
 
         /// <summary>
         /// The display labels for each capture partition choice. OneFilePerMeasurement is the

@@ -142,7 +142,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // The delegate defers building; measurement view model attributes are created each
             // time it is invoked, not here.
-            return new ViewModelAttributeListCreatorDelegate(() => CreateMeasurementAuxillayViewModel(updateStrategy, measurements));
+            return new ViewModelAttributeListCreatorDelegate(() => CreateMeasurementAuxiliaryViewModel(updateStrategy, measurements));
         }
 
         /// <summary>
@@ -216,14 +216,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 ? builder.AddRow(rowLayoutInformation)
                 : builder.AddRow(rowLayoutInformation, tierTwoInformation))
             {
-                var tier2ReferenceLevelSectionNameAttribute = AttributeFactory.CreateStringAttribute(
+                var subSectionHeaderViewModelAttribute = AttributeFactory.CreateStringAttribute(
                         AttributeAccessBehavior.AlwaysReadOnly,
                         UpdateBehavior.UpdateOnValueChanged,
                         new HelpSource(),
                         displayName)
                     .CreateReadOnlyStringViewModelAttribute(builder.AttributeUpdater, builder.Parent,
                         string.Empty, StringControlType.DisplayAsPlainText, ViewModelAttributeOptions.InvisibleLabelHeader);
-                builder.AddItem(tier2ReferenceLevelSectionNameAttribute);
+                builder.AddItem(subSectionHeaderViewModelAttribute);
             }
         }
 
@@ -311,12 +311,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private FrameworkElement CreateTriggerHeaderView(ITierOneSettingsPanelBuilder tierOneSettingsPanelBuilder, IEnumAttribute<long> triggerTypeAttribute,
             IBooleanAttribute forceTriggerAttribute)
         {
-            Func<IInstrumentViewModel, TriggerHeaderViewModel> createTier2ShellButtonViewModelFunction = instrumentViewModel
+            Func<IInstrumentViewModel, TriggerHeaderViewModel> createTriggerHeaderViewModel = instrumentViewModel
                 => new(instrumentViewModel, triggerTypeAttribute, forceTriggerAttribute);
 
             return tierOneSettingsPanelBuilder
                 .CreateSettingsPanelCustomView<TriggerHeaderView, TriggerHeaderViewModel>(
-                    createTier2ShellButtonViewModelFunction);
+                    createTriggerHeaderViewModel);
         }
 
         private void CreateDeembeddingTierTwoButton(ITierOneSettingsPanelBuilder tierOneSettingsPanelBuilder, IModeSettingsPanel settingsPanel, Dictionary<string, IDriverAttribute> attributeDictionary)
@@ -340,7 +340,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         #region Private Methods
 
-        private IEnumerable<IViewModelAttribute> CreateMeasurementAuxillayViewModel(IAttributeUpdateStrategy updateStrategy, IEnumerable<IMeasurement> measurements)
+        private IEnumerable<IViewModelAttribute> CreateMeasurementAuxiliaryViewModel(IAttributeUpdateStrategy updateStrategy, IEnumerable<IMeasurement> measurements)
         {
             var measurementsTierTwoBuilder = new TierTwoViewModelAttributeBuilder(updateStrategy);
 

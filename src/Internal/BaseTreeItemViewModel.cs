@@ -295,9 +295,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 var newGroups = repeatedAttributesCollection.RepeatedAttributeGroupsList.TakeLast(changeInCount);
                 // New children are indexed after the existing ones, so two groups added to three
                 // children get indices 3 and 4.
-                var lastIndex = Children.Count;
+                var firstNewIndex = Children.Count;
                 Children.AddRange(newGroups.Select((group, index) => new RepeatedAttributeGroupTreeItemViewModel(this, repeatedAttributesCollection, InstrumentViewModel,
-                    CopyPasteManager, lastIndex + index, group)));
+                    CopyPasteManager, firstNewIndex + index, group)));
 
                 if (PendingSelectionChange)
                 {

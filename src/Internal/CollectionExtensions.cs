@@ -17,12 +17,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         }
         
         /// <summary>
-        /// Removes the last "from" items, so it needs from to be no more than Count.
+        /// Removes the last "count" items, so it needs count to be no more than Count.
         /// </summary>
-        public static void RemoveFromEnd(this IList source, int from) 
+        public static void RemoveFromEnd(this IList source, int count) 
             => source.RemoveRange(
-                source.Count - from,
-                from);
+                source.Count - count,
+                count);
         
         /// <summary>
         /// Converts IEnumerable to ObservableCollection

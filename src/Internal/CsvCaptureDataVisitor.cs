@@ -18,7 +18,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     internal sealed class CsvCaptureDataVisitor : ICaptureDataVisitor, IDisposable
     {
         private readonly StreamWriter _dataIOSession;
-        private readonly string _listSeperator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+        private readonly string _listSeparator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 
         public CsvCaptureDataVisitor(ICompositionHost host, string pathToSave)
         {
@@ -33,21 +33,21 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             WriteWaveformHeaders(dataItem.CustomHeaders);
             WriteWaveformHeaders(dataItem.CollectWaveformHeaders());
             using CsvColumnBuilder csvColumnBuilder = new CsvColumnBuilder(_dataIOSession, dataItem.ShowMultipleXColumns ? 1 : 0);
-            var isFirstWavefom = true;
+            var isFirstWaveform = true;
             foreach (AnalogWaveform<T> waveform in dataItem.WaveformData)
             {
                 // A shared X column is written only once, before the first waveform. Otherwise
                 // every waveform gets its own X column.
-                if (dataItem.ShowMultipleXColumns || isFirstWavefom)
+                if (dataItem.ShowMultipleXColumns || isFirstWaveform)
                 {
                     double timeOffset = waveform.PrecisionTiming.TimeOffset.TotalSeconds;
-                    double sampleInteval = waveform.PrecisionTiming.SampleInterval.TotalSeconds;
+                    double sampleInterval = waveform.PrecisionTiming.SampleInterval.TotalSeconds;
                     // The X column spans the longest waveform so that no row of a longer waveform
                     // is left without a time value. Example: offset 0, interval 0.001 and 4
                     // samples give 0, 0.001, 0.002, 0.003.
                     int maxSampleCount = dataItem.WaveformData.Max(x => x.SampleCount);
-                    csvColumnBuilder.WriteColumn(Range(timeOffset, sampleInteval, maxSampleCount).ToArray());
-                    isFirstWavefom = false;
+                    csvColumnBuilder.WriteColumn(Range(timeOffset, sampleInterval, maxSampleCount).ToArray());
+                    isFirstWaveform = false;
                 }
                 csvColumnBuilder.WriteColumn(waveform.GetRawData());
             }
@@ -62,10 +62,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             WriteWaveformHeaders(dataItem.CollectWaveformHeaders());
             using CsvColumnBuilder csvColumnBuilder = new CsvColumnBuilder(_dataIOSession, 0);
             var timeOffset = dataItem.TimeOffset;
-            var sampleInteval = dataItem.SampleInterval;
+            var sampleInterval = dataItem.SampleInterval;
             var sampleCount = dataItem.NumberOfComplexSamples;
             dataItem.ExtractIQData(out float[] realData, out float[] imaginaryData);
-            csvColumnBuilder.WriteColumn(Range(timeOffset, sampleInteval, sampleCount).ToArray());
+            csvColumnBuilder.WriteColumn(Range(timeOffset, sampleInterval, sampleCount).ToArray());
             csvColumnBuilder.WriteColumn(realData);
             csvColumnBuilder.WriteColumn(imaginaryData);
         }
@@ -94,7 +94,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 // A header reads "Name (Unit)", or just "Name" when the unit is null or empty.
                 IEnumerable<string> tabularHeaders = dataItem.ColumnHeaderWithUnit.Select(x => string.IsNullOrEmpty(x.Item2) ? x.Item1 : string.Format("{0} ({1})", (object)x.Item1, (object)x.Item2));
-                _dataIOSession.WriteLine(string.Join(_listSeperator, tabularHeaders));
+                _dataIOSession.WriteLine(string.Join(_listSeparator, tabularHeaders));
             }
             // When not transposed, each row is written as a plain line and no column builder is
             // created.
@@ -210,7 +210,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // A null or empty source writes no "Trace" line.
             if (!string.IsNullOrEmpty(dataItem.Source))
-                _dataIOSession.WriteLine("Trace" + _listSeperator + dataItem.Source);
+                _dataIOSession.WriteLine("Trace" + _listSeparator + dataItem.Source);
             WriteAnnotations(dataItem);
         }
 
@@ -245,9 +245,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 // Format argument {0} is the separator, {1} the header, {2} the joined values and
                 // {3} the unit.
                 if (string.IsNullOrEmpty(x.Unit))
-                    _dataIOSession.WriteLine("{1}{0}{2}", _listSeperator, x.RowHeader, string.Join(_listSeperator, x.RowValues));
+                    _dataIOSession.WriteLine("{1}{0}{2}", _listSeparator, x.RowHeader, string.Join(_listSeparator, x.RowValues));
                 else
-                    _dataIOSession.WriteLine("{1} ({3}){0}{2}", _listSeperator, x.RowHeader, string.Join(_listSeperator, x.RowValues), x.Unit);
+                    _dataIOSession.WriteLine("{1} ({3}){0}{2}", _listSeparator, x.RowHeader, string.Join(_listSeparator, x.RowValues), x.Unit);
             });
         }
 
@@ -266,13 +266,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             /// used after every other line of the section.
             /// </summary>
             private readonly StreamWriter _stream;
-            private readonly List<StringBuilder> _columnToWrite;
+            private readonly List<StringBuilder> _rows;
             private int _numberOfColumns;
 
             public CsvColumnBuilder(StreamWriter stream, int startingColumn = 1)
             {
                 _stream = stream;
-                _columnToWrite = new List<StringBuilder>();
+                _rows = new List<StringBuilder>();
                 _numberOfColumns = startingColumn;
             }
 
@@ -284,14 +284,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 {
                     // Every cell is followed by a separator, including the last one, so each row
                     // ends with a trailing separator.
-                    _columnToWrite[i].AppendFormat("{0}{1}", samples[i], CultureInfo.CurrentCulture.TextInfo.ListSeparator);
+                    _rows[i].AppendFormat("{0}{1}", samples[i], CultureInfo.CurrentCulture.TextInfo.ListSeparator);
                 }
                 //Empty columns need to be added for waveforms that are shorter than the maximum waveform length
-                for (int i = samples.Length; i < _columnToWrite.Count; i++)
+                for (int i = samples.Length; i < _rows.Count; i++)
                 {
                     // Rows past the end of this column still receive a separator, which keeps the
                     // later columns aligned.
-                    _columnToWrite[i].Append(CultureInfo.CurrentCulture.TextInfo.ListSeparator);
+                    _rows[i].Append(CultureInfo.CurrentCulture.TextInfo.ListSeparator);
                 }
                 // The count of columns written so far is used to left-pad any rows that are added
                 // later.
@@ -301,12 +301,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             public void Dispose()
             {
                 // Write order is row order, and every row becomes one line on the shared stream.
-                _columnToWrite.ForEach(x => _stream.WriteLine(x.ToString()));
+                _rows.ForEach(x => _stream.WriteLine(x.ToString()));
             }
 
             private void ResizeColumnToWrite(int requiredElements)
             {
-                var resizeAmount = requiredElements - _columnToWrite.Count;
+                var resizeAmount = requiredElements - _rows.Count;
                 if (resizeAmount <= 0)
                     return;
                 // A new row begins with one empty cell for each column already written. Example:
@@ -318,7 +318,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 }
                 for (int i = 0; i < resizeAmount; i++)
                 {
-                    _columnToWrite.Add(new StringBuilder(existingColumns.ToString()));
+                    _rows.Add(new StringBuilder(existingColumns.ToString()));
                 }
             }
         }

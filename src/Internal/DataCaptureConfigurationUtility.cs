@@ -24,12 +24,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             TabularDataItem item = new TabularDataItem(header ?? string.Empty, parent);
             // Only viewable attributes whose tag is in the list are kept. They are sorted by where
             // the tag sits in that list, and attributes that give no tabular row are dropped.
-            var attributesToProcess = attributes
+            var rows = attributes
                 .Where(attribute => attribute.Viewable && attributesForDataCaptureConfiguration.Contains(attribute.Tag))
                 .OrderBy(attribute => attributesForDataCaptureConfiguration.IndexOf(attribute.Tag))
                 .Select(attribute => GetAttributeValue(attribute))
                 .Where(value => value != null);
-            item.TabularData.AddRange(attributesToProcess);
+            item.TabularData.AddRange(rows);
             return item;
         }
 

@@ -111,20 +111,20 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // A mode outside SupportedModes counts as having no supported signal, even if a
             // configuration type is set.
-            var supportedModes = instrumentMemento.SupportedModes.Contains(sessionConfiguration.ActiveSignalModeName);
+            var isActiveModeSupported = instrumentMemento.SupportedModes.Contains(sessionConfiguration.ActiveSignalModeName);
             return (sessionConfiguration.ActiveSignalConfigurationType == SignalConfigurationType.None ||
-                    !supportedModes);
+                    !isActiveModeSupported);
         }
 
         private static bool UnsupportedActiveSignalType(IInstrumentMemento instrumentMemento, ISessionConfiguration sessionConfiguration, IDriverOperations driverOperations)
         {
-            var supportedModes = instrumentMemento.SupportedModes.Contains(sessionConfiguration.ActiveSignalModeName);
+            var isActiveModeSupported = instrumentMemento.SupportedModes.Contains(sessionConfiguration.ActiveSignalModeName);
             // True only for a List configuration in a supported mode, so this state and
             // NoSupportedSignalTypes both match a List configuration in an unsupported mode only
             // if... no: they are exclusive on mode support, but both fire alongside
             // IsListActiveConfigurationType.
             return (sessionConfiguration.ActiveSignalConfigurationType == SignalConfigurationType.List &&
-                    supportedModes);
+                    isActiveModeSupported);
         }
 
         /// <summary>

@@ -80,11 +80,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private IEnumerable<UnsupportedSessionState> GetUnsupportedStatesForSession(IInstrumentMemento instrumentMemento, ISessionConfiguration sessionConfiguration, IDriverOperations driverOperations)
         {
             var detectedUnsupportedSessionStateList = new List<UnsupportedSessionState>();
-            foreach (var unsupportedSessionStateChecker in _unsupportedSessionStates)
+            foreach (var unsupportedSessionState in _unsupportedSessionStates)
             {
-                if (unsupportedSessionStateChecker.StateChecker(instrumentMemento, sessionConfiguration, driverOperations))
+                if (unsupportedSessionState.StateChecker(instrumentMemento, sessionConfiguration, driverOperations))
                 {
-                    detectedUnsupportedSessionStateList.Add(unsupportedSessionStateChecker);
+                    detectedUnsupportedSessionStateList.Add(unsupportedSessionState);
                 }
             }
 
@@ -96,11 +96,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // Example: two detected states give the request text followed by two lines, each
             // starting with a newline and "• " then the state message.
             var complainToUserStringBuilder = new StringBuilder(Strings.RequestControlPrompt);
-            foreach (var unsupportedSessionStateMessage in unsupportedSessionStates)
+            foreach (var unsupportedSessionState in unsupportedSessionStates)
             {
                 complainToUserStringBuilder.Append(Environment.NewLine);
                 complainToUserStringBuilder.Append(Bullet);
-                complainToUserStringBuilder.Append(unsupportedSessionStateMessage.Message);
+                complainToUserStringBuilder.Append(unsupportedSessionState.Message);
             }
 
             return complainToUserStringBuilder.ToString();

@@ -31,7 +31,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         private readonly IEnumerable<IMeasurement> enabledMeasurements;
 
-        public DefaultLayoutStrategy(IList<(IResult result, bool availbility)> changedResultAvailabilityPairList, IEnumerable<IMeasurement> enabledMeasurements)
+        public DefaultLayoutStrategy(IList<(IResult result, bool availability)> changedResultAvailabilityPairList, IEnumerable<IMeasurement> enabledMeasurements)
         {
             this.changedResultAvailabilityPairList = changedResultAvailabilityPairList;
             this.enabledMeasurements = enabledMeasurements;
@@ -54,7 +54,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var possibleNewlyAdded = traces.Concat<IResult>(resultsTablesGroupings);
 
             // Pairs whose availability is false are the results that have just been removed.
-            var setForCurrentlyShowing = this.changedResultAvailabilityPairList
+            var newlyRemovedResults = this.changedResultAvailabilityPairList
                 .Where(changedResultsAvailabilityPair => !changedResultsAvailabilityPair.availability)
                 .Select(changedResultsAvailabilityPair => changedResultsAvailabilityPair.result);
 
@@ -74,7 +74,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var flatExistingLayoutResults = existingLayoutResults.SelectMany(x => x.Select(y => y)).Where(flatExistingLayoutResult => flatExistingLayoutResult != null).ToList();
 
             // removing results
-            setForCurrentlyShowing
+            newlyRemovedResults
                 .ForEach(newlyRemovedResult =>
                 {
                     flatExistingLayoutResults.RemoveAll(result => result == newlyRemovedResult);
@@ -98,7 +98,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 .ToArray();
 
             // replacing removed results with empty results
-            setForCurrentlyShowing
+            newlyRemovedResults
                 .ForEach(removedResult =>
                 {
                     // Removed results become EmptyResult first, so the merge below can reuse their

@@ -40,10 +40,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             return new UpdateAction(() =>
             {
-                var value2 = (bool)value;
-                CurrentValue = value2;
+                var isEnabled = (bool)value;
+                CurrentValue = isEnabled;
 
-                if (value2)
+                if (isEnabled)
                 {
                     // The mode is added before it is switched to, so ChangeMode finds it already
                     // registered.

@@ -256,7 +256,7 @@ internal sealed class GraphConfigurationViewModel : BaseViewModel, IGraphConfigu
         }
                 
         // Disposing the group at method end closes it, so later items are not placed inside it.
-        using var groupB = builder.AddGroup(NationalInstruments.InstrumentFramework.RFSigAn.Resources.Strings.XAxisHeader);
+        using var xAxisGroup = builder.AddGroup(NationalInstruments.InstrumentFramework.RFSigAn.Resources.Strings.XAxisHeader);
         foreach (var viewModelAttribute in _xAxisViewModelAttributes)
         {
             builder.AddItem(viewModelAttribute);

@@ -112,11 +112,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var viewModelLayout = ConvertResultsToResultsContainerViewModel(_mode.LayoutManager.ResultContainers);
 
             Layout = viewModelLayout
-                .Select(resultsContainerViewModel => resultsContainerViewModel.ToObservable()).ToObservable();
+                .Select(column => column.ToObservable()).ToObservable();
 
             // This is a lazy query over a list that is already built, so enumerating it again
             // returns the same view model instances.
-            _resultsContainerViewModelList = viewModelLayout.SelectMany(resultsContainerViewModel => resultsContainerViewModel);
+            _resultsContainerViewModelList = viewModelLayout.SelectMany(column => column);
         }
 
         private bool ShouldRelayout()
