@@ -57,7 +57,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             }
             finally
             {
-                ((InstrumentFramework.IInstrumentMemento)instrumentMemento).IsInteractionEnabled.CurrentValue = true;
+                instrumentMemento.IsInteractionEnabled.CurrentValue = true;
             }
         }
 

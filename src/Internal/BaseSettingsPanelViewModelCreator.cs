@@ -128,9 +128,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var tier1ViewModelAttribute = ModeSettingsPanel.CreateInstrumentTier1ViewModelAttributes(
                 tierOneSettingsPanelBuilder, attributeDictionary);
 
-            var returnValue = new SettingsPanelInstrumentSectionInformation(tier1ViewModelAttribute, ModeSettingsString);
-
-            return returnValue;
+            return new SettingsPanelInstrumentSectionInformation(tier1ViewModelAttribute, ModeSettingsString);
         }
 
         public abstract IReadOnlyDictionary<string, InstrumentPanelsTierTwoHostInformation> CreateModeSettingsTier2(

@@ -75,8 +75,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public override IEnumerable<IDataItem> CollectTraceDataItems(IDataItem parent)
         {
             var attributesMeasured = DataAttributesCollection.CollectAttributesForCurrentIndex(false);
-            var measuredProbabilitiesAttribute = (IDriverAttribute)attributesMeasured.ElementAt(0);
-            var gaussianProbabilitiesAttribute = (IDriverAttribute)attributesMeasured.ElementAt(1);
+            var measuredProbabilitiesAttribute = attributesMeasured.ElementAt(0);
+            var gaussianProbabilitiesAttribute = attributesMeasured.ElementAt(1);
 
             // Measured waveforms come first, then Gaussian ones, so the exported array keeps that
             // order.

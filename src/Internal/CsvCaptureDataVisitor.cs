@@ -93,7 +93,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             if (dataItem.ColumnHeaderWithUnit != null && dataItem.ColumnHeaderWithUnit.Any())
             {
                 // A header reads "Name (Unit)", or just "Name" when the unit is null or empty.
-                IEnumerable<string> tabularHeaders = dataItem.ColumnHeaderWithUnit.Select(x => string.IsNullOrEmpty(x.Item2) ? x.Item1 : string.Format("{0} ({1})", (object)x.Item1, (object)x.Item2));
+                IEnumerable<string> tabularHeaders = dataItem.ColumnHeaderWithUnit.Select(x => string.IsNullOrEmpty(x.Item2) ? x.Item1 : string.Format("{0} ({1})", x.Item1, x.Item2));
                 _dataIOSession.WriteLine(string.Join(_listSeparator, tabularHeaders));
             }
             // When not transposed, each row is written as a plain line and no column builder is
@@ -200,7 +200,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private IEnumerable<string> TransposeTabularRow(TabularDataItemRow elementItemRow)
         {
             List<string> collection = new List<string>();
-            var str = !string.IsNullOrEmpty(elementItemRow.Unit) ? string.Format("{0} ({1})", (object)elementItemRow.RowHeader, (object)elementItemRow.Unit) : elementItemRow.RowHeader;
+            var str = !string.IsNullOrEmpty(elementItemRow.Unit) ? string.Format("{0} ({1})", elementItemRow.RowHeader, elementItemRow.Unit) : elementItemRow.RowHeader;
             collection.Add(str);
             collection.AddRange(elementItemRow.RowValues);
             return collection;

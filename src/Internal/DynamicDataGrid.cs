@@ -53,7 +53,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private void DynamicDataGridLoadingRow(object? sender, DataGridRowEventArgs e)
         {
-            var rowResult = ((FrameworkElement)e.Row).DataContext as ResultsTableRowData;
+            var rowResult = e.Row.DataContext as ResultsTableRowData;
 
             // Set Row Header to show the name of what the device thinks this result meant.
             e.Row.Header = rowResult!.RowAttributes.First().Name;

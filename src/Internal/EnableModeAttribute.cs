@@ -59,9 +59,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         protected override void DeepCopyAttribute(Attribute<bool> other)
         {
-            // Cast through object because the parameter is typed Attribute<bool>, and any other
-            // subclass passed in throws here.
-            LoadedInDriver = ((EnableModeAttribute)(object)other).LoadedInDriver;
+            // The parameter is typed Attribute<bool>, so any other subclass passed in throws
+            // here.
+            LoadedInDriver = ((EnableModeAttribute)other).LoadedInDriver;
             base.DeepCopyAttribute(other);
         }
     }

@@ -84,8 +84,7 @@ internal sealed class GraphConfigurationViewModel : BaseViewModel, IGraphConfigu
     public void AddYAxisAttribute(IDoubleAttribute attribute, Action changeAction, string controlName)
     {
         ThrowIfNotInAddAttributes();
-        // The attribute must also implement IDoubleViewModelAttributeFactory or the cast throws.
-        _yAxisViewModelAttributes.Add(((IDoubleViewModelAttributeFactory)attribute).CreateDoubleViewModelAttribute(
+        _yAxisViewModelAttributes.Add(attribute.CreateDoubleViewModelAttribute(
             _instrumentViewModel.Instrument,
             null,
             controlName,
@@ -112,7 +111,7 @@ internal sealed class GraphConfigurationViewModel : BaseViewModel, IGraphConfigu
             _additionalAttributeActionList.Add(attribute, changeAction);
         }
 
-        var viewModelAttribute = ((IBooleanViewModelAttributeFactory)attribute).CreateBooleanViewModelAttribute(
+        var viewModelAttribute = attribute.CreateBooleanViewModelAttribute(
             _instrumentViewModel.Instrument,
             null,
             controlName,
@@ -139,7 +138,7 @@ internal sealed class GraphConfigurationViewModel : BaseViewModel, IGraphConfigu
     {
         ThrowIfNotInAddAttributes();
         
-        _yAxisViewModelAttributes.Add(((IBooleanViewModelAttributeFactory) attribute).CreateBooleanViewModelAttribute(
+        _yAxisViewModelAttributes.Add(attribute.CreateBooleanViewModelAttribute(
             _instrumentViewModel.Instrument,
             null,
             controlName,
