@@ -9,7 +9,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// </summary>
     internal sealed class ConstellationTrace : BaseTrace, IConstellationTrace
     {
-        private const double AxisLimit = 2.0;
+        internal const double AxisLimit = 2.0;
         private readonly DefaultGraphConfiguration _graphConfiguration;
 
         /// <summary>

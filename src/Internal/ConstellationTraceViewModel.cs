@@ -29,8 +29,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             YAxisLabel = string.Empty;
             XAxisLabel = string.Empty;
             // Fixed symmetric range of plus or minus 2 on both axes.
-            XAxisRange = new Range<double>(-2.0f, 2.0f);
-            YAxisRange = new Range<double>(-2.0f, 2.0f);
+            XAxisRange = new Range<double>(-ConstellationTrace.AxisLimit, ConstellationTrace.AxisLimit);
+            YAxisRange = new Range<double>(-ConstellationTrace.AxisLimit, ConstellationTrace.AxisLimit);
 
             // Legend is assigned before data so it follows the two plots created above.
             UpdatePlotLegend(_trace.PlotLegendLabels, PlotViewModels);

@@ -152,7 +152,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var remainingTableCount = layoutResultListAfterRemovingResults.OfType<IResultsTablesGrouping>().Count();
             // Example: 1 remaining trace plus 1 new trace is 2, so 2 tables are required. With 1
             // table remaining, 1 is added. With 3 or more traces, 1 table is enough.
-            var requiredTableCount = remainingTraceCount + newTraceCount >= 3 ? 1 : 2;
+            var requiredTableCount = remainingTraceCount + newTraceCount >= LayoutManager.TraceThresholdForReducingTables ? LayoutManager.MaxNumberOfTableLower : LayoutManager.MaxNumberOfTablesUpper;
             var tableToAddCount = 0;
             if (remainingTableCount < requiredTableCount)
             {

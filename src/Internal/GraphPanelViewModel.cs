@@ -87,7 +87,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                     {
                         // Encodes the cell as column * 3 + row, so for example column 2, row 1
                         // gives 7.
-                        result.Add(column * 3 + row);  // a view can be in 1 of 9 (0-8) placements (3 columns x 3 rows)
+                        result.Add(column * LayoutManager.MaxGridSize + row);  // a view can be in 1 of 9 (0-8) placements (3 columns x 3 rows)
                     }
                 }
             }
