@@ -72,8 +72,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
             // Tdms and CSV keep their own extension, since the capture writes the file in that
             // format; any other format falls back to the gzipped extension.
-            var extention = dataFormat == DataCaptureFormat.Tdms || dataFormat == DataCaptureFormat.CSV ? DataCapturePreferences.FileExtensionForDataCaptureFormat[dataFormat] : DataCapturePreferences.FileExtensionForDataCaptureFormat[DataCaptureFormat.GZippedTdms];
-            _filePath = LongPath.Combine(dataCaptureDirectory, prefixToFilePaths + Strings.RawIQData + extention);
+            var extension = dataFormat == DataCaptureFormat.Tdms || dataFormat == DataCaptureFormat.CSV ? DataCapturePreferences.FileExtensionForDataCaptureFormat[dataFormat] : DataCapturePreferences.FileExtensionForDataCaptureFormat[DataCaptureFormat.GZippedTdms];
+            _filePath = LongPath.Combine(dataCaptureDirectory, prefixToFilePaths + Strings.RawIQData + extension);
         }
 
         public void CollectDataItems(IInstrumentNotificationCollection notificationCollection)

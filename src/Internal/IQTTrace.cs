@@ -99,15 +99,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // ignored.
             var complexWaveform = complexWaveforms.First();
             var precisionTiming = (NationalInstruments.PrecisionWaveformTiming)complexWaveform.ExtendedProperties["PrecisionWaveformTiming"];
-            var traceYDataForI = new float[complexWaveform.SampleCount];
             var traceYDataForQ = new float[complexWaveform.SampleCount];
-            // For example, a sample 0.2+0.5j puts 0.5 in traceYDataForI and 0.2 in traceYDataForQ.
+            var traceYDataForI = new float[complexWaveform.SampleCount];
+            // For example, a sample 0.2+0.5j puts 0.2 in traceYDataForI and 0.5 in traceYDataForQ.
             for (int i = 0; i < complexWaveform.SampleCount; i++)
             {
-                traceYDataForI[i] = complexWaveform.Samples[i].Imaginary;
-                traceYDataForQ[i] = complexWaveform.Samples[i].Real;
+                traceYDataForQ[i] = complexWaveform.Samples[i].Imaginary;
+                traceYDataForI[i] = complexWaveform.Samples[i].Real;
             }
-            return new List<AnalogWaveform<float>>() { CreateAnalogWaveformFromDataArray(traceYDataForQ, precisionTiming, Strings.IvsTimeTraceLabel, CommonStrings.V), CreateAnalogWaveformFromDataArray(traceYDataForI, precisionTiming, Strings.QvsTimeTraceLabel, CommonStrings.V) };
+            return new List<AnalogWaveform<float>>() { CreateAnalogWaveformFromDataArray(traceYDataForI, precisionTiming, Strings.IvsTimeTraceLabel, CommonStrings.V), CreateAnalogWaveformFromDataArray(traceYDataForQ, precisionTiming, Strings.QvsTimeTraceLabel, CommonStrings.V) };
         }
 
         private static AnalogWaveform<float> CreateAnalogWaveformFromDataArray(float[] dataArray, PrecisionWaveformTiming precisionTiming, string channelName, string unitDescription)

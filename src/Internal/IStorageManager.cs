@@ -10,8 +10,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <summary>
         /// Stores the specified <typeparamref name="TStoredType"/>.
         /// </summary>
-        /// <param name="storedType"></param>
-        void Store(TStoredType storedType);
+        /// <param name="storedValue"></param>
+        void Store(TStoredType storedValue);
 
         /// <summary>
            /// Retrieves the stored <typeparamref name="TStoredType"/>.

@@ -6,14 +6,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
     /// </summary>
     internal sealed class InMemoryStorageManager<TStoredType> : IStorageManager<TStoredType>
     {
-        public void Store(TStoredType storedType)
+        public void Store(TStoredType storedValue)
         {
-            this._storedType = storedType;
+            this._storedValue = storedValue;
         }
         public TStoredType Retrieve()
         {
-            return this._storedType;
+            return this._storedValue;
         }
-        private TStoredType _storedType;
+        private TStoredType _storedValue;
     }
 }

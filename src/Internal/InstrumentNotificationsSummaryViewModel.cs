@@ -43,9 +43,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 // The collection's title is used as the summary. An empty title means nothing is
                 // reported, and the default text is shown instead.
-                string firstNotificationDescription = _instrumentViewModel.Instrument.NotificationCollection.NotificationTitle;
+                string notificationTitle = _instrumentViewModel.Instrument.NotificationCollection.NotificationTitle;
 
-                return firstNotificationDescription != string.Empty ? firstNotificationDescription : DefaultSummary;
+                return notificationTitle != string.Empty ? notificationTitle : DefaultSummary;
             }
         }
 

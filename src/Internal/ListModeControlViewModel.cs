@@ -190,7 +190,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         private void CreateArrayViewModelAttributes(IList<ListModeControlColumnParameters> listModeControlColumnParameters)
         {
-            var arrayViewModelAttribute = new List<DoubleArrayViewModelAttribute>(listModeControlColumnParameters.Count);
+            var arrayViewModelAttributes = new List<DoubleArrayViewModelAttribute>(listModeControlColumnParameters.Count);
             var arrayViewModelAttributeToColumnParameters = new Dictionary<DoubleArrayViewModelAttribute, ColumnParameters>(listModeControlColumnParameters.Count);
             foreach (var controlColumnParameters in listModeControlColumnParameters)
             {
@@ -199,7 +199,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 var viewModelAttribute = (DoubleArrayViewModelAttribute)controlColumnParameters.DoubleArrayAttribute.CreateViewModelAttribute(
                         _instrumentViewModel.Instrument,
                         null);
-                arrayViewModelAttribute.Add(viewModelAttribute);
+                arrayViewModelAttributes.Add(viewModelAttribute);
                 // Only DefaultValues[0] is kept; it is the value used to fill new or padded rows,
                 // so DefaultValues must hold at least one element.
                 arrayViewModelAttributeToColumnParameters.Add(
@@ -207,7 +207,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                     new ColumnParameters(controlColumnParameters.DefaultValues[0], controlColumnParameters.ColumnMinWidth));
             }
 
-            _arrayViewModelAttributes = arrayViewModelAttribute;
+            _arrayViewModelAttributes = arrayViewModelAttributes;
             _arrayViewModelAttributeToColumnParameters = arrayViewModelAttributeToColumnParameters;
         }
 
@@ -294,8 +294,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             foreach (var listModeControlViewModelAttribute in _arrayViewModelAttributes)
             {
                 var currentValueCopy = listModeControlViewModelAttribute.CurrentValue.ToList();
-                var defQaultElementValue = _arrayViewModelAttributeToColumnParameters[listModeControlViewModelAttribute].DefaultColumnElement;
-                currentValueCopy.Add(defQaultElementValue);
+                var defaultElementValue = _arrayViewModelAttributeToColumnParameters[listModeControlViewModelAttribute].DefaultColumnElement;
+                currentValueCopy.Add(defaultElementValue);
                 listModeControlViewModelAttribute.CurrentValue = currentValueCopy.ToArray();
             }
 
@@ -492,13 +492,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                         DataItemParserUtility.TryParseDoubleDataItem));
                 var arrays = csvParser.Parse(filePath);
 
-                var fileName1 = NationalInstruments.Core.IO.LongPath.GetFileName(fileName);
-                var errorDescription = string.Format(NationalInstruments.InstrumentFramework.Resources.Strings.LoadFileErrorDescription, fileName1) + Strings.CsvColumnsUnequalLengthErrorDescription;
+                var shortFileName = NationalInstruments.Core.IO.LongPath.GetFileName(fileName);
+                var errorDescription = string.Format(NationalInstruments.InstrumentFramework.Resources.Strings.LoadFileErrorDescription, shortFileName) + Strings.CsvColumnsUnequalLengthErrorDescription;
                 // Lengths are checked before the count so that a ragged file reports the length
                 // error first.
                 ThrowIfArraysLengthsUnequal(arrays, errorDescription);
 
-                errorDescription = string.Format(NationalInstruments.InstrumentFramework.Resources.Strings.LoadFileErrorDescription, fileName1) +
+                errorDescription = string.Format(NationalInstruments.InstrumentFramework.Resources.Strings.LoadFileErrorDescription, shortFileName) +
                     string.Format(Strings.CsvColumnsCountErrorDescription, _arrayViewModelAttributes.Count, arrays.Count());
                 ThrowIfArraysCountMismatch(arrays, errorDescription);
 

@@ -154,10 +154,10 @@ internal sealed class MarkerResultViewModel : BaseViewModel, IInstrumentAttribut
     {
         var currentMarkerType = _markerTypeAttribute.CurrentValue;
         var currentMarkerTrace = _markerTraceAttribute.CurrentValue;
-        var markerTrace = _markerCollection.MarkersAvailableAttribute.CurrentValue;
+        var markersAvailability = _markerCollection.MarkersAvailableAttribute.CurrentValue;
         // The availability value is indexed by the marker index, so the index must be within its
         // bounds.
-        bool markersAvailable = markerTrace[_markerIndexAttribute.CurrentValue]
+        bool markersAvailable = markersAvailability[_markerIndexAttribute.CurrentValue]
                                 && currentMarkerType != 0L
                                 && currentMarkerTrace == _associatedMarkerTrace;
         MarkerResultContainerVisible = markersAvailable ? Visibility.Visible : Visibility.Collapsed;

@@ -86,8 +86,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
             // an import (export is false) into attributes that already exist, before the
             // LayoutManager is built.
             if (sfpOnlyAttributesExchangeConfiguration != string.Empty) {
-                var configurationLexion = new ConfigurationLexicon();
-                ExchangeConfiguration(configurationLexion, JObject.Parse(sfpOnlyAttributesExchangeConfiguration), false);
+                var configurationLexicon = new ConfigurationLexicon();
+                ExchangeConfiguration(configurationLexicon, JObject.Parse(sfpOnlyAttributesExchangeConfiguration), false);
             }
 
             LayoutManager = new LayoutManager(_measurements);
@@ -686,47 +686,47 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
         }
 
 
-        private void ImportMeasurementConfiguration(IConfigurationLexicon lexicon, ConfigurationLexicon rfsiganLexion, JObject modeJObject) {
-            foreach (var measurementJObject in modeJObject[rfsiganLexion.MeasurementGroup]) {
+        private void ImportMeasurementConfiguration(IConfigurationLexicon lexicon, ConfigurationLexicon rfsiganLexicon, JObject modeJObject) {
+            foreach (var measurementJObject in modeJObject[rfsiganLexicon.MeasurementGroup]) {
                 // Entries without a measurement name are skipped, and names that match no
                 // measurement in this mode are ignored.
-                if (!((JObject)measurementJObject).IsPropertyPresent(rfsiganLexion.Measurement)) {
+                if (!((JObject)measurementJObject).IsPropertyPresent(rfsiganLexicon.Measurement)) {
                     continue;
                 }
 
-                var measurementName = measurementJObject[rfsiganLexion.Measurement].ToString();
+                var measurementName = measurementJObject[rfsiganLexicon.Measurement].ToString();
                 var measurement = _measurements.FirstOrDefault(m => m.Name.Equals(measurementName));
                 measurement?.ExchangeConfiguration(lexicon, (JObject)measurementJObject, false);
             }
         }
 
-        private void ExportMeasurementConfiguration(IConfigurationLexicon lexicon, ConfigurationLexicon rfsiganLexion,
+        private void ExportMeasurementConfiguration(IConfigurationLexicon lexicon, ConfigurationLexicon rfsiganLexicon,
             JObject modeJObject) {
             var measurementsArray = new JArray();
             foreach (var measurement in _measurements) {
                 var measurementJObject = new JObject();
-                measurementJObject[rfsiganLexion.Measurement] = measurement.Name;
+                measurementJObject[rfsiganLexicon.Measurement] = measurement.Name;
                 measurement.ExchangeConfiguration(lexicon, measurementJObject, true);
                 measurementsArray.Add(measurementJObject);
             }
 
             // Any existing measurement group on the object is replaced, not merged.
-            modeJObject[rfsiganLexion.MeasurementGroup] = measurementsArray;
+            modeJObject[rfsiganLexicon.MeasurementGroup] = measurementsArray;
         }
 
         private void ExportSFPonlyModeConfiguration(IConfigurationLexicon lexicon,
-            JObject measurementJObject) {
+            JObject modeJObject) {
             var sfponlyAttributes = _driverPluginModeManager.GetSFPOnlyAttributesThatParticipateInExchangeConfiguration(Name, _attributeDictionary);
             foreach (var attribute in sfponlyAttributes) {
-                lexicon.ExchangeConfiguration(measurementJObject, attribute.Tag, attribute, true);
+                lexicon.ExchangeConfiguration(modeJObject, attribute.Tag, attribute, true);
             }
         }
 
         private void ImportSFPonlyModeConfiguration(IConfigurationLexicon lexicon,
-            JObject measurementJObject) {
+            JObject modeJObject) {
             var sfponlyAttributes = _driverPluginModeManager.GetSFPOnlyAttributesThatParticipateInExchangeConfiguration(Name, _attributeDictionary);
             foreach (var attribute in sfponlyAttributes) {
-                lexicon.ExchangeConfiguration(measurementJObject, attribute.Tag, attribute, false);
+                lexicon.ExchangeConfiguration(modeJObject, attribute.Tag, attribute, false);
             }
         }
     }
