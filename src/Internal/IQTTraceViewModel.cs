@@ -15,13 +15,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             : base(trace, label, instrumentViewModel, null)
         {
             this.trace = trace;
-            var plotViewModel = new NotifyingCollection<IPlotViewModel>
+            PlotViewModels = new NotifyingCollection<IPlotViewModel>
             {
                 PlotFactory.CreateLinePlotViewModel(TraceColor, 1),
                 PlotFactory.CreateLinePlotViewModel(PlotColorSelector.GetPlotSolidColorBrush(), 0)
             };
-
-            PlotViewModels = plotViewModel;
 
             YAxisLabel = Strings.V;
             XAxisLabel = Strings.S;

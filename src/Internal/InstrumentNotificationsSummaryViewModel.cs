@@ -58,7 +58,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 // Monitor mode uses a no-warning text, other modes a no-error-or-warning text. The
                 // check depends on both monitor mode and debug status.
-                if (((IInstrumentMemento)_instrumentViewModel.InstrumentMemento).MonitorMode.CurrentValue.IsMonitorMode(((IInstrumentMemento)_instrumentViewModel.InstrumentMemento).DebugStatus.CurrentValue))
+                if (_instrumentViewModel.InstrumentMemento.MonitorMode.CurrentValue.IsMonitorMode(_instrumentViewModel.InstrumentMemento.DebugStatus.CurrentValue))
                 {
                     return Strings.NoWarningSummary;
                 }

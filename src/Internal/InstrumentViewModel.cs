@@ -187,8 +187,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public override FrameworkElement CreateHeaderPanelCustomSection()
         {
             CustomHeaderViewModel customHeaderViewModel = new CustomHeaderViewModel(this);
-            CustomHeaderView customHeaderView = new CustomHeaderView(customHeaderViewModel);
-            return customHeaderView;
+            return new CustomHeaderView(customHeaderViewModel);
         }
 
         /// <summary>

@@ -602,7 +602,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
             foreach (var markerNameAttribute in _markerNameAttributesList)
             {
-                ((IStringAttribute)markerNameAttribute).CurrentValue = GetMarkerName(index);
+                markerNameAttribute.CurrentValue = GetMarkerName(index);
                 index++;
             }
         }

@@ -120,7 +120,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // With autoscale on, the stored range is left untouched and only autoscale and the
             // label are refreshed.
-            if (!((IAnalogGraphConfiguration)((ITrace)Trace).GraphConfiguration).AutoScaleAttribute.CurrentValue)
+            if (!((IAnalogGraphConfiguration)Trace.GraphConfiguration).AutoScaleAttribute.CurrentValue)
             {
                 double min = ((DefaultGraphConfiguration)ModAccTrace.GraphConfiguration).YAxisMinimumAttribute.CurrentValue;
                 double max = ((DefaultGraphConfiguration)ModAccTrace.GraphConfiguration).YAxisMaximumAttribute.CurrentValue;

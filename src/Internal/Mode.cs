@@ -222,13 +222,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
             // For a preset, each override attribute is reset to its default and then configured,
             // so the driver takes this plugin's default rather than its own.
             foreach (var attribute in attributesToConfigure) {
-                ((IAttribute) attribute).ResetValueToDefault();
+                attribute.ResetValueToDefault();
                 attribute.Configure(driverOperations);
             }
 
             foreach (var collection in _attributeCollections) {
                 collection.GetAttributesThatOverrideDriverDefault().ForEach(attribute => {
-                    ((IAttribute) attribute).ResetValueToDefault();
+                    attribute.ResetValueToDefault();
                     attribute.Configure(driverOperations);
                 });
             }
@@ -236,7 +236,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
             foreach (var measurement in _measurements) {
                 foreach (var collection in measurement.AttributeCollections) {
                     collection.GetAttributesThatOverrideDriverDefault().ForEach(attribute => {
-                        ((IAttribute)attribute).ResetValueToDefault();
+                        attribute.ResetValueToDefault();
                         attribute.Configure(driverOperations);
                     });
                 }
@@ -277,7 +277,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
             if (_isPendingDelete) {
                 return;
             }
-            AttributeInternalUtility.AddOrRemoveAvailabilityModifiers(Enumerable.Where(CollectSynchronizedAttributes(), attribute => attribute is IAttribute).Select(attribute => attribute as IAttribute), AvailabilityModifierFlags.MonitorMode, monitorMode == MonitorMode.RFSignalAnalyzer);
+            AttributeInternalUtility.AddOrRemoveAvailabilityModifiers(Enumerable.Where(CollectSynchronizedAttributes(), attribute => attribute is IAttribute), AvailabilityModifierFlags.MonitorMode, monitorMode == MonitorMode.RFSignalAnalyzer);
         }
 
         public void UpdateAttributeAccessForMonitorMode(MonitorMode monitorMode) {
@@ -658,10 +658,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal {
         [SuppressMessage("ReSharper", "PossibleMultipleEnumeration")]
         private void QueryAuthorship(Action<IDriverAttribute> contextSpecificQueryAction, IDriverOperations driverOperations,
             IEnumerable<IMeasurement> measurementsToQuery) {
-            var collectionManager = _repeatedAttributeSourceManager;
             QueryCommon(attribute => attribute.QueryAuthorship(driverOperations),
-                collection => collection.QueryAuthorship(contextSpecificQueryAction, driverOperations, collectionManager),
-                measurement => measurement.QueryAuthorship(contextSpecificQueryAction, driverOperations, collectionManager),
+                collection => collection.QueryAuthorship(contextSpecificQueryAction, driverOperations, _repeatedAttributeSourceManager),
+                measurement => measurement.QueryAuthorship(contextSpecificQueryAction, driverOperations, _repeatedAttributeSourceManager),
                 measurementsToQuery);
         }
 
