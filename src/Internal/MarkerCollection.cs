@@ -271,7 +271,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             for (int i = 0; i < markerTrace.Count; i++)
             {
                 // A type value of 0 means off, per the driver value map.
-                if ((((IEnumAttribute<long>)markerTrace[i]).CurrentValue == associatedMarkerTrace) && (((IEnumAttribute<long>)markerType[i]).CurrentValue != 0))
+                if ((((IEnumAttribute<long>)markerTrace[i]).CurrentValue == associatedMarkerTrace) && (((IEnumAttribute<long>)markerType[i]).CurrentValue != (long)MarkerType.Off))
                 {
                     return i;
                 }
@@ -280,7 +280,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // If none of the markers in associatedMarkerTrace are enabled then we want to enable the first marker that is off.
             for (int j = 0; j < markerType.Count; j++)
             {
-                if (((IEnumAttribute<long>)markerType[j]).CurrentValue == 0)
+                if (((IEnumAttribute<long>)markerType[j]).CurrentValue == (long)MarkerType.Off)
                 {
                     return j;
                 }

@@ -158,7 +158,7 @@ internal sealed class MarkerResultViewModel : BaseViewModel, IInstrumentAttribut
         // The availability value is indexed by the marker index, so the index must be within its
         // bounds.
         bool markersAvailable = markersAvailability[_markerIndexAttribute.CurrentValue]
-                                && currentMarkerType != 0L
+                                && currentMarkerType != (long)MarkerType.Off
                                 && currentMarkerTrace == _associatedMarkerTrace;
         MarkerResultContainerVisible = markersAvailable ? Visibility.Visible : Visibility.Collapsed;
         CreateMarkerResultsVisual();
