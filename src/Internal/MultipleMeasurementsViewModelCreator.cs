@@ -196,10 +196,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             var viewModelAttributes = new List<IViewModelAttribute>();
             var limitedConfigurationChangeViewModelAttribute = _settingsPanel.CreateLimitedConfigurationChangeViewModelAttribute(tierOneSettingsPanelBuilder, attributeDictionary);
-            var createSelectedPortAttributeWithDeembeddingTierTwoButton = CreateSelectedPortAttributeWithDeembeddingTierTwoButton(tierOneSettingsPanelBuilder, settingsPanel, deviceCapabilities, selectedPortAttribute, attributeDictionary);
+            var selectedPortViewModelAttributes = CreateSelectedPortAttributeWithDeembeddingTierTwoButton(tierOneSettingsPanelBuilder, settingsPanel, deviceCapabilities, selectedPortAttribute, attributeDictionary);
 
             viewModelAttributes.AddRange(limitedConfigurationChangeViewModelAttribute);
-            viewModelAttributes.AddRange(createSelectedPortAttributeWithDeembeddingTierTwoButton);
+            viewModelAttributes.AddRange(selectedPortViewModelAttributes);
             viewModelAttributes.AddRange(_settingsPanel.CreatePersonalityTier1ViewModelAttributes(tierOneSettingsPanelBuilder, attributeDictionary));
 
             return viewModelAttributes;

@@ -19,7 +19,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// Maps a result count to (columns, rows); for example 5 results give 2 columns by 3 rows.
         /// Keys stop at 9, the 3 by 3 grid capacity.
         /// </summary>
-        private static readonly IDictionary<int, (int containers, int layoutSize)> _containersAndLayoutSizeMapping = new Dictionary<int, (int containers, int layoutSize)>
+        private static readonly IDictionary<int, (int columns, int rows)> _gridColumnsAndRowsByResultCount = new Dictionary<int, (int columns, int rows)>
         {
             { 0, (0, 0) },
             { 1, (1, 1) },
@@ -53,7 +53,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             newResults.AddRange(tables.Where(x => x.UsePerformantDataGridForArrayResults));
 
             var index = 0;
-            var (gridColumnCount, gridRowCount) = _containersAndLayoutSizeMapping[newResults.Count];
+            var (gridColumnCount, gridRowCount) = _gridColumnsAndRowsByResultCount[newResults.Count];
             // The grid is always 3 by 3 regardless of layout size; cells beyond the chosen columns
             // and rows stay null.
             var gridItems = InitializeArrayWithMaxGridSize();

@@ -62,7 +62,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 // spectra at 1.0 to 1.2 MHz and 2.0 to 2.2 MHz give 1.2 MHz.
                 double minFreq = double.MaxValue;
                 double maxFreq = double.MinValue;
-                double endFreq = double.MinValue;
+                double spectrumSpan = double.MinValue;
 
                 for (int index = 0; index < IMTrace.Spectrums.Length; index++)
                 {
@@ -73,11 +73,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
                     // Holds the width of this spectrum only; adding the start frequency below
                     // gives its end.
-                    endFreq = IMTrace.Spectrums[index].SampleCount * IMTrace.Spectrums[index].FrequencyIncrement;
+                    spectrumSpan = IMTrace.Spectrums[index].SampleCount * IMTrace.Spectrums[index].FrequencyIncrement;
 
-                    if ((IMTrace.Spectrums[index].StartFrequency + endFreq) > maxFreq)
+                    if ((IMTrace.Spectrums[index].StartFrequency + spectrumSpan) > maxFreq)
                     {
-                        maxFreq = IMTrace.Spectrums[index].StartFrequency + endFreq;
+                        maxFreq = IMTrace.Spectrums[index].StartFrequency + spectrumSpan;
                     }
                 }
 

@@ -150,10 +150,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // UpdateBaseSIUnitSymbol. Example: with a 1 GHz center, a factor of 1e6 and "F3",
             // 1.0025 GHz gives 2.5 and formats as "2.500" before the trailing zeros are removed.
             // The unit symbol is not appended here; it is exposed through BaseSIUnitSymbol.
-            double formatedFreq = (Convert.ToDouble(value) - _centerFrequency) / _baseSIUnitFactor;
-            var formatedString = formatedFreq.ToString(_format);
-            SIFormatUtility.RemoveTrailingZerosFromFormattedNumericValue(ref formatedString);
-            return formatedString;
+            double formattedFrequency = (Convert.ToDouble(value) - _centerFrequency) / _baseSIUnitFactor;
+            var formattedString = formattedFrequency.ToString(_format);
+            SIFormatUtility.RemoveTrailingZerosFromFormattedNumericValue(ref formattedString);
+            return formattedString;
         }
 
         /// <summary>
@@ -173,15 +173,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         #region Private Methods
 
         /// <summary>
-        /// Update the Base SI unit by calculating the RBW
+        /// Update the Base SI unit by calculating the frequency per division
         /// </summary>
         private void UpdateBaseSIUnitSymbol()
         {
             // The SI unit is chosen from span/(divisions−1). For example, a 10 MHz span over 11
             // divisions gives 1 MHz. If numberOfDivisions is 1, this divides by zero and gives
             // infinity (or NaN when the span is zero).
-            var rbw = _span / (_numberOfDivisions - 1);
-            BaseSIUnitSymbol = SIFormatUtility.GetSISymbol(rbw);
+            var frequencyPerDivision = _span / (_numberOfDivisions - 1);
+            BaseSIUnitSymbol = SIFormatUtility.GetSISymbol(frequencyPerDivision);
             _baseSIUnitFactor = SIFormatUtility.GetFactorOfSISymbol(BaseSIUnitSymbol);
         }
 

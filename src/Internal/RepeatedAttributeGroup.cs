@@ -45,9 +45,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             }
 
             // Nested collections contribute their own overriding attributes after this group's.
-            foreach (var repeatedAttributeCollectionThatOverridesDriverDefault in _repeatedAttributesCollections)
+            foreach (var repeatedAttributesCollection in _repeatedAttributesCollections)
             {
-                returnValue.AddRange(repeatedAttributeCollectionThatOverridesDriverDefault.GetAttributesThatOverrideDriverDefault());
+                returnValue.AddRange(repeatedAttributesCollection.GetAttributesThatOverrideDriverDefault());
             }
             return returnValue;
         }

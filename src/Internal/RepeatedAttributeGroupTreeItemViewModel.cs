@@ -212,7 +212,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <inheritdoc/>
         protected override void DeleteTreeItemCommandHandler()
         {
-            Action deleteGroupCompletion = () =>
+            Action deleteGroupAction = () =>
             {
                 // The group is removed by position, so _index must still match this group's place
                 // in the parent collection when the action runs.
@@ -224,7 +224,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 ParentTreeItemViewModel.PendingSelectionChange = true;
             };
 
-            var updateAction = new UpdateAction(deleteGroupCompletion, completeUpdateAction);
+            var updateAction = new UpdateAction(deleteGroupAction, completeUpdateAction);
             InstrumentViewModel.Instrument.UpdateHardwareWithAction(updateAction);
         }
 

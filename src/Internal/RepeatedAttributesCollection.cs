@@ -251,9 +251,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             IRepeatedAttributesCollection returnCollection = this;
             foreach (int index in indices)
             {
-                IEnumerable<IRepeatedAttributesCollection> groups = returnCollection.GetRepeatedAttributeCollectionsForIndex(index);
-                if (groups.Any())
-                    returnCollection = groups.First();
+                IEnumerable<IRepeatedAttributesCollection> childCollections = returnCollection.GetRepeatedAttributeCollectionsForIndex(index);
+                if (childCollections.Any())
+                    returnCollection = childCollections.First();
             }
 
             IRepeatedAttributeGroup leafGroup = ((RepeatedAttributesCollection)returnCollection).GetRepeatedAttributeGroupAtGivenIndex(indices.Last());
@@ -314,9 +314,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 {
                     // Assumes child index settings are EnumAttribute<long>; a value outside int
                     // range would be truncated by the cast.
-                    int childCollectiveIndex = (int)((EnumAttribute<long>)childCollection.IndexAttribute).CurrentValue;
+                    int childCollectionIndex = (int)((EnumAttribute<long>)childCollection.IndexAttribute).CurrentValue;
                     viewableCollectionList.AddRangeIfNew(childCollection.CollectAttributesByGroupForIndex(
-                        childCollectiveIndex, true));
+                        childCollectionIndex, true));
                 }
             }
             return viewableCollectionList;
@@ -613,8 +613,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
                 // New groups are numbered after the committed ones: count 5 with 3 committed
                 // creates rows 3 and 4.
-                for (int newGroupCount = 0; newGroupCount < count - currentCount; newGroupCount++)
-                    addedGroups.Add(_createInstance(this, currentCount + newGroupCount));
+                for (int newGroupOffset = 0; newGroupOffset < count - currentCount; newGroupOffset++)
+                    addedGroups.Add(_createInstance(this, currentCount + newGroupOffset));
 
                 collectionManager.AddAttributeGroups(addedGroups, this);
 
@@ -695,13 +695,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         private IEnumerable<IRepeatedAttributesCollection> GetRepeatedAttributesCollectionsRecursively(IEnumerable<int> indices)
         {
-            IList<IRepeatedAttributesCollection> repeatedAttributesCollection = new List<IRepeatedAttributesCollection>() {this};
+            IList<IRepeatedAttributesCollection> repeatedAttributesCollections = new List<IRepeatedAttributesCollection>() {this};
             foreach (IRepeatedAttributeGroup group in GetRepeatedAttributeGroupsRecursively(indices))
             {
                 // Only the first child collection of each group is followed.
-                repeatedAttributesCollection.Add(group.RepeatedAttributesCollections[0]);
+                repeatedAttributesCollections.Add(group.RepeatedAttributesCollections[0]);
             }
-            return repeatedAttributesCollection;
+            return repeatedAttributesCollections;
         }
 
         private IEnumerable<IRepeatedAttributeGroup> GetRepeatedAttributeGroupsRecursively(IEnumerable<int> indices)

@@ -116,17 +116,17 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
                 // Position among the nested collections of this index, so the nth nested group of
                 // every index fills the same sub table.
-                int noNestedGroupIndex = 0;
+                int nestedGroupIndex = 0;
                 foreach (var nestedRepeatedAttributesCollection in repeatedAttributesCollection.GetRepeatedAttributeCollectionsForIndex(i))
                 {
-                    if (!subTables.TryGetValue(noNestedGroupIndex, out TabularDataItem columnSubTable))
+                    if (!subTables.TryGetValue(nestedGroupIndex, out TabularDataItem columnSubTable))
                     {
                         columnSubTable = new TabularDataItem(string.Empty, parent);
-                        subTables[noNestedGroupIndex] = columnSubTable;
+                        subTables[nestedGroupIndex] = columnSubTable;
                     }
 
                     tables.AddRange(CollectResultsTables(nestedRepeatedAttributesCollection, parent, columnSubTable, rowHeader));
-                    noNestedGroupIndex++;
+                    nestedGroupIndex++;
                 }
             }
 
@@ -184,13 +184,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
             foreach (var resultTable in resultTables)
             {
-                var columnHeader = new TabularDataItem(string.Empty, parent);
-                var rowTables = CollectResultsTables(resultTable, parent, columnHeader, string.Empty);
+                var columnTable = new TabularDataItem(string.Empty, parent);
+                var rowTables = CollectResultsTables(resultTable, parent, columnTable, string.Empty);
 
                 // Needed to avoid spurious headers being displayed
-                if (columnHeader.ColumnHeaderWithUnit.Any())
+                if (columnTable.ColumnHeaderWithUnit.Any())
                 {
-                    combinedResultTable.Add(columnHeader);
+                    combinedResultTable.Add(columnTable);
                 }
 
                 combinedResultTable.AddRange(rowTables);

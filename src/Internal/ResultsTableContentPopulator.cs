@@ -72,20 +72,20 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 // The first row fixes the column count; a later row with fewer attributes makes
                 // ElementAt throw, and an empty input makes First throw.
-                var testAttributeIdentifiers = resultsTableData.First().RowAttributes
+                var attributeColumns = resultsTableData.First().RowAttributes
                     .Select((attribute, i) => resultsTableData.Select(row => row.RowAttributes.ElementAt(i)));
 
                 // Each outer item is one attribute position across all rows, so 2 rows of 3
                 // attributes become 3 rows of 2.
-                foreach (var testAttributeIdentifier in testAttributeIdentifiers)
+                foreach (var attributeColumn in attributeColumns)
                 {
-                    var testParamRowData = new ResultsTableRowData();
+                    var transposedRow = new ResultsTableRowData();
 
-                    foreach (var attribute in testAttributeIdentifier)
+                    foreach (var attribute in attributeColumn)
                     {
-                        testParamRowData.Add(attribute);
+                        transposedRow.Add(attribute);
                     }
-                    transposedResultsTableData.Add(testParamRowData);
+                    transposedResultsTableData.Add(transposedRow);
                 }
                  
                 return transposedResultsTableData;

@@ -159,34 +159,34 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         public IEnumerable<IAttribute> CollectAttributesDeterminingResultsAvailabilty()
         {
-            List<IAttribute> attribute = new List<IAttribute>();
-            attribute.AddRange(_measurementResults.ScalarResults.SelectMany(x => x.Value));
-            attribute.AddRange(_measurementResults.ArrayResults.SelectMany(x => x.Value));
+            List<IAttribute> attributes = new List<IAttribute>();
+            attributes.AddRange(_measurementResults.ScalarResults.SelectMany(x => x.Value));
+            attributes.AddRange(_measurementResults.ArrayResults.SelectMany(x => x.Value));
             if (_measurementResults.ResultCollections != null)
             {
                 foreach (var result in _measurementResults.ResultCollections)
                 {
-                    attribute.AddRange(result.CollectSynchronizedAttributes());
+                    attributes.AddRange(result.CollectSynchronizedAttributes());
                 }
             }
-            return attribute;
+            return attributes;
         }
 
         private IEnumAttribute<int> CreateIndexAttribute(string groupName, int count, int selectedIndex = 0)
         {
-            var counts = new Dictionary<int, string>();
+            var indexLabels = new Dictionary<int, string>();
             // Keys run from 0 to count minus 1, labelled as group name plus index, for example
             // "Carrier 0", "Carrier 1" for count 2.
             for (int i = 0; i < count; i++)
             {
-                counts.Add(i, groupName + " " + i.ToString());
+                indexLabels.Add(i, groupName + " " + i.ToString());
             }
 
             return AttributeFactory.CreateEnumAttribute(
               AttributeAccessBehavior.MonitorModeReadOnly,
               UpdateBehavior.SynchronizeExecution,
               new HelpSource(),
-              counts,
+              indexLabels,
               selectedIndex);
         }
 
@@ -336,14 +336,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 // Only view models whose first model attribute is a driver attribute with a
                 // matching tag are placed; when several match, only the first is used.
-                var attributeViewModel = rowViewModelChildren.Where(x => x.GetModelAttributes().Any()
+                var matchingViewModelAttributes = rowViewModelChildren.Where(x => x.GetModelAttributes().Any()
                        && (x.GetModelAttributes().First() is IDriverAttribute)
                        && ((IDriverAttribute)(x.GetModelAttributes().First() as IDriverAttribute)).Tag.Equals(attributeTagAndDisplayPair.Identifier));
 
-                if (attributeViewModel.Any())
+                if (matchingViewModelAttributes.Any())
                 {
                     // for all the found attributes belonging to this row and subgroup-column update their display name.
-                    var rowAttribute = attributeViewModel.First();
+                    var rowAttribute = matchingViewModelAttributes.First();
                     // The column name shown comes from the subgroup's display name, not the
                     // attribute's own name.
                     rowAttribute.ColumnGroupingName = attributeTagAndDisplayPair.DisplayName;
@@ -367,7 +367,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 }
 
                 // group.index
-                var subGroupAttributeViewModel = CreatSubGroupViewModelAttribute(groupName, subGroups, subGroup, instrument);
+                var subGroupAttributeViewModel = CreateSubGroupViewModelAttribute(groupName, subGroups, subGroup, instrument);
                 viewModelAttributes.Add(subGroupAttributeViewModel);
 
                 viewModelAttributes.AddRange(dataViewModelAttributes);
@@ -377,30 +377,30 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             return rowViewModelAttributes;
         }
 
-        private IViewModelAttribute CreatSubGroupViewModelAttribute(string groupName, IEnumerable<string> subGroups, string currentSubGroup, IInstrument instrument, IGroupViewModelAttribute parent = null)
+        private IViewModelAttribute CreateSubGroupViewModelAttribute(string groupName, IEnumerable<string> subGroups, string currentSubGroup, IInstrument instrument, IGroupViewModelAttribute parent = null)
         {
             // measurement/group/sub-group
-            var subGroupAttributeViewModel = CreatSubGroupAttribute(subGroups, currentSubGroup).CreateViewModelAttribute(instrument, parent);
+            var subGroupAttributeViewModel = CreateSubGroupAttribute(subGroups, currentSubGroup).CreateViewModelAttribute(instrument, parent);
             subGroupAttributeViewModel.ColumnGroupingName = groupName;
 
             return subGroupAttributeViewModel;
         }
 
-        private IEnumAttribute<string> CreatSubGroupAttribute(IEnumerable<string> subGroups, string currentSubGroup)
+        private IEnumAttribute<string> CreateSubGroupAttribute(IEnumerable<string> subGroups, string currentSubGroup)
         {
             // measurement/group/sub-group
-            var subGroupAttribute = new Dictionary<string, string>();
+            var subGroupEnumValues = new Dictionary<string, string>();
             // Duplicate subgroup names would make Add throw.
             for (var i = 0; i < subGroups.Count(); i++)
             {
-                subGroupAttribute.Add(subGroups.ElementAt(i), subGroups.ElementAt(i));
+                subGroupEnumValues.Add(subGroups.ElementAt(i), subGroups.ElementAt(i));
             }
 
             return AttributeFactory.CreateEnumAttribute(
                 AttributeAccessBehavior.AlwaysReadOnly,
                 UpdateBehavior.DoNotSynchronize,
                 new HelpSource(),
-                subGroupAttribute,
+                subGroupEnumValues,
                 currentSubGroup);
         }
 

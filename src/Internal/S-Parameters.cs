@@ -22,7 +22,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         private InterpolationType selectedInterpolation;
 
-        private LinearInterpolationFormat selectedLiniearInterpolationFormat;
+        private LinearInterpolationFormat selectedLinearInterpolationFormat;
 
         #endregion
 
@@ -45,7 +45,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // or its ComboBox shows no selection.
             this.selectedSParameterOrientation = SParameterOrientation.Port2TowardsDUT;
             this.selectedInterpolation = InterpolationType.Linear;
-            this.selectedLiniearInterpolationFormat = LinearInterpolationFormat.RealAndImaginary;
+            this.selectedLinearInterpolationFormat = LinearInterpolationFormat.RealAndImaginary;
 
 
             // All three commands can always execute, so OK runs even with an empty file path.
@@ -178,11 +178,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             get
             {
-                return this.selectedLiniearInterpolationFormat;
+                return this.selectedLinearInterpolationFormat;
             }
             set
             {
-                this.selectedLiniearInterpolationFormat = value;
+                this.selectedLinearInterpolationFormat = value;
                 NotifyPropertyChanged("SelectedLinearInterpolationFormat");
             }
         }
@@ -255,10 +255,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var calibrationPlaneName = string.Empty;
             var tableName = string.Empty;
             ExtractCalibrationPlaneNameAndTableNameFromActiveTableName(this.SelectedActiveTableName, ref calibrationPlaneName, ref tableName);
-            DeembeddingParameters loadSParameter = new DeembeddingParameters(this.FilePath, this.SelectedPort, calibrationPlaneName, tableName, this.SelectedSParameterOrientation, this.SelectedInterpolation, this.SelectedLinearInterpolationFormat);
+            DeembeddingParameters deembeddingParameters = new DeembeddingParameters(this.FilePath, this.SelectedPort, calibrationPlaneName, tableName, this.SelectedSParameterOrientation, this.SelectedInterpolation, this.SelectedLinearInterpolationFormat);
             // The table is loaded before the dialog closes. An exception here leaves the dialog
             // open.
-            this.instrumentViewModel.LoadSParameterExternalAttenuationTableFromS2pFile(loadSParameter);
+            this.instrumentViewModel.LoadSParameterExternalAttenuationTableFromS2pFile(deembeddingParameters);
             this.OnRequestClose(param);
         }
 

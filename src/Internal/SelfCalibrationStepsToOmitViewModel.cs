@@ -19,7 +19,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         IBooleanAttribute loSelfCalSupportedAttribute;
         IBooleanAttribute amplitudeAccuracyAttribute;
         IBooleanAttribute residualLOPowerAttribute;
-        IBooleanAttribute imageSupressionAttribute;
+        IBooleanAttribute imageSuppressionAttribute;
         IBooleanAttribute synthesizerAlignmentAttribute;
         IBooleanAttribute dCOffsetAttribute;
         IEnumerable<IBooleanAttribute> allStepsToOmitAttributes;
@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             loSelfCalSupportedAttribute = CreateBooleanAttribute("LO Self Cal", selfCalStepsToOmitCapabilities.LOSelfCalSupported);
             amplitudeAccuracyAttribute = CreateBooleanAttribute("Amplitude Accuracy", selfCalStepsToOmitCapabilities.AmplitudeAccuracySupported);
             residualLOPowerAttribute = CreateBooleanAttribute("Residual LO Power", selfCalStepsToOmitCapabilities.ResidualLOPowerSupported);
-            imageSupressionAttribute = CreateBooleanAttribute("Image Supression", selfCalStepsToOmitCapabilities.ImageSuppressionSupported);
+            imageSuppressionAttribute = CreateBooleanAttribute("Image Supression", selfCalStepsToOmitCapabilities.ImageSuppressionSupported);
             synthesizerAlignmentAttribute = CreateBooleanAttribute("Synthesizer Alignment", selfCalStepsToOmitCapabilities.SynthesizerAlignemntSupported);
             dCOffsetAttribute = CreateBooleanAttribute("DC Offset", selfCalStepsToOmitCapabilities.DCOffsetSupported);
 
@@ -62,14 +62,14 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 // A new group wrapper is created on every read around the same child list, so
                 // consumers get a fresh root but shared children.
-                IGroupViewModelAttribute rfOptions = ViewModelAttributeFactory.CreateGroupViewModelAttribute(
+                IGroupViewModelAttribute stepsToOmitGroup = ViewModelAttributeFactory.CreateGroupViewModelAttribute(
                     Strings.StepsToOmitHeader,
                     false,
                     false,
                     null,
                     new HelpSource());
-                rfOptions.Children = this.stepsToOmitViewModelAttributes;
-                return rfOptions.ToEnumerable();
+                stepsToOmitGroup.Children = this.stepsToOmitViewModelAttributes;
+                return stepsToOmitGroup.ToEnumerable();
             }
         }
 
@@ -89,7 +89,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                                                                 loSelfCalSupportedAttribute.CurrentValue,
                                                                 amplitudeAccuracyAttribute.CurrentValue,
                                                                 residualLOPowerAttribute.CurrentValue,
-                                                                imageSupressionAttribute.CurrentValue,
+                                                                imageSuppressionAttribute.CurrentValue,
                                                                 synthesizerAlignmentAttribute.CurrentValue,
                                                                 dCOffsetAttribute.CurrentValue);
             }
@@ -126,7 +126,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         private IEnumerable<IBooleanAttribute> GetAllStepsToOmitAttribute()
         {
             return new List<IBooleanAttribute> { preselectorAlignmentAttribute, gainReferenceAttribute, ifFlatnessAttribute, digitizerSelfCalSupportedAttribute,
-            loSelfCalSupportedAttribute, amplitudeAccuracyAttribute, residualLOPowerAttribute, imageSupressionAttribute,
+            loSelfCalSupportedAttribute, amplitudeAccuracyAttribute, residualLOPowerAttribute, imageSuppressionAttribute,
             synthesizerAlignmentAttribute, dCOffsetAttribute};
         }
         #endregion
