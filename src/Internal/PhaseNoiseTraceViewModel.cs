@@ -52,15 +52,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             get
             {
-                var majorDivisions = new RangeLabeledDivisions()
+                return new RangeLabeledDivisions()
                 {
                     Mode = RangeDivisionsMode.Auto,
                     LabelPresenter = this.XAxisValueFormatter,
                     TickVisibility = Visibility.Hidden,
                     TickSize = new Size(1, 5)
                 };
-
-                return majorDivisions;
             }
         }
 

@@ -66,18 +66,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             {
                 // Uses the default stroke thickness, unlike the line part of the line-and-point
                 // group, which uses 1.
-                var lineplotRenderer = PlotFactory.CreateLinePlotViewModel(solidColorBrush);
-                return lineplotRenderer;
+                return PlotFactory.CreateLinePlotViewModel(solidColorBrush);
             }
             else if (plotType == PlotType.LineAndPoint)
             {
-                var plotRendererGroup = PlotFactory.CreateDefaultLineAndPointPlotViewModel(solidColorBrush);
-                return plotRendererGroup;
+                return PlotFactory.CreateDefaultLineAndPointPlotViewModel(solidColorBrush);
             }
             else if (plotType == PlotType.Bar)
             {
-                var plotViewModel = PlotFactory.CreateBarPlotViewModel(solidColorBrush);
-                return plotViewModel;
+                return PlotFactory.CreateBarPlotViewModel(solidColorBrush);
             }
             else
             {

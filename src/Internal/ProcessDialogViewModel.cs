@@ -46,7 +46,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
             // The spinner is sized from a shared resource, which must exist and hold a double or
             // this cast throws during construction.
-            var imageHeight = (double)((ResourceDictionary)InstrumentPanelsResources.Instance)["ProcessDialogInProgressImageSize"];
+            var imageHeight = (double)InstrumentPanelsResources.Instance["ProcessDialogInProgressImageSize"];
             ProcessStatusImage = new WaitingImageControl
             {
                 Height = imageHeight,
@@ -54,7 +54,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 SpinningImageState = SpinningImageState.Rotating,
                 IsDarkBackground = true
             };
-            ProcessStatusBackgroundBrush = (Brush)((ResourceDictionary)InstrumentPanelsResources.Instance)["ProcessDialogDefaultBackgroundBrush"];
+            ProcessStatusBackgroundBrush = (Brush)InstrumentPanelsResources.Instance["ProcessDialogDefaultBackgroundBrush"];
 
             // Title starts empty rather than null so bindings show nothing until a caller sets it.
             Title = string.Empty;
@@ -202,7 +202,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             ProcessDialogState = ProcessDialogState.Complete;
 
             SetResults(Strings.Success, SuccessMessage, Images.ProcessDialogSuccess,
-                       (Brush)((ResourceDictionary)InstrumentPanelsResources.Instance)["ProcessDialogSuccessBackgroundBrush"]);
+                       (Brush)InstrumentPanelsResources.Instance["ProcessDialogSuccessBackgroundBrush"]);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             ProcessDialogState = ProcessDialogState.Complete;
 
             SetResults(FailureHeader, exception.Flatten().InnerExceptions.First().Message, Images.ProcessDialogWarning,
-                       (Brush)((ResourceDictionary)InstrumentPanelsResources.Instance)["ProcessDialogWarningBackgroundBrush"]);
+                       (Brush)InstrumentPanelsResources.Instance["ProcessDialogWarningBackgroundBrush"]);
         }
 
         private void OnRequestClose(object obj)

@@ -44,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var identifier = "{9A298A22-2CE2-4703-87A4-EF14CB92CC66}";
             lexicon.ExchangeConfiguration(container, concretelexicon.FormatterIdentifier, ref identifier,
                 export);
-            ((IConfigurationExchange)this.Units).ExchangeConfiguration(lexicon, container, export);
+            this.Units.ExchangeConfiguration(lexicon, container, export);
         }
 
         public new string FormatValueWithUnit<TValue>(TValue value, ValuePresenterArgs args)

@@ -118,7 +118,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // changed.
             _viewModelAttributes.ForEach(viewModelAttribute =>
             {
-                (viewModelAttribute.GetModelAttributes().First() as IAttribute).Viewable = selectionValue;
+                viewModelAttribute.GetModelAttributes().First().Viewable = selectionValue;
             });
 			NotifyPropertyChanged(nameof(IsSelected));
 		}

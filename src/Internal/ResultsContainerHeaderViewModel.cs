@@ -170,18 +170,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 return AvailableResults.First();
             }
 
-            IResult resultReplacement = null;
             // Prefers a result of the same kind (trace or table grouping) that no other container
             // is using, then any of that kind, then the first result.
             var unusedAvailableResults = AvailableResults.Except(_getInUseResults());
             System.Func<IResult, bool> isCompatibleReplacement = SelectedResult is ITrace
                 ? result => result is ITrace
                 : result => result is IResultsTablesGrouping;
-            resultReplacement =
-                unusedAvailableResults.FirstOrDefault(isCompatibleReplacement)
-                ?? _availableResults.FirstOrDefault(isCompatibleReplacement);
-
-            return resultReplacement ?? AvailableResults.First();
+            return unusedAvailableResults.FirstOrDefault(isCompatibleReplacement)
+                ?? _availableResults.FirstOrDefault(isCompatibleReplacement)
+                ?? AvailableResults.First();
         }
     }
 }

@@ -338,7 +338,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 // matching tag are placed; when several match, only the first is used.
                 var matchingViewModelAttributes = rowViewModelChildren.Where(x => x.GetModelAttributes().Any()
                        && (x.GetModelAttributes().First() is IDriverAttribute)
-                       && ((IDriverAttribute)(x.GetModelAttributes().First() as IDriverAttribute)).Tag.Equals(attributeTagAndDisplayPair.Identifier));
+                       && (x.GetModelAttributes().First() as IDriverAttribute).Tag.Equals(attributeTagAndDisplayPair.Identifier));
 
                 if (matchingViewModelAttributes.Any())
                 {

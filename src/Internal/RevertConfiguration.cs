@@ -55,7 +55,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // The load runs through the instrument's hardware update path rather than directly,
             // tied to when a session opens.
             var action = new UpdateAction(() => LoadAllForRevert(instrument), UpdateBehavior.OnSessionOpen);
-            ((IInstrument)instrument).UpdateHardwareWithAction(action);
+            instrument.UpdateHardwareWithAction(action);
         }
 
         /// <summary>

@@ -14,9 +14,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         public RunningStateViewModel(IInstrumentViewModelInternal instrumentViewModel)
         {
             _instrumentViewModel = instrumentViewModel;
-            ((IInstrumentViewModel)_instrumentViewModel).AddStateObserver(this);
+            _instrumentViewModel.AddStateObserver(this);
             _instrumentViewModel.AddExecuteStatusObserver(this);
-            ((IInstrumentViewModel)_instrumentViewModel).AddFinalizeObserver(this);
+            _instrumentViewModel.AddFinalizeObserver(this);
 
             // Sets the first value at construction, so the view is correct before any event
             // arrives.
@@ -102,7 +102,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         public void FinalizeViewModel()
         {
-            ((IInstrumentViewModel)_instrumentViewModel).RemoveStateObserver(this);
+            _instrumentViewModel.RemoveStateObserver(this);
             _instrumentViewModel.RemoveExecuteStatusObserver(this);
         }
 

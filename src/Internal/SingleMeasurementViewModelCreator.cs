@@ -321,7 +321,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         foreach (var viewModelAttribute in categoryTier1ControlsViewModelAttributes)
         {
-          ((IViewModelAttributeBuilder)builder).AddItem(viewModelAttribute);
+          builder.AddItem(viewModelAttribute);
         }
       }
     }
