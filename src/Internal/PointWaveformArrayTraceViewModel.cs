@@ -16,7 +16,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// <summary>
         /// Splits the y axis into 11 major divisions.
         /// </summary>
-        public override RangeDivisionsMode YAxisMajorDivisionsMode { get; } = RangeDivisionsMode.CreateCountMode(11);
+        public override RangeDivisionsMode YAxisMajorDivisionsMode { get; } = RangeDivisionsMode.CreateCountMode(DefaultYAxisDivisionsForCountMode);
 
         public PointWaveformArrayTraceViewModel(IPointWaveformArrayTrace trace, string label, IInstrumentViewModel instrumentViewModel)
         : base(trace, label, instrumentViewModel)
