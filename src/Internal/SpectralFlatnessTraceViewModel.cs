@@ -125,15 +125,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         private void UpdateDefaultTraceData()
         {
-            Spectrum<float>[] dataForSelectedIndices = SpectralFlatnessTrace.GetDefaultTraceData();
+            Spectrum<float>[] defaultTraceData = SpectralFlatnessTrace.GetDefaultTraceData();
 
             var freqSpan = 0.0;
-            if (dataForSelectedIndices.Length > 0)
+            if (defaultTraceData.Length > 0)
             {
-                freqSpan = dataForSelectedIndices[0].SampleCount * dataForSelectedIndices[0].FrequencyIncrement;
+                freqSpan = defaultTraceData[0].SampleCount * defaultTraceData[0].FrequencyIncrement;
             }
 
-            UpdateData(dataForSelectedIndices, freqSpan);
+            UpdateData(defaultTraceData, freqSpan);
             UpdateCursors();
         }
     }

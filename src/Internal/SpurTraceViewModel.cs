@@ -37,11 +37,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 return;
             }
 
-            const int index = 0;
+            const double span = 0;
             // Plots must exist for every spectrum before the data is pushed, so UpdatePlots runs
             // first.
             UpdatePlots();
-            UpdateData(SpurTrace.Spectrums, index);
+            UpdateData(SpurTrace.Spectrums, span);
         }
 
         protected override void CreateGraphAxisViewModelAttributes()

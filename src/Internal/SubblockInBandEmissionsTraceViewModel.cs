@@ -58,9 +58,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         private void UpdateDefaultTraceData()
         {
-            IEnumerable<PointWaveform> traceDataForSelectedIndices =
+            IEnumerable<PointWaveform> defaultTraceData =
                     SubblockInBandEmissionsTrace.GetDefaultTraceData();
-            UpdateData(traceDataForSelectedIndices);
+            UpdateData(defaultTraceData);
         }
     }
 }

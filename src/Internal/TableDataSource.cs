@@ -114,8 +114,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             // The attribute's column must already exist, or a null descriptor reaches
             // SortDescription.
-            var attribute = ColumnManager.GetColumnDescriptor(attributeName)!;
-            GroupSortDescription = new SortDescription(attribute, ListSortDirection.Ascending);
+            var columnDescriptor = ColumnManager.GetColumnDescriptor(attributeName)!;
+            GroupSortDescription = new SortDescription(columnDescriptor, ListSortDirection.Ascending);
             // GroupBy is enumerated right away so the grouping is applied now and not deferred.
             _ = GroupBy(GroupSortDescription).ToArray();
         }

@@ -183,9 +183,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 
         private void NotifyRows(SctGroupViewModel group, IViewModelAttribute attribute)
         {
-            bool isDynamicColumn;
-            // The dynamic-column flag is not used; only the descriptor's column is needed.
-            var columnDescriptor = TableDataSource.ColumnManager.GetColumnDescriptor(attribute, out isDynamicColumn);
+            bool newColumnCreated;
+            // The new-column flag is not used; only the descriptor's column is needed.
+            var columnDescriptor = TableDataSource.ColumnManager.GetColumnDescriptor(attribute, out newColumnCreated);
             // args as null means refresh the entire table.
             group.Rows.NotifyRowColumnValueChanged(null as SctRowViewModel, columnDescriptor.Column);
         }

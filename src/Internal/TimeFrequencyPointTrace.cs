@@ -18,7 +18,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// X axis shows time in seconds.
         /// </summary>
         public TimeFrequencyPointTrace(
-            IDriverAttribute pointWaveformTrace,
+            IDriverAttribute pointWaveformAttribute,
             IEnumerable<IDriverAttribute> attributesDeterminingTraceAvailability,
             string label,
             string measurementName,
@@ -30,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                   -1,
                   label,
                   nameForConfigurationExchange,
-                  new EmptyPlotManager(new List<IDriverAttribute> { pointWaveformTrace }))
+                  new EmptyPlotManager(new List<IDriverAttribute> { pointWaveformAttribute }))
         {
             _measurementName = measurementName;
             _graphConfiguration = new DefaultGraphConfiguration(-DefaultYAxisLimit, DefaultYAxisLimit, Units.Hertz, true, true, new DoubleXAxisGraphConfiguration(Units.Seconds, 4));

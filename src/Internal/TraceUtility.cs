@@ -13,15 +13,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         /// </summary>
         internal static double[] GetRelativeFrequencyValues(double span, int numberOfPoints)
         {
-            var waveform = new double[numberOfPoints];
-            double val1 = -(span / 2.0);
-            double val2 = span / (numberOfPoints - 1.0);
+            var relativeFrequencies = new double[numberOfPoints];
+            double startFrequency = -(span / 2.0);
+            double frequencyStep = span / (numberOfPoints - 1.0);
             for (int index = 0; index < numberOfPoints; ++index)
             {
-                waveform[index] = val1 + val2 * index;
+                relativeFrequencies[index] = startFrequency + frequencyStep * index;
             }
 
-            return waveform;
+            return relativeFrequencies;
         }
 
         internal static string CreateCursorNameFromTraceAndMarkerNumber(int traceNumber, int markerNumber)
