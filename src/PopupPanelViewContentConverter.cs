@@ -76,7 +76,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         private static FrameworkElement CreatePopupSeparator()
         {
-            var separator = new System.Windows.Shapes.Rectangle()
+            return new System.Windows.Shapes.Rectangle()
             {
                 Height = 1,
                 Width = double.NaN,
@@ -84,8 +84,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
                 Fill = _popupPanelSeparatorBrush,
                 Margin = new Thickness(0, 5, 0, 5)
             };
-
-            return separator;
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             SpectrumPowerGraphConfiguration<double> graphConfiguration;
             using (GraphConfigurationViewModel.BeginAddAttributes())
             {
-                graphConfiguration = ((object)Trace.GraphConfiguration) as SpectrumPowerGraphConfiguration<double>;
+                graphConfiguration = Trace.GraphConfiguration as SpectrumPowerGraphConfiguration<double>;
 
                 GraphConfigurationViewModel.AddYAxisButtonAttribute(graphConfiguration.AutoScaleAttribute, () =>
                 {

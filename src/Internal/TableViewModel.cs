@@ -75,7 +75,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             foreach (var row in removedRows)
             {
                 ((TableRowContent)row).ViewModelAttributeActionLists.ForEach(
-                    list => ((IViewModelAttributeActionAggregator)InstrumentViewModel).RemoveAttributeActionList(list));
+                    list => InstrumentViewModel.RemoveAttributeActionList(list));
             }
         }
 
@@ -123,11 +123,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             var tableAttributeActionList = AttributeActionListFactory.CreateViewModelAttributeActionList();
             foreach (var attribute in rowContent.ViewModelAttributes)
             {
-                // Need a local variable to avoid stale closures (name shadowing)
-                var localAttribute = attribute;
-                // The closure captures the per-iteration copy, so each action refreshes the
-                // attribute it was registered for.
-                tableAttributeActionList.Add(attribute, () => UpdateTableData(rowContent, localAttribute));
+                tableAttributeActionList.Add(attribute, () => UpdateTableData(rowContent, attribute));
             }
 
             // List of all attribute action lists for this view model
@@ -148,10 +144,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         {
             var attributeActionLists = CreateViewModelAttributeActionLists(rowContent);
 
-            // Every list is registered with the instrument view model, which must implement
-            // IViewModelAttributeActionAggregator or the cast throws.
+            // Every list is registered with the instrument view model.
             attributeActionLists.ForEach(list =>
-                ((IViewModelAttributeActionAggregator)InstrumentViewModel).AddAttributeActionList(list));
+                InstrumentViewModel.AddAttributeActionList(list));
 
             // Store the attribute action lists so that they can be removed later.
             rowContent.ViewModelAttributeActionLists = attributeActionLists;

@@ -45,9 +45,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
 		public IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, string indexTag, IEnumerable<(string primaryAttributeTag, string autoAttributeTag)> autoAndPrimaryAttributeTags)
 		{
 			// Throws KeyNotFoundException if indexTag is absent, and ToDictionary throws if two
-			// attributes at the current index share a tag. Every collected attribute must be an
-			// IDriverAttribute or the cast fails.
-			var attributeDictionary = attributeCollectionDictionary[indexTag].CollectAttributesForCurrentIndex(true).ToDictionary(attribute => ((IDriverAttribute)attribute).Tag, attribute => attribute);
+			// attributes at the current index share a tag.
+			var attributeDictionary = attributeCollectionDictionary[indexTag].CollectAttributesForCurrentIndex(true).ToDictionary(attribute => attribute.Tag, attribute => attribute);
 
 			return CreateAutoCompositeViewModelAttributes(attributeDictionary, autoAndPrimaryAttributeTags);
 		}

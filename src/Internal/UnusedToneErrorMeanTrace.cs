@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
                 IEnumerable<IDriverAttribute> attributesForCurrentIndex = DataAttributesCollection.CollectAttributesForCurrentIndex(false);
                 // Legend labels are gathered from every attribute of the current index, each cast
                 // to FloatWaveformArrayAttribute.
-                return BaseTrace.CollectPlotLegendLabelsFromTraceArrayAttributes(attributesForCurrentIndex, (Func<IAttribute, IEnumerable<string>>)(attribute => ((FloatWaveformArrayAttribute)attribute).PlotLegendLabels));
+                return BaseTrace.CollectPlotLegendLabelsFromTraceArrayAttributes(attributesForCurrentIndex, attribute => ((FloatWaveformArrayAttribute)attribute).PlotLegendLabels);
             }
         }
 
