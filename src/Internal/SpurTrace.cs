@@ -99,7 +99,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             // build one: a 120 dBm power range and a plain Hz X axis with 4 digits, with no
             // relative frequency mode.
             SpectrumGraphConfiguration = new SpectrumPowerGraphConfiguration<double>(
-                120.0,
+                DefaultRange,
                 ReferenceLevelResultAttribute,
                 DefaultFrequencyAxisType,
                 Units.DecibelMilliwatts,

@@ -18,7 +18,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.SourceModel
         false,
         default(UserAddableState),
         true,
-        0.1433, // RFSigAn is at 0.1433
+        InstrumentFactory.RelativeImportance,
         true,
         "pack://application:,,,/NationalInstruments.InstrumentFramework.RFSigAn.Plugin;component/resources/images/RFSigAn_16x16.png",
         "pack://application:,,,/NationalInstruments.InstrumentFramework.RFSigAn.Plugin;component/resources/images/RFSigAn_32x32.png",

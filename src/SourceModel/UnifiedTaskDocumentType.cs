@@ -23,7 +23,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.SourceModel
         null,
         false,
         "{1}",
-        0.1433, // RFSigAn is at 0.1433
+        InstrumentFactory.RelativeImportance,
         "",
         true,
         true,
