@@ -191,6 +191,24 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
         }
 
         /// <summary>
+        /// Adds plots until there are as many as needed; plots are never removed.
+        /// </summary>
+        protected void UpdatePlots(int plotCount)
+        {
+            if (PlotViewModels.Count >= plotCount)
+            {
+                return;
+            }
+
+            // The first plot takes the trace color and the others the colors that follow it.
+            var brushes = PlotColorSelector.GetListOfPlotSolidColorBrushes(plotCount).ToList();
+            for (int i = PlotViewModels.Count; i < plotCount; i++)
+            {
+                PlotViewModels.Add(PlotFactory.CreateLinePlotViewModel(i == 0 ? TraceColor : brushes[i - 1], 0));
+            }
+        }
+
+        /// <summary>
         /// Gets the minimum time offset.
         /// </summary>
         /// <param name="traceData">Traces data to extract properties from.</param>

@@ -71,23 +71,5 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             UpdatePlots(waveforms.Count);
             base.UpdateData(waveforms);
         }
-
-        /// <summary>
-        /// Adds plots until there are as many as needed; plots are never removed.
-        /// </summary>
-        private void UpdatePlots(int plotCount)
-        {
-            if (PlotViewModels.Count >= plotCount)
-            {
-                return;
-            }
-
-            // The first plot takes the trace color and the others the colors that follow it.
-            var brushes = PlotColorSelector.GetListOfPlotSolidColorBrushes(plotCount).ToList();
-            for (int i = PlotViewModels.Count; i < plotCount; i++)
-            {
-                PlotViewModels.Add(PlotFactory.CreateLinePlotViewModel(i == 0 ? TraceColor : brushes[i - 1], 0));
-            }
-        }
     }
 }
