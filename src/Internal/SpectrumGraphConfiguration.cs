@@ -15,7 +15,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Internal
             Units unit,
             bool defaultAutoScaleValue,
             IXAxisGraphConfiguration xAxisGraphConfiguration)
-            : base(minValue, maxValue, unit, isAutoScaleSupported: true, defaultAutoScaleValue: true, xAxisGraphConfiguration)
+            : base(minValue, maxValue, unit, isAutoScaleSupported: true, defaultAutoScaleValue: defaultAutoScaleValue, xAxisGraphConfiguration)
         {
             // The range attribute accepts any non-negative value with three digits.
             YAxisRangeAttribute = GraphConfigurationAttributeFactory.CreateNumericAttribute(DefaultYAxisRange, unit, 0.0, double.MaxValue, 3);
